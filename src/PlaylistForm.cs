@@ -1,0 +1,241 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+
+using DVDVideoSoft.AppFx;
+using DVDVideoSoft.Controls;
+using DVDVideoSoft.Utils;
+using DVDVideoSoft.YouTubeResources;
+
+using DVDVideoSoft.AppFxApi;
+using FreeAllDownload;
+using FreeAllDownload.Properties;
+using DVDVideoSoft.Presets;
+
+namespace FreeAllDownload
+{
+    public partial class PlaylistForm : LocalizableForm, IPlaylist
+    {
+        private static ILogWriter logWriter = LogManager.GetLogger(typeof(PlaylistForm));
+        private static ILogWriter ErrorLogWriter = LogManager.GetLogger("MultiDownloadTasks");
+        private DliItem currentItem;
+        private DliItemInfo currentItemInfo;
+
+        private List<Preset> presetList;
+
+        private IList<Preset> presets;
+        private Preset convertPreset;
+        private string outputFolder;
+
+        private Interop.DliItemComparer itemSorter;
+        private PropsProvider propsProvider;
+        private object cachedValue = new object();
+
+        private bool isLoaded;
+        private bool isDownloading;
+        private bool isPlaylistReady;
+        private static int defaultWidth;
+        private bool controlsEnabled;
+        private object pendingItem;
+
+        private VoidStringDelegate redownloadHandlers;
+        private TaskActionClickDelegate pauseHandlers;
+        private TaskActionClickDelegate resumeHandlers;
+        private TaskActionClickDelegate cancelHandlers;
+        private TaskActionClickDelegate learnMoreAction;
+        private TagsClickDelegate tagsClicked;
+        private object contextTag;
+        private ToolStripMenuItem presetsMenuItem;
+        private ToolStripMenuItem defaultFormatMenuItem;
+        private VoidDelegate defaultFormatClickHandler;
+        private TaskActionClickDelegate closeHandlers;
+
+        private IContainer components;
+        private Dl2View downloadListView;
+        private ContextMenuStrip itemContextMenu;
+        private ToolStripMenuItem menuCopyLinks;
+        private ToolStripMenuItem copyLinkMenu;
+        private ToolStripMenuItem deleteMenu;
+        private ToolStripSeparator separatorAfterDelete;
+        private ToolStripMenuItem menuPlay;
+        private ToolStripMenuItem menuDelete;
+        private ToolStripSeparator separatorAfterMove;
+        private ToolStripMenuItem menuMoveUp;
+        private ToolStripMenuItem clearSelectionMenu;
+        private ToolStripMenuItem invertSelectionMenu;
+        private ToolStripSeparator separatorAfterSelection;
+        private Timer refreshTimer;
+        private ToolStripMenuItem exportMenu;
+        private ToolStripMenuItem importMenu;
+        private ToolStripMenuItem extraMenuItem;
+        private ToolStripMenuItem downloadMenuItem;
+        private ToolStripSeparator separatorAfterSort;
+        private ToolStripMenuItem propertiesMenu;
+        private ToolStripSeparator separatorAfterProperties;
+        private ToolStripMenuItem helpMenu;
+        private ToolStripMenuItem aboutMenu;
+        private ToolStripMenuItem settingsMenu;
+        private ToolStripMenuItem exitMenu;
+        private ToolStripMenuItem pinMenu;
+        private ContextMenuStrip contextMenu;
+        private Button closeButton;
+        private Label infoLabel;
+        private ToolStripMenuItem menuOpenContainingFolder;
+        private ToolStripSeparator separatorAfterReset;
+        private SaveFileDialog saveFileDialog;
+        private CheckBox selectAllCheckBox;
+        private Label infoLabel2;
+        private SearchTextBox searchBox;
+        private ToolStripMenuItem filterMenu;
+        private ToolStripSeparator separatorAfterFilter;
+        private ToolStripMenuItem menuFilter;
+        private ToolStripMenuItem menuConvert;
+        private ToolStripMenuItem menuClearCompleted;
+        private ToolStripSeparator separatorAfterClearCompleted;
+        private SkinListView itemListView;
+        private ColumnHeader nameColumn;
+        private ColumnHeader sizeColumn;
+        private ColumnHeader statusColumn;
+        private ColumnHeader dateColumn;
+        private ToolStripMenuItem logMenu;
+        private ToolStripSeparator separatorAfterLog;
+
+        /// <summary>
+        /// This is the smallest height the user can drag the window to, applied through
+        /// ptMinTrackSize.
+        /// </summary>
+        private const int MINMAX_MINHEIGHT = 385;
+
+        /// <summary>
+        /// The warning shows only when a provider exists, the SimplifiedPlaylist preference is on,
+        /// and the current item has 100 or more videos. A playlist of 99 videos gets no warning,
+        /// and one of 100 does. The null checks come first so the later calls never run on null.
+        /// </summary>
+        private bool ShouldShowLargePlaylistWarning()
+        {
+            return propsProvider != null
+                && propsProvider.getBool(Main.Preferences.SimplifiedPlaylist.ToString())
+                && currentItem != null
+                && currentItem.VideoCount >= 100;
+        }
+
+        /// <summary>
+        /// These explicit accessors store subscribers in private delegate fields, which this form
+        /// invokes itself.
+        /// </summary>
+        public event VoidStringDelegate RedownloadActionClick
+        {
+            add { redownloadHandlers += value; }
+            remove { redownloadHandlers -= value; }
+        }
+
+        public event TaskActionClickDelegate PauseActionClick
+        {
+            add { pauseHandlers += value; }
+            remove { pauseHandlers -= value; }
+        }
+
+        public event TaskActionClickDelegate ResumeActionClick
+        {
+            add { resumeHandlers += value; }
+            remove { resumeHandlers -= value; }
+        }
+
+        public event TaskActionClickDelegate CancelActionClick
+        {
+            add { cancelHandlers += value; }
+            remove { cancelHandlers -= value; }
+        }
+
+        public event TaskActionClickDelegate LearnMoreActionClick
+        {
+            add { learnMoreAction += value; }
+            remove { learnMoreAction -= value; }
+        }
+
+        public event TagsClickDelegate TagsButtonClick
+        {
+            add { tagsClicked += value; }
+            remove { tagsClicked -= value; }
+        }
+
+        /// <summary>
+        /// Windows sends WM_GETMINMAXINFO before sizing or maximizing. This message is answered
+        /// here and deliberately not passed to base.WndProc, so the limits written below are the
+        /// ones Windows uses. All other messages go through the normal handling.
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            const int WM_GETMINMAXINFO = 0x0024;
+
+            switch (m.Msg)
+            {
+                case WM_GETMINMAXINFO:
+                    ApplyMaximizedWindowLimits(m.HWnd, m.LParam);
+                    break;
+                default:
+                    base.WndProc(ref m);
+                    break;
+            }
+        }
+
+        private static void ApplyMaximizedWindowLimits(IntPtr hwnd, IntPtr lParam)
+        {
+            const uint MONITOR_DEFAULTTONEAREST = 2;
+
+            // MINMAXINFO is copied out of the buffer Windows supplies, edited, and written back at
+            // the end. Only the written-back copy has any effect.
+            MINMAXINFO mmi = (MINMAXINFO)Marshal.PtrToStructure(lParam, typeof(MINMAXINFO));
+
+            IntPtr hmon = WinApiGraphics.MonitorFromWindow(hwnd, MONITOR_DEFAULTTONEAREST);
+            // If no monitor handle comes back, the structure is written back unchanged, and
+            // Windows keeps its default limits.
+            if (hmon != IntPtr.Zero)
+            {
+                WinApiGraphics.MONITORINFO mi = new WinApiGraphics.MONITORINFO();
+                WinApiGraphics.GetMonitorInfo(hmon, ref mi);
+
+                mmi.ptMaxPosition.X = Main.MaximizedModeLeft;
+                mmi.ptMaxPosition.Y = 0;
+                mmi.ptMaxSize.X = Main.MaximizedModeMaxWidth;
+                // The maximized height is the primary screen's height minus 36. For example, a
+                // 1080-pixel screen gives 1044.
+                mmi.ptMaxSize.Y = Screen.PrimaryScreen.Bounds.Height - 36;
+
+                // The minimum and maximum track widths are both MaximizedModeMaxWidth, so dragging
+                // can never change the width. Dragging can change the height, from
+                // MINMAX_MINHEIGHT (385) up to 1280.
+                mmi.ptMaxTrackSize = new POINT(Main.MaximizedModeMaxWidth, 1280);
+                mmi.ptMinTrackSize = new POINT(Main.MaximizedModeMaxWidth, MINMAX_MINHEIGHT);
+            }
+
+            Marshal.StructureToPtr(mmi, lParam, true);
+        }
+
+        private void OnLoadStartTimer(object sender, EventArgs e)
+        {
+            // The list takes focus before the refresh timer starts, so the periodic refresh only
+            // begins once the form has loaded.
+            ActiveList().Focus();
+            refreshTimer.Enabled = true;
+        }
+
+        private void OnResizeLayoutChanged(object sender, EventArgs e)
+        {
+            // This skips the layout while the form is minimized. The client area is collapsed
+            // then, and the computed list height would not be usable.
+            if (WindowState != FormWindowState.Minimized)
+            {
+                // The list starts at the top when controlsEnabled is true, and is offset by
+                // defaultWidth otherwise.
+                ActiveList().Top = controlsEnabled ? 0 : defaultWidth;
+                // The list fills the space down to infoLabel. For example, with infoLabel.Top at
+                // 400 and Top at 0, the height is 400.
+                ActiveList().Height = infoLabel.Top - ActiveList().Top;
+                ActiveList().Refresh();
+            }
+        }
+    }
+}
