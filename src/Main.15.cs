@@ -5,17 +5,17 @@ using System.IO;
 using System.Net;
 
 using TagAdapter;
-using AlnoZa.RockIdHelper;
-using AlnoZa.Controls;
-using AlnoZa.DialogForms;
-using AlnoZa.DialogForms.SubscriptionDialogs;
-using AlnoZa.VideoUtils;
-using AlnoZa.AppFx;
-using AlnoZa.AppFxApi;
-using AlnoZa.Utils;
-using AlnoZa.TroubleShooter;
-using AlnoZa.Presets;
-using AlnoZa.AdsHelper;
+using DVDVideoSoft.RockIdHelper;
+using DVDVideoSoft.Controls;
+using DVDVideoSoft.DialogForms;
+using DVDVideoSoft.DialogForms.SubscriptionDialogs;
+using DVDVideoSoft.VideoUtils;
+using DVDVideoSoft.AppFx;
+using DVDVideoSoft.AppFxApi;
+using DVDVideoSoft.Utils;
+using DVDVideoSoft.TroubleShooter;
+using DVDVideoSoft.Presets;
+using DVDVideoSoft.AdsHelper;
 using System.Timers;
 
 namespace FreeAllDownload
@@ -66,7 +66,7 @@ namespace FreeAllDownload
                 if (CheckProgramEligibility())
                 {
                     string sFileName = Core.DownloadItemHelper.MakeOutputFileName(GetProvider(), subItem, GetSelectedPreset() != null ? GetSelectedPreset().Extension : "", itemInfo.IndexToAddToFileName, true);
-                    string sFolder = FileUtils.IsEmptyString(itemInfo.OutputFolder) ? GetProvider().getString(AlnoZa.AppFxApi.Defs.PN.OutputFolder.ToString()) : itemInfo.OutputFolder;
+                    string sFolder = FileUtils.IsEmptyString(itemInfo.OutputFolder) ? GetProvider().getString(DVDVideoSoft.AppFxApi.Defs.PN.OutputFolder.ToString()) : itemInfo.OutputFolder;
                     sFileName = Path.Combine(sFolder, sFileName);
 
                     // An index is added to the name only when overwriting is off and a file with
@@ -114,7 +114,7 @@ namespace FreeAllDownload
                 if (CheckProgramEligibility() && itemInfo.UrlType != 7601 && itemInfo.UrlType != 7600)
                 {
                     string sFileName = Core.DownloadItemHelper.MakeOutputFileName(GetProvider(), item, GetSelectedPreset() != null ? GetSelectedPreset().Extension : "", -1, true);
-                    string sFolder = FileUtils.IsEmptyString(itemInfo.OutputFolder) ? GetProvider().getString(AlnoZa.AppFxApi.Defs.PN.OutputFolder.ToString()) : itemInfo.OutputFolder;
+                    string sFolder = FileUtils.IsEmptyString(itemInfo.OutputFolder) ? GetProvider().getString(DVDVideoSoft.AppFxApi.Defs.PN.OutputFolder.ToString()) : itemInfo.OutputFolder;
                     sFileName = Path.Combine(sFolder, sFileName);
 
                     if (!GetProvider().getBool(Preferences.OverrideExistingFiles.ToString()) && File.Exists(sFileName))
@@ -251,23 +251,23 @@ namespace FreeAllDownload
             proxySettings = null;
 
             // When no setting is stored, the system proxy is used.
-            NetUtils.ProxyConfiguration proxyConfiguration = (NetUtils.ProxyConfiguration)GetProvider().get<Int32>(AlnoZa.AppFxApi.Defs.CommonPN.UseProxy.ToString(), (int)NetUtils.ProxyConfiguration.SystemProxy);
+            NetUtils.ProxyConfiguration proxyConfiguration = (NetUtils.ProxyConfiguration)GetProvider().get<Int32>(DVDVideoSoft.AppFxApi.Defs.CommonPN.UseProxy.ToString(), (int)NetUtils.ProxyConfiguration.SystemProxy);
 
             if (proxyConfiguration == NetUtils.ProxyConfiguration.ManualProxy)
             {
-                sAddress = GetProvider().getString(AlnoZa.AppFxApi.Defs.PN.ProxyAddress.ToString());
+                sAddress = GetProvider().getString(DVDVideoSoft.AppFxApi.Defs.PN.ProxyAddress.ToString());
                 // A port that is missing or not a number falls back to 80. For example, "abc"
                 // gives 80 and "8080" gives 8080.
-                iPort = FormattingFunctions.StrToIntDef(GetProvider().getString(AlnoZa.AppFxApi.Defs.PN.ProxyPort.ToString()), 80);
-                sUserName = GetProvider().getString(AlnoZa.AppFxApi.Defs.PN.ProxyUserName.ToString());
-                sPassword = GetProvider().getString(AlnoZa.AppFxApi.Defs.PN.ProxyPassword.ToString());
+                iPort = FormattingFunctions.StrToIntDef(GetProvider().getString(DVDVideoSoft.AppFxApi.Defs.PN.ProxyPort.ToString()), 80);
+                sUserName = GetProvider().getString(DVDVideoSoft.AppFxApi.Defs.PN.ProxyUserName.ToString());
+                sPassword = GetProvider().getString(DVDVideoSoft.AppFxApi.Defs.PN.ProxyPassword.ToString());
             }
             else if (proxyConfiguration == NetUtils.ProxyConfiguration.SystemProxy)
             {
-                sAddress = GetProvider().get<string>(AlnoZa.AppFxApi.Defs.PN.SystemProxyAddress.ToString(), "");
-                iPort = FormattingFunctions.StrToIntDef(GetProvider().getString(AlnoZa.AppFxApi.Defs.PN.SystemProxyPort.ToString()), 80);
-                sUserName = GetProvider().getString(AlnoZa.AppFxApi.Defs.PN.SystemProxyUserName.ToString());
-                sPassword = GetProvider().getString(AlnoZa.AppFxApi.Defs.PN.SystemProxyPassword.ToString());
+                sAddress = GetProvider().get<string>(DVDVideoSoft.AppFxApi.Defs.PN.SystemProxyAddress.ToString(), "");
+                iPort = FormattingFunctions.StrToIntDef(GetProvider().getString(DVDVideoSoft.AppFxApi.Defs.PN.SystemProxyPort.ToString()), 80);
+                sUserName = GetProvider().getString(DVDVideoSoft.AppFxApi.Defs.PN.SystemProxyUserName.ToString());
+                sPassword = GetProvider().getString(DVDVideoSoft.AppFxApi.Defs.PN.SystemProxyPassword.ToString());
             }
             else
             {

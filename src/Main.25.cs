@@ -6,9 +6,9 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using Core;
-using AlnoZa.AppFx;
-using AlnoZa.AppFxApi;
-using AlnoZa.Utils;
+using DVDVideoSoft.AppFx;
+using DVDVideoSoft.AppFxApi;
+using DVDVideoSoft.Utils;
 using Localization;
 
 namespace FreeAllDownload

@@ -26,7 +26,6 @@ using Localization;
 namespace FreeAllDownload {
   public partial class Main : DvsMain {
     #region Dl2View
-    private Dl2View downloadView;
     #endregion // Dl2View
     #region ProcessItem
     [MethodImpl(MethodImplOptions.NoInlining)]

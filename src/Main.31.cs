@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using AlnoZa.AppFx;
-using AlnoZa.AppFxApi;
-using AlnoZa.Controls;
-using AlnoZa.SubscriptionMgr2;
-using AlnoZa.Utils;
-using AlnoZa.YouTubeResources;
+using DVDVideoSoft.AppFx;
+using DVDVideoSoft.AppFxApi;
+using DVDVideoSoft.Controls;
+using DVDVideoSoft.SubscriptionMgr2;
+using DVDVideoSoft.Utils;
+using DVDVideoSoft.YouTubeResources;
 
 namespace FreeAllDownload
 {

@@ -1,18 +1,18 @@
-using AlnoZa.AppFx;
+using DVDVideoSoft.AppFx;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Threading;
-using AlnoZa.Utils;
-using AlnoZa.AppFxApi;
-using AlnoZa.Troubleshooter;
-using AlnoZa.Controls;
+using DVDVideoSoft.Utils;
+using DVDVideoSoft.AppFxApi;
+using DVDVideoSoft.Troubleshooter;
+using DVDVideoSoft.Controls;
 using Localization;
 using System.Runtime.CompilerServices;
 
 namespace FreeAllDownload
 {
 	//-----------------------------------------------------------------------------
-	public partial class Main : BrareniaMain
+	public partial class Main : DvsMain
 	{
 		//---------------------------------------------------------------------------
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -145,7 +145,7 @@ namespace FreeAllDownload
 			}
 
 			// The URL is built from the possibly replaced culture name, not the raw UI culture.
-			string url = LocaleUtils.FormatBrareniaStringWithCultureName(BrareniaUrls.CompanyWwwRootUrlLangTemplate, cultureName, false, 0);
+			string url = LocaleUtils.FormatDvsStringWithCultureName(DvsUrls.CompanyWwwRootUrlLangTemplate, cultureName, false, 0);
 
 			// The suffix is appended only when it is missing, so it never appears twice before the
 			// page path is added.
@@ -180,7 +180,7 @@ namespace FreeAllDownload
 				cultureName = PayloadLoader.DecryptText(22544);
 			}
 
-			string url = LocaleUtils.FormatBrareniaStringWithCultureName(BrareniaUrls.CompanyWwwRootUrlLangTemplate, cultureName, false, 0);
+			string url = LocaleUtils.FormatDvsStringWithCultureName(DvsUrls.CompanyWwwRootUrlLangTemplate, cultureName, false, 0);
 
 			if (!url.EndsWith(PayloadLoader.DecryptText(22558)))
 			{

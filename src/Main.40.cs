@@ -1,6 +1,6 @@
-using AlnoZa.AppFx;
-using AlnoZa.DialogForms;
-using AlnoZa.Utils;
+using DVDVideoSoft.AppFx;
+using DVDVideoSoft.DialogForms;
+using DVDVideoSoft.Utils;
 using Localization;
 
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace FreeAllDownload
 {
-    public partial class Main : BrareniaMain
+    public partial class Main : DvsMain
     {
         #region Functions
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -15,14 +15,14 @@ using System.Security.Policy;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using AlnoZa.AppFx;
-using AlnoZa.Controls;
-using AlnoZa.DialogForms;
-using AlnoZa.Presets;
-using AlnoZa.Resources;
-using AlnoZa.Utils;
-using AlnoZa.VideoUtils;
-using AlnoZa.YouTubeResources;
+using DVDVideoSoft.AppFx;
+using DVDVideoSoft.Controls;
+using DVDVideoSoft.DialogForms;
+using DVDVideoSoft.Presets;
+using DVDVideoSoft.Resources;
+using DVDVideoSoft.Utils;
+using DVDVideoSoft.VideoUtils;
+using DVDVideoSoft.YouTubeResources;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using RtmpDownloader;
@@ -31,7 +31,7 @@ using TagAdapter;
 namespace FreeAllDownload
 {
     // Main form class
-    public partial class Main : AlnoZa.AppFx.DvsMain
+    public partial class Main : DVDVideoSoft.AppFx.DvsMain
     {
         /// <summary>
         /// Every wrapper here carries NoInlining, so the JIT keeps each one as its own stack frame.

@@ -8,21 +8,21 @@ using System.Runtime.CompilerServices;
 using System.Security;
 using System.Threading;
 using System.Windows.Forms;
-using AlnoZa.AppFx;
-using AlnoZa.AppFxApi;
-using AlnoZa.Controls;
-using AlnoZa.DialogForms;
-using AlnoZa.Presets;
-using AlnoZa.RockIdHelper;
-using AlnoZa.TagAdapter;
-using AlnoZa.Utils;
-using AlnoZa.VideoUtils;
-using AlnoZa.YouTubeResources;
+using DVDVideoSoft.AppFx;
+using DVDVideoSoft.AppFxApi;
+using DVDVideoSoft.Controls;
+using DVDVideoSoft.DialogForms;
+using DVDVideoSoft.Presets;
+using DVDVideoSoft.RockIdHelper;
+using DVDVideoSoft.TagAdapter;
+using DVDVideoSoft.Utils;
+using DVDVideoSoft.VideoUtils;
+using DVDVideoSoft.YouTubeResources;
 using Localization;
 
 namespace FreeAllDownload
 {
-    public partial class Main : BrareniaMain
+    public partial class Main : DvsMain
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializePresetCombo()
@@ -107,7 +107,7 @@ namespace FreeAllDownload
             // Detached while items are added so filling the list does not raise
             // InitializePresetSelection for each item; reattached after the loop.
             presetComboBox.SelectedIndexChanged -= InitializePresetSelection;
-            ResourceManager strResource = new ResourceManager("AlnoZa.Resources.CommonData", typeof(AlnoZa.Resources.CommonData).Assembly);
+            ResourceManager strResource = new ResourceManager("DVDVideoSoft.Resources.CommonData", typeof(DVDVideoSoft.Resources.CommonData).Assembly);
             foreach (Preset preset in presets)
             {
                 // Fallback text is Category and Name joined with no separator, used when the

@@ -19,7 +19,6 @@ using DVDVideoSoft.RockIdHelper;
 using YouTubeResources = DVDVideoSoft.YouTubeResources.Resources;
 
 using FileFormat = DVDVideoSoft.Presets.FileFormat;
-using Log = DVDVideoSoft.AppFx.DvsMain.Log;
 using Controls = DVDVideoSoft.Controls;
 using Utils = DVDVideoSoft.Utils;
 

@@ -31,19 +31,6 @@ namespace FreeAllDownload
         private const int               DefaultRetryCount = 1;
         private const int               UpdateIntervalMs = 10800000;
         private const int               DefaultTimeoutSeconds = 1200;
-        public static int               DEFAULT_NR_OF_CONNECTIONS;
-        public static int               DEFAULT_NR_OF_CONNECTIONS_WITH_ACCELERATION;
-        public static int               MAX_NR_OF_CONNECTIONS_WITH_ACCELERATION;
-        public static int               DEFAULT_MAX_VIDEO_COUNT_FOR_PLAYLIST;
-        public static int               NR_OF_CONNECTIONS_IF_AVG_RUNNING;
-        public static int               DEFAULT_MAX_TITLE_SIZE;
-        public static int               DEFAULT_NR_OF_CONNECTIONS_THROUGH_PROXY;
-        public static string            SUBSCRIPTION_PRICE;
-        public static string            DEFAULT_DATE_FORMAT;
-        public static string            DownloadListFileName;
-        private readonly static string  AppDataFolder;
-        private static string           InstallFolder;
-        private static BrowserType      browserKind;
 
         private MediaConverter          converter;
         private VideoDownloadHelper     audioDownloader;
@@ -104,8 +91,6 @@ namespace FreeAllDownload
         private int queueIndex;
         private int outputFileIndex;
  
-        public static String s_sExtraDebugFileName;
-        public static String s_sTestLogFileName;
 
         public static int MaximizedModeMaxWidth;
         public static int MaximizedModeLeft;
@@ -114,7 +99,6 @@ namespace FreeAllDownload
         private List<DliItem>             pendingItems;
         private Object                    lastUpdated;
         private Object                    iTunesLock;
-        private static Dictionary<ulong, int> attemptCounts = new Dictionary<ulong, int>();
         private bool                      isLoggedIn = false;
         private bool                      cookiesUpdated   = false;
         private System.Windows.Forms.Timer refreshTimer;
@@ -135,17 +119,10 @@ namespace FreeAllDownload
         private String lastUrl;
         private DateTime lastCheckTime;
         private object cachedState;
-        private static int activeConnectionCount;
         private static System.Diagnostics.PerformanceCounter cpuCounter;
         private int pendingCount;
         private String expectedPageUrl;
         private object pendingState;
-        private static string dailymotionTitle;
-        private static string defaultTitle;
-        private static string nicoVideoTitle;
-        private static string instagramTitle;
-        private static string browserName;
-        private static bool activationPending;
 
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.DataGridViewTextBoxColumn nameColumn;

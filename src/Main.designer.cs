@@ -111,7 +111,7 @@ namespace FreeAllDownload
 				xmlFileName = diinfo.OutputFileNameAfterConversion;
 			else
 				xmlFileName = diinfo.OutputFileNameAfterDownloading;
-			xmlFileName = System.IO.Path.ChangeExtension(xmlFileName, Localization.StringTable.PayloadLoader.DecryptText(10808));
+			xmlFileName = System.IO.Path.ChangeExtension(xmlFileName, Localization.PayloadLoader.DecryptText(10808));
 
 			string[] ccUrls = diinfo.CcUrls;
 			for (int i = 0; i < ccUrls.Length; i++)
@@ -139,11 +139,11 @@ namespace FreeAllDownload
 
 				if (language != "")
 				{
-					language = Localization.StringTable.PayloadLoader.DecryptText(10948) + language;
+					language = Localization.PayloadLoader.DecryptText(10948) + language;
 				}
 
 				string srtFileName = System.IO.Path.GetFileNameWithoutExtension(xmlFileName) + language;
-				srtFileName = srtFileName + Localization.StringTable.PayloadLoader.DecryptText(10954);
+				srtFileName = srtFileName + Localization.PayloadLoader.DecryptText(10954);
 				srtFileName = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(xmlFileName), srtFileName);
 				if (System.IO.File.Exists(srtFileName))
 				{

@@ -17,8 +17,6 @@ using System.Threading;
 using DVDVideoSoft.Presets.MediaProperties;
 using DVDVideoSoft.AppFx.Data;
 using DVDVideoSoft.SubscriptionMgr2.Data;
-using MainData = DVDVideoSoft.AppFx.Data.Data;
-using MainSettings = DVDVideoSoft.AppFx.Data.Settings;
 using File = System.IO.File;
 
 namespace FreeAllDownload

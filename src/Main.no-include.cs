@@ -7,11 +7,11 @@ namespace FreeAllDownload
     using System.IO;
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
-    using AlnoZa.AppFx;
-    using AlnoZa.AppFxApi;
-    using AlnoZa.Controls;
-    using AlnoZa.Utils;
-    using AlnoZa.VideoUtils;
+    using DVDVideoSoft.AppFx;
+    using DVDVideoSoft.AppFxApi;
+    using DVDVideoSoft.Controls;
+    using DVDVideoSoft.Utils;
+    using DVDVideoSoft.VideoUtils;
     using Core;
     using Localization;
 

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using DVDVideoSoft.AppFx;
 using DVDVideoSoft.AppFxApi;
 using DVDVideoSoft.Utils;
-using DVDVideoSoft.Utils.Functions;
+using static DVDVideoSoft.Utils.Functions;
 using DVDVideoSoft.DialogForms;
 using DVDVideoSoft.Controls;
 using DVDVideoSoft.VideoUtils;

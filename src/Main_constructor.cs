@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using DVDVideoSoft.AppFx;
-using DVDVideoSoft.AppFxApi.Defs;
+using static DVDVideoSoft.AppFxApi.Defs;
 using DVDVideoSoft.Utils;
 using Core;
 using Localization;

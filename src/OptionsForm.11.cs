@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
-using AlnoZa.DialogForms;
+using DVDVideoSoft.DialogForms;
 
 namespace FreeAllDownload
 {
@@ -88,12 +88,12 @@ namespace FreeAllDownload
 
         internal static object GetCheckForUpdatesAutomatically()
         {
-            return AlnoZa.Resources.CommonData.CheckForUpdatesAutomatically;
+            return DVDVideoSoft.Resources.CommonData.CheckForUpdatesAutomatically;
         }
 
         internal static object GetCheckForUpdatesOnceAMonth()
         {
-            return AlnoZa.Resources.CommonData.CheckForUpdatesOnceAMonth;
+            return DVDVideoSoft.Resources.CommonData.CheckForUpdatesOnceAMonth;
         }
 
         internal static int GetComboItemCount(object items)
@@ -108,32 +108,32 @@ namespace FreeAllDownload
 
         internal static object GetNoProxyOption()
         {
-            return AlnoZa.Resources.CommonData.NoProxy;
+            return DVDVideoSoft.Resources.CommonData.NoProxy;
         }
 
         internal static object GetSystemProxyOption()
         {
-            return AlnoZa.Resources.CommonData.SystemProxy;
+            return DVDVideoSoft.Resources.CommonData.SystemProxy;
         }
 
         internal static object GetManualProxyOption()
         {
-            return AlnoZa.Resources.CommonData.ManualProxy;
+            return DVDVideoSoft.Resources.CommonData.ManualProxy;
         }
 
         internal static object GetDailyText()
         {
-            return AlnoZa.YouTubeResources.Strings.Daily;
+            return DVDVideoSoft.YouTubeResources.Strings.Daily;
         }
 
         internal static object GetWeeklyText()
         {
-            return AlnoZa.YouTubeResources.Strings.Weekly;
+            return DVDVideoSoft.YouTubeResources.Strings.Weekly;
         }
 
         internal static object GetMonthlyText()
         {
-            return AlnoZa.YouTubeResources.Strings.Monthly;
+            return DVDVideoSoft.YouTubeResources.Strings.Monthly;
         }
 
         internal static object GetWorkArgument(object args)
@@ -239,7 +239,7 @@ namespace FreeAllDownload
 
         internal static object GetNumberingColumnTitle()
         {
-            return AlnoZa.YouTubeResources.Strings.numberingListViewItem;
+            return DVDVideoSoft.YouTubeResources.Strings.numberingListViewItem;
         }
 
         internal static void SetListViewItemName(object item, object name)
@@ -249,27 +249,27 @@ namespace FreeAllDownload
 
         internal static object GetOriginalTitleColumnTitle()
         {
-            return AlnoZa.YouTubeResources.Strings.origYouTubeTitleListViewItem;
+            return DVDVideoSoft.YouTubeResources.Strings.origYouTubeTitleListViewItem;
         }
 
         internal static object GetAuthorColumnTitle()
         {
-            return AlnoZa.YouTubeResources.Strings.authorListViewItem;
+            return DVDVideoSoft.YouTubeResources.Strings.authorListViewItem;
         }
 
         internal static object GetResolutionColumnTitle()
         {
-            return AlnoZa.YouTubeResources.Strings.resolutionStandardListViewItem;
+            return DVDVideoSoft.YouTubeResources.Strings.resolutionStandardListViewItem;
         }
 
         internal static object GetDownloadDateColumnTitle()
         {
-            return AlnoZa.YouTubeResources.Strings.downloadDateListViewItem;
+            return DVDVideoSoft.YouTubeResources.Strings.downloadDateListViewItem;
         }
 
         internal static object GetUploadDateColumnTitle()
         {
-            return AlnoZa.YouTubeResources.Strings.uploadDateListViewItem;
+            return DVDVideoSoft.YouTubeResources.Strings.uploadDateListViewItem;
         }
 
         internal static void SetListViewItemTag(object item, object tag)
@@ -309,7 +309,7 @@ namespace FreeAllDownload
 
         internal static object GetUseCookiesTooltip()
         {
-            return AlnoZa.YouTubeResources.Strings.UseCookiesTooltip;
+            return DVDVideoSoft.YouTubeResources.Strings.UseCookiesTooltip;
         }
 
         /// <summary>
@@ -380,17 +380,17 @@ namespace FreeAllDownload
 
         internal static object GetBestQualityOption()
         {
-            return AlnoZa.Resources.CommonData.BestQuality;
+            return DVDVideoSoft.Resources.CommonData.BestQuality;
         }
 
         internal static object GetStandardQualityOption()
         {
-            return AlnoZa.Resources.CommonData.Standard;
+            return DVDVideoSoft.Resources.CommonData.Standard;
         }
 
         internal static object GetAdvancedQualityOption()
         {
-            return AlnoZa.Resources.CommonData.Advanced;
+            return DVDVideoSoft.Resources.CommonData.Advanced;
         }
 
         internal static Type ResolveTypeFromHandle(RuntimeTypeHandle handle)
@@ -618,7 +618,7 @@ namespace FreeAllDownload
 
         internal static object GetAccelerateVideoEncodingFormatText()
         {
-            return AlnoZa.Resources.CommonData.AccelerateVideoEncodingWithFmtString;
+            return DVDVideoSoft.Resources.CommonData.AccelerateVideoEncodingWithFmtString;
         }
 
         internal static object FormatOneArg(object format, object arg)

@@ -5,7 +5,7 @@ namespace FreeAllDownload
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
-    public partial class OptionsForm : AlnoZa.DialogForms.OptionsFormBase
+    public partial class OptionsForm : DVDVideoSoft.DialogForms.OptionsFormBase
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnItemChecked(

@@ -2,8 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using AlnoZa.AppFx;
-using AlnoZa.Utils;
+using DVDVideoSoft.AppFx;
+using DVDVideoSoft.Utils;
 
 namespace FreeAllDownload
 {

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DVDVideoSoft.Utils.VssHelpers;
+using static DVDVideoSoft.Utils.VssHelpers;
 using DVDVideoSoft.Utils;
-using DVDVideoSoft.dlhpr_extern;
+using static DVDVideoSoft.dlhpr_extern;
 using Newtonsoft.Json.Linq;
 
 namespace FreeAllDownload

@@ -5,7 +5,7 @@ namespace Core
     using System.Linq;
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
-    using DVDVideoSoft.dlhpr_extern;
+    using static DVDVideoSoft.dlhpr_extern;
     using DVDVideoSoft.Presets;
     using DVDVideoSoft.Resources;
     using DVDVideoSoft.Utils;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using DVDVideoSoft.Utils.VssHelpers;
-using DVDVideoSoft.dlhpr_extern;
+using static DVDVideoSoft.Utils.VssHelpers;
+using static DVDVideoSoft.dlhpr_extern;
 
 namespace StreamSorting
 {

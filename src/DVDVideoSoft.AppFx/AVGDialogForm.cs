@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.AppFx
+{
+    public class AVGDialogForm : System.Windows.Forms.Form { }
+}

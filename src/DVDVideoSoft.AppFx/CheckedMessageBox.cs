@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.AppFx
+{
+    public class CheckedMessageBox : System.Windows.Forms.Form { public enum BtnsMode { SingleBtn } }
+}

@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.AppFx
+{
+    public class ConfigurePopularListForm : System.Windows.Forms.Form { }
+}

@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.AppFx
+{
+    public static class Logger { }
+}

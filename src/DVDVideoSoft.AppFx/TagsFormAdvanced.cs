@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.AppFx
+{
+    public class TagsFormAdvanced : System.Windows.Forms.Form { }
+}

@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.AppFxApi
+{
+    public delegate void VoidDelegate();
+}

@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.Controls
+{
+    public class IconButton : System.Windows.Forms.Button { }
+}

@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.Controls
+{
+    public class SearchTextBox : System.Windows.Forms.UserControl { }
+}

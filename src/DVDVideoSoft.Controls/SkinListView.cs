@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.Controls
+{
+    public class SkinListView : System.Windows.Forms.ListView { }
+}

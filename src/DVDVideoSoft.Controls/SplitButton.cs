@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.Controls
+{
+    public class SplitButton : System.Windows.Forms.Button { }
+}

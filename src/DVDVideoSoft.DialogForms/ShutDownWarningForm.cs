@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.DialogForms
+{
+    public class ShutDownWarningForm : System.Windows.Forms.Form { }
+}

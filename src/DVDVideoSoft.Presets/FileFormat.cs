@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.Presets
+{
+    public enum FileFormat { }
+}

@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.Resources
+{
+    public class CommonData { }
+}

@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.Utils
+{
+    public class FieldUpdatedEventArgs : System.EventArgs { }
+}

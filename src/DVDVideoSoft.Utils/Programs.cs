@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.Utils
+{
+    public static class Programs { public enum ID { Unknown } }
+}

@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.YouTubeResources
+{
+    public class Resources { }
+}

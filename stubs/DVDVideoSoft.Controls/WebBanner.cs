@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.Controls
+{
+    public class WebBanner : System.Windows.Forms.Control { }
+}

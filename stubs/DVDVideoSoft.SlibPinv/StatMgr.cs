@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.SlibPinv
+{
+    public class StatMgr { }
+}

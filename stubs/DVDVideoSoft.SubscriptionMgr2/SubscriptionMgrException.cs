@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.SubscriptionMgr2
+{
+    public class SubscriptionMgrException : System.Exception { }
+}

@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.Utils
+{
+    public static class dlhpr { }
+}

@@ -1,0 +1,5 @@
+// SKELETON
+namespace DVDVideoSoft.VideoUtils
+{
+    public class MediaConverter { }
+}

@@ -1,0 +1,5 @@
+// SKELETON
+namespace RtmpDownloadDotNet
+{
+    public class RtmpDownloadMgr { }
+}

@@ -1,0 +1,5 @@
+// SKELETON
+namespace TagAdapter
+{
+    public class MediaTagsWriter : DVDVideoSoft.Utils.IMediaTagsWriter { }
+}
