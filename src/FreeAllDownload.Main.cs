@@ -47,14 +47,14 @@ namespace FreeAllDownload
                         // other file and the remaining items be handled.
                         try
                         {
-                            DeleteFile((listItem.UserData as DliItemInfo).OutputFileNameAfterDownloading);
+                            Core.DownloadItemHelper.DeleteFile((listItem.UserData as DliItemInfo).OutputFileNameAfterDownloading);
                         }
                         catch
                         {
                         }
                         try
                         {
-                            DeleteFile((listItem.UserData as DliItemInfo).OutputFileNameAfterConversion);
+                            Core.DownloadItemHelper.DeleteFile((listItem.UserData as DliItemInfo).OutputFileNameAfterConversion);
                         }
                         catch
                         {
@@ -71,14 +71,14 @@ namespace FreeAllDownload
                                 continue;
                             try
                             {
-                                DeleteFile((subItem.UserData as DliItemInfo).OutputFileNameAfterDownloading);
+                                Core.DownloadItemHelper.DeleteFile((subItem.UserData as DliItemInfo).OutputFileNameAfterDownloading);
                             }
                             catch
                             {
                             }
                             try
                             {
-                                DeleteFile((subItem.UserData as DliItemInfo).OutputFileNameAfterConversion);
+                                Core.DownloadItemHelper.DeleteFile((subItem.UserData as DliItemInfo).OutputFileNameAfterConversion);
                             }
                             catch
                             {
@@ -91,15 +91,15 @@ namespace FreeAllDownload
                 DownloadItemHelper.DeleteLogFiles(GetProvider().getString(Defs.PN.OutputFolder.ToString()), true);
             }
             UpdateMenuItems();
-            UpdateControlsState();
+            SetControlsState();
             // System sleep is re-activated only when the action button is hidden; ignoreFailures
             // follows the same test.
-            ignoreFailures = IsControlShown(actionButton);
-            SetOptionsEnabled(!IsControlShown(actionButton));
+            ignoreFailures = OptionsForm.IsControlVisible(actionButton);
+            SetOptionsEnabled(!OptionsForm.IsControlVisible(actionButton));
             if (!ignoreFailures)
             {
                 int sleepState = SysUtils.ActivateSystemSleep();
-                Log.Debug(ConcatObjects(PayloadLoader.DecryptText(12314), sleepState));
+                Log.Debug((string)ConcatObjectArray(new object[] { PayloadLoader.DecryptText(12314), sleepState }));
             }
             if (Log.IsDebugEnabled)
                 Log.Debug(PayloadLoader.DecryptText(12378));
@@ -178,7 +178,7 @@ namespace FreeAllDownload
                 }
             }
             UpdateMenuItems();
-            UpdateControlsState();
+            SetControlsState();
             if (Log.IsDebugEnabled)
                 Log.Debug(PayloadLoader.DecryptText(12606));
         }
@@ -192,7 +192,7 @@ namespace FreeAllDownload
             LogItemInfo(PayloadLoader.DecryptText(12638), item);
             DliItemInfo info = item.UserData as DliItemInfo;
             if (DownloadItemHelper.TryGetItemInfo(item, out info)
-                && item.Kind == DliItem.ItemKind.Playlist
+                && item.Kind == DliItem.DownloadItemKind.Playlist
                 && item.State == DliItem.ItemState.Opening)
             {
                 // Playlist parsing is stopped only for a playlist item that is still opening.

@@ -144,6 +144,7 @@ namespace FreeAllDownload
             resources.ApplyResources(this.tbSearchPanel, "tbSearchPanel");
             this.tbSearchPanel.BackColor = System.Drawing.Color.White;
             this.tbSearchPanel.Name = "tbSearchPanel";
+            this.tbSearchPanel.TextChanged += new System.EventHandler(this.tbSearchPanel_ResetButtonClicked);
             // 
             // HistoryForm
             // 

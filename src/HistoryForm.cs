@@ -33,6 +33,13 @@ namespace FreeAllDownload
 		private bool fStoppedSearch;
 		private PropsProvider fProvider;
 
+		public HistoryForm(Form owner)
+		{
+			InitializeComponent();
+			fOwner = owner;
+			fItemsToRemove = new List<DliItem>();
+		}
+
 		/// <summary>
 		/// A method to run after click on the "Redownload" button 
 		/// </summary>
@@ -192,6 +199,8 @@ namespace FreeAllDownload
 		{
 			fProvider = provider;
 			fHistoryItems = historyItems;
+			// Main reads ItemsToRemove when this showing of the window closes.
+			fItemsToRemove.Clear();
 			dItemList.Items.Clear();
 			// With no items the form is not shown at all, but the list is still emptied first.
 			if (fHistoryItems == null || fHistoryItems.Count == 0)
@@ -338,9 +347,6 @@ namespace FreeAllDownload
                 dItemList.SelectItem(dItemList.Items[0]);
             }
             dItemList.Refresh();
-            // Each Shown adds one subscription and each closing removes one, so repeated show and
-            // hide cycles do not pile up handlers.
-            FormClosing += HistoryForm_FormClosing;
 		}
 
 		private void HistoryForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -348,7 +354,6 @@ namespace FreeAllDownload
             // The close is cancelled and the form only hidden, so the same instance is reused by
             // the next ShowHistory. The position is stored as "left;top", the form that Shown
             // parses.
-            FormClosing -= HistoryForm_FormClosing;
             Hide();
 			fProvider.set(Main.Preferences.HistoryFormLocation.ToString(), string.Format("{0};{1}", Left, Top));
 			fProvider.set(Main.Preferences.HistoryFormHeight.ToString(), Height);
@@ -407,9 +412,8 @@ namespace FreeAllDownload
 		/// <param name="itemsToRemove">Items that should be removed</param>
 		private void RemoveItems(IList<DliItem> itemsToRemove)
 		{
-            // A null argument means every listed item. The final list is kept in fItemsToRemove
-            // for callers to read through ItemsToRemove.
-            fItemsToRemove.Clear();
+            // A null argument means every listed item. The removed items are added to
+            // fItemsToRemove for callers to read through ItemsToRemove.
 			if (itemsToRemove == null)
 			{
 				itemsToRemove = new List<DliItem>();
@@ -418,7 +422,8 @@ namespace FreeAllDownload
 					itemsToRemove.Add(item);
 				}
             }
-            fItemsToRemove = itemsToRemove;
+            foreach (DliItem item in itemsToRemove)
+                fItemsToRemove.Add(item);
 
 			{
 				// Only for multi-item removals: the position of the last removed item, used to

@@ -1,13 +1,9 @@
 using DVDVideoSoft.AppFx;
 using DVDVideoSoft.Controls;
 using DVDVideoSoft.DialogForms;
-using DVDVideoSoft.DownloaderForms;
-using DVDVideoSoft.DownloaderLib;
 using DVDVideoSoft.Presets;
 using DVDVideoSoft.SubscriptionMgr2;
-using DVDVideoSoft.TroubleShooter;
 using DVDVideoSoft.Utils;
-using DVDVideoSoft.UrlUtils;
 using Newtonsoft.Json;
 using System;
 using System.Collections;

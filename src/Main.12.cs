@@ -14,9 +14,7 @@ using DVDVideoSoft.AppFxApi;
 using DVDVideoSoft.Utils;
 using DVDVideoSoft.Presets;
 using DVDVideoSoft.Controls;
-using RockIdClient;
 using DVDVideoSoft.SlibPinv;
-using DVDVideoSoft.YoutubeDownloader;
 using DVDVideoSoft.YouTubeResources;
 using DVDVideoSoft.DialogForms;
 using DVDVideoSoft.VideoUtils;
@@ -291,7 +289,7 @@ namespace FreeAllDownload
             {
                 return;
             }
-            webBanner.LinkText = string.Format(GetBuyJustForTemplate(), SUBSCRIPTION_PRICE);
+            webBanner.LinkText = string.Format((string)GetBuyJustForTemplate(), SUBSCRIPTION_PRICE);
             webBanner.Parent = this;
             webBanner.Visible = true;
             webBanner.showBanner(lnk, delayInMs, 0);
@@ -314,8 +312,8 @@ namespace FreeAllDownload
             }
             else
             {
-                LRvOIduide.Tag = 0;
-                LRvOIduide.Start();
+                updateTimer.Tag = 0;
+                updateTimer.Start();
             }
         }
         #endregion

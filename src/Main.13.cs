@@ -107,7 +107,7 @@ public partial class Main : DvsMain
 		// sees the same limits.
 		DVDVideoSoft.Utils.dlhpr.setProperty(DVDVideoSoft.Utils.dlhpr.s_pszConfig_videoCountLimitForPlaylists, maxVideoCount.ToString());
 		DVDVideoSoft.Utils.dlhpr.setProperty(DVDVideoSoft.Utils.dlhpr.s_pszConfig_instagramType, GetProvider().getInt(DVDVideoSoft.AppFxApi.Defs.PN.LastPresetIndex.ToString()).ToString());
-		bool show3DFormats=GetProvider().Get(Main.Preferences.Show3DFormats.ToString(), false);
+		bool show3DFormats=GetProvider().get(Main.Preferences.Show3DFormats.ToString(), false);
 		DVDVideoSoft.Utils.dlhpr.setProperty(DVDVideoSoft.Utils.dlhpr.s_pszConfig_optionsShow3DFormats, show3DFormats?"true":"false");
 		var urls=ParseUrlList(urlsText);
 		if (urls==null)
@@ -292,7 +292,7 @@ public partial class Main : DvsMain
 					}
 					if (addAsVideo)
 					{
-						item.Kind=DliItem.ItemKind.Video;
+						item.Kind=DliItem.DownloadItemKind.Video;
 						GetDownloadHelper2().AddTask(item, VideoDownloadHelper.Mode.Detect, 0);
 					}
 					else 
@@ -316,7 +316,7 @@ public partial class Main : DvsMain
 							info.UrlSubtype=(int)urlSubtype;
 						}
 						info.OriginalUrlSubtype=(int)urlSubtype;
-						item.Kind=DliItem.ItemKind.Playlist;
+						item.Kind=DliItem.DownloadItemKind.Playlist;
 						item.State=DliItem.ItemState.Opening;
 						GetPlaylistParser().AddTask(info.Id, item.Url, info.UrlType, playlistUrlSubtype);
 					}

@@ -4,11 +4,8 @@ using System.Windows.Forms;
 using DVDVideoSoft;
 using DVDVideoSoft.AppFx;
 using DVDVideoSoft.AppFxApi;
-using DVDVideoSoft.TroubleShooterHelper;
 using DVDVideoSoft.Utils;
 using DVDVideoSoft.VideoUtils;
-using DVDVideoSoft.VideoUtils.YouTubeHelper;
-using RtmpDownloader.Defs;
 
 namespace FreeAllDownload
 {
@@ -163,7 +160,7 @@ namespace FreeAllDownload
 
 				item.State = DliItem.ItemState.Ready;
 
-				RefreshItemList();
+				downloadView.Refresh();
 				UpdateEmptyState();
 				getBannerParamsAndShowBannerInThread(3000);
 
@@ -273,7 +270,7 @@ namespace FreeAllDownload
 				return;
 			}
 
-			if (IsControlShown(browseButton))
+			if (OptionsForm.IsControlVisible(browseButton))
 			{
 				return;
 			}

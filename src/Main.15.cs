@@ -4,18 +4,14 @@ using System.Windows.Forms;
 using System.IO;
 using System.Net;
 
-using TagAdapter;
 using DVDVideoSoft.RockIdHelper;
 using DVDVideoSoft.Controls;
 using DVDVideoSoft.DialogForms;
-using DVDVideoSoft.DialogForms.SubscriptionDialogs;
 using DVDVideoSoft.VideoUtils;
 using DVDVideoSoft.AppFx;
 using DVDVideoSoft.AppFxApi;
 using DVDVideoSoft.Utils;
-using DVDVideoSoft.TroubleShooter;
 using DVDVideoSoft.Presets;
-using DVDVideoSoft.AdsHelper;
 using System.Timers;
 
 namespace FreeAllDownload
@@ -65,7 +61,7 @@ namespace FreeAllDownload
 
                 if (CheckProgramEligibility())
                 {
-                    string sFileName = Core.DownloadItemHelper.MakeOutputFileName(GetProvider(), subItem, GetSelectedPreset() != null ? GetSelectedPreset().Extension : "", itemInfo.IndexToAddToFileName, true);
+                    string sFileName = Core.DownloadItemHelper.BuildOutputFileName(GetProvider(), subItem, GetSelectedPreset() != null ? GetSelectedPreset().Extension : "", itemInfo.IndexToAddToFileName, true);
                     string sFolder = FileUtils.IsEmptyString(itemInfo.OutputFolder) ? GetProvider().getString(DVDVideoSoft.AppFxApi.Defs.PN.OutputFolder.ToString()) : itemInfo.OutputFolder;
                     sFileName = Path.Combine(sFolder, sFileName);
 
@@ -113,7 +109,7 @@ namespace FreeAllDownload
                 // the completion path below even when the program is eligible.
                 if (CheckProgramEligibility() && itemInfo.UrlType != 7601 && itemInfo.UrlType != 7600)
                 {
-                    string sFileName = Core.DownloadItemHelper.MakeOutputFileName(GetProvider(), item, GetSelectedPreset() != null ? GetSelectedPreset().Extension : "", -1, true);
+                    string sFileName = Core.DownloadItemHelper.BuildOutputFileName(GetProvider(), item, GetSelectedPreset() != null ? GetSelectedPreset().Extension : "", -1, true);
                     string sFolder = FileUtils.IsEmptyString(itemInfo.OutputFolder) ? GetProvider().getString(DVDVideoSoft.AppFxApi.Defs.PN.OutputFolder.ToString()) : itemInfo.OutputFolder;
                     sFileName = Path.Combine(sFolder, sFileName);
 
@@ -232,7 +228,7 @@ namespace FreeAllDownload
                 // The preset extension is captured when the helper is first created, not on each
                 // download.
                 downloadHelper = new VideoDownloadHelper(GetProvider(), GetSelectedPreset() != null ? GetSelectedPreset().Extension : "", Log);
-                downloadHelper.errorEventHandler = new VideoDownloadHelper.OnErrorEventHandler(OnDownloadError);
+                downloadHelper.errorEventHandler = new VideoDownloadHelper.OnErrorEventHandler(onDownloadMediaItemFailed);
                 downloadHelper.playlistDetectCompletedEventHandler = new VideoDownloadHelper.OnPlaylistCompletedEventHandler(HandlePlaylistCompleted);
                 downloadHelper.detectCompletedEventHandler = new VideoDownloadHelper.OnDetectCompletedEventHandler(HandleDetectCompleted);
             }

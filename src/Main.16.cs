@@ -49,7 +49,7 @@ namespace FreeAllDownload
                 audioDownloader.fullCompleteEventHandler
                     += new VideoDownloadHelper.OnFullCompleteEventHandler(ProcessDownloads);
                 //error occured
-                audioDownloader.errorEventHandler += new VideoDownloadHelper.OnErrorEventHandler(HandleDownloadError);
+                audioDownloader.errorEventHandler += new VideoDownloadHelper.OnErrorEventHandler(onDownloadMediaItemFailed);
 
                 //download progress changes
                 audioDownloader.progressEventHandler += new VideoDownloadHelper.OnProgressEventHandler(HandleProgress);
@@ -89,7 +89,7 @@ namespace FreeAllDownload
             }
 
             // Progress is ignored while the browse button is visible.
-            if (IsControlShown(browseButton))
+            if (OptionsForm.IsControlVisible(browseButton))
                 return;
 
             // Only values in (0, 100] are shown: 0 and negatives are dropped, 100.0 is accepted.
@@ -119,7 +119,7 @@ namespace FreeAllDownload
             // Only the stored progress is clamped at 0; the status text below uses fprogress as
             // computed.
             mainitem.Progress = (fprogress > 0 ? fprogress : 0);
-            mainitem.Status = "(" + BaseUtils.GetLocalizedString(DVDVideoSoft.ResLoader.IDS_WSTATUS_H2012) + " " + fprogress.ToString() + "%)";
+            mainitem.Status = "(" + GetLocalizedString("IDS_WSTATUS_H2012") + " " + fprogress.ToString() + "%)";
             // The sub-item shows Converting while the playlist row stays Processing.
             mainitem.State = DliItem.ItemState.Processing;
         }

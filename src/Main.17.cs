@@ -53,7 +53,7 @@ namespace FreeAllDownload
                     diiSub.LastError = (uint)errorCode;
 
                     if (dii.LastError == 4003u &&
-                        TryGetSignatureErrors(dii.LastErrorMessage, out signatureErrors))
+                        TrySplitUrls(dii.LastErrorMessage, out signatureErrors))
                     {
                         ReportSignatureError(signatureErrors);
                     }
@@ -112,7 +112,7 @@ namespace FreeAllDownload
                 dii.LastError = (uint)errorCode;
 
                 if (dii.LastError == 4003u &&
-                    TryGetSignatureErrors(dii.LastErrorMessage, out signatureErrors))
+                    TrySplitUrls(dii.LastErrorMessage, out signatureErrors))
                 {
                     ReportSignatureError(signatureErrors);
                 }
@@ -304,7 +304,7 @@ namespace FreeAllDownload
             // item failed.
             if (items.Count > 0)
             {
-                dliItem.Kind = DliItem.ItemKind.Playlist;
+                dliItem.Kind = DliItem.DownloadItemKind.Playlist;
                 dliItem.Title = title;
                 dliItem.User = user;
 
@@ -317,7 +317,7 @@ namespace FreeAllDownload
 
                 dliItem.State = DliItem.ItemState.Ready;
 
-                RefreshItemList();
+                downloadView.Refresh();
                 UpdateEmptyState();
 
                 getBannerParamsAndShowBannerInThread(3000);

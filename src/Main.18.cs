@@ -237,7 +237,7 @@ namespace FreeAllDownload
 
             if (GetProvider().getBool(Defs.PN.TagsEditingEnabled.ToString()))
             {
-                InitTagsEditing();
+                RunDefaultAction();
             }
 
             if (item != null)
@@ -278,7 +278,7 @@ namespace FreeAllDownload
                     {
                         ShowMessageBox(
                             FormatStringThreeArgs(
-                                ReplaceText(GetNotEnoughSpaceText(), PayloadLoader.DecryptText(12152), PayloadLoader.DecryptText(12160)),
+                                Core.DownloadItemHelper.ReplaceText(GetNotEnoughSpaceText(), PayloadLoader.DecryptText(12152), PayloadLoader.DecryptText(12160)),
                                 FormatSize(requiredSpace, false),
                                 GetDirectoryRootPath(getOutputFolder())),
                             GetInformationText(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -311,7 +311,7 @@ namespace FreeAllDownload
 
             ignoreFailures = true;
             UpdateMenuItems();
-            RefreshItemsView();
+            downloadView.Refresh();
             Log.Debug(PayloadLoader.DecryptText(12234));
         }
 

@@ -61,7 +61,7 @@ namespace FreeAllDownload
 
                 foreach (DliItem item in downloadView.Items)
                 {
-                    if (!downloadQueue.m_items.Contains(item))
+                    if (!downloadQueue.Items.Contains(item))
                     {
                         itemsToRemove.Add(item);
                     }
@@ -116,7 +116,7 @@ namespace FreeAllDownload
             }
 
 
-            updateToolBar();
+            SetControlsState();
 
             ignoreFailures = actionButton.Visible;
 
@@ -200,7 +200,7 @@ namespace FreeAllDownload
             TagsFormStateData data = new TagsFormStateData();
 
             cInfo.Year = GetProvider().getBool(Defs.PN.WriteCurrentYearToTags.ToString())
-                             ? GetCurrentTime().Year.ToString()
+                             ? OptionsForm.GetCurrentTime().Year.ToString()
                              : "";
 
             // Every item gets track number 1, including playlist entries.
@@ -251,7 +251,7 @@ namespace FreeAllDownload
                 var splitter = new List<string>{ "|||" };
                 var urlParts = new List<string>(url.Split(splitter.ToArray(), StringSplitOptions.None));
 
-                DliItem subItem = new DliItem(DliItem.ItemKind.Video);
+                DliItem subItem = new DliItem(DliItem.DownloadItemKind.Video);
                 // For these parent URL types the first field is taken as the full URL. For all
                 // other types it goes through yt.makeVideoUrl.
                 if (parentInfo.UrlType == 7602 || parentInfo.UrlType == 7701 || parentInfo.UrlType == 7110)

@@ -31,7 +31,7 @@ namespace FreeAllDownload
         public override void Init( bool configurationRequired, bool needToCreateDirs = true )
         {
             base.Init(configurationRequired, true);
-            this.InitCpuCounter();
+            InitCpuCounter();
             // Transcoder availability checks stay off while the extender initializes and are
             // switched back on below, even when InitializeExtender throws, because the catch only
             // logs.
@@ -67,8 +67,8 @@ namespace FreeAllDownload
             this.GetProvider().set(Main.Preferences.ParseDMPlaylists.ToString(), bParseDMPlaylists);
 
             this.isUpdating = this.GetProvider().getBool(Main.Preferences.MinimizeToSystemTray.ToString());
-            SetActiveFlag(this.panelHost, true);
-            SetSecondaryFlag(this.panelHost, true);
+            this.panelHost.SetFrameHeightTieBreak(true);
+            this.panelHost.SetSizeTieBreak(true);
             this.InitializeMainWindow();
             this.InitializeBanner();
 
@@ -113,7 +113,7 @@ namespace FreeAllDownload
                     {
                         File.Delete(Main.s_sExtraDebugFileName);
                     }
-                    this.WriteExtraDebugLog(PayloadLoader.DecryptText(890), 1);
+                    WriteExtraDebugLog(PayloadLoader.DecryptText(890), 1);
                 }
                 catch
                 {
@@ -128,7 +128,7 @@ namespace FreeAllDownload
                     // kept across runs.
                     if(File.Exists(Main.s_sTestLogFileName) == false)
                     {
-                        this.WriteTestLog(PayloadLoader.DecryptText(1136));
+                        WriteTestLog(PayloadLoader.DecryptText(1136));
                     }
                 }
                 catch
@@ -211,12 +211,12 @@ namespace FreeAllDownload
             // follows the per-program rule above.
             this.startupControl.Visible =
                 (this.downloadView.Items.Count != 0 ||
-                 IsControlVisible(this) == false ||
+                 OptionsForm.IsControlVisible(this) == false ||
                  this.m_bRunningFirstTimeAfterInstallation ||
                  this.m_bActivated) ? false : bShowStartupControl;
 
             // The banner and the startup control are never shown together.
-            if(IsControlShown(this.startupControl))
+            if(OptionsForm.IsControlVisible(this.startupControl))
             {
                 this.bannerPanel.Visible = false;
             }

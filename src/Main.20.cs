@@ -145,15 +145,15 @@ namespace FreeAllDownload
 				{
 					bCompleted = downloadView.SelectedItems[0].State == DliItem.ItemState.Completed;
 					if (VideoDefs.IsVideoFormat(info.OutputFileNameAfterDownloading))
-						menuFormat.Text = GetPlayDownloadedVideoText();
+						menuFormat.Text = (string)GetPlayDownloadedVideoText();
 					else
-						menuFormat.Text = GetPlayDownloadedAudioText();
+						menuFormat.Text = (string)GetPlayDownloadedAudioText();
 				}
 			}
 
 			menuFormat.Visible = bCompleted;
 
-			TexfR7BjU7.Enabled = HasPlayableSelection();
+			menuChangeFolder.Enabled = HasPlayableSelection();
 
 			menuPresets.Enabled = CanApplyPreset();
 			// The submenu is rebuilt on every state update, and only while applying presets is

@@ -135,7 +135,7 @@ namespace FreeAllDownload
 				RunHelperAction(item);
 			}
 			// The clear time is stored as ticks before the next cleanup is scheduled.
-			GetProvider().@set(Preferences.LastClearHistoryTme.ToString(), GetCurrentTime().Ticks);
+			GetProvider().@set(Preferences.LastClearHistoryTme.ToString(), OptionsForm.GetCurrentTime().Ticks);
 			ScheduleHistoryCleanup();
 			downloadView.Refresh();
 			SaveItemList(downloadQueue);

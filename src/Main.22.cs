@@ -69,7 +69,7 @@ namespace FreeAllDownload
 
 		private void ShowSettingsDialog(object e, EventArgs m)
 		{
-			OpenOptionsDialog(true);
+			OnSettingsChanged(e, m);
 		}
 
 		private void OnClearListClicked(object e, EventArgs m)
@@ -178,7 +178,7 @@ namespace FreeAllDownload
 
 		private void OnHelpRequest(object e, HelpEventArgs m)
 		{
-			OnHelpRequested();
+			OpenGuidePage();
 		}
 
 		private void UpdateProgramUi()

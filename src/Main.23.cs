@@ -8,7 +8,6 @@ using DVDVideoSoft.AppFx;
 using DVDVideoSoft.Controls;
 using DVDVideoSoft.DialogForms;
 using DVDVideoSoft.Utils;
-using DVDVideoSoft.Utils.LocString;
 using Core;
 using Localization;
 
@@ -110,7 +109,7 @@ namespace FreeAllDownload
 
 				case ListItemActionType.CancelOpeningClick:
 					{
-						DialogResult result = MessageBoxEx.Show(this, RM.GetString("PolicyConfirmation.Message"), (string)GetInformationText(), MessageBoxButtons.YesNo);
+						DialogResult result = MessageBoxEx.Show(this, GetLocalizedString("PolicyConfirmation.Message"), (string)GetInformationText(), MessageBoxButtons.YesNo);
 						if (result == DialogResult.Yes)
 						{
 							StopPlaylist(e.Item);
@@ -191,7 +190,7 @@ namespace FreeAllDownload
 					if (e.Item != null)
 					{
 						RemoveItem(e.Item, false);
-						RefreshItemList();
+						downloadView.Refresh();
 						UpdateEmptyState();
 					}
 					break;
@@ -228,7 +227,7 @@ namespace FreeAllDownload
 		private void StopPlaylist(DliItem item)
 		{
 			// Only playlists have a parser to stop.
-			if (item.Kind != DliItem.ItemKind.Playlist)
+			if (item.Kind != DliItem.DownloadItemKind.Playlist)
 				return;
 
 			if (playlistParser != null)

@@ -48,7 +48,7 @@ namespace FreeAllDownload
 			int num = (this.presetComboBox.SelectedIndex > -1) ? this.presetComboBox.SelectedIndex : 0;
 			// Only for this program ID: a non-first preset with quality stored at the last preset
 			// index resets quality to the default and rebuilds the items.
-			if (Programs.GetProgramID(Id) == Programs.ID.FreeYTVDownloaderClassic && num > 0 && base.GetProvider().getInt(Defs.PN.DesiredVideoQuality.ToString()) == this.presetCollection.Presets.Length - 1)
+			if (Programs.GetProgramID(Id) == Programs.ID.FreeYTVDownloaderClassic && num > 0 && base.GetProvider().getInt(Defs.PN.DesiredVideoQuality.ToString()) == this.presetCollection.Presets.Count - 1)
 			{
 				base.GetProvider().set(Defs.PN.DesiredVideoQuality.ToString(), this.presetCollection.DefaultPreset);
 				this.CollectDownloadItems();
@@ -124,7 +124,7 @@ namespace FreeAllDownload
 			TagsFormStateData tagsFormStateData;
 			IList<ConversionInfo> list = GetConversionInfos(this.downloadView.SelectedItems, out tagsFormStateData);
 			TagsFormStateData editedStateData;
-			if (!this.GetTagsForm().ShowModal(this, list, out editedStateData, tagsFormStateData, true))
+			if (!this.GetAdvancedTagsDialog().ShowModal(this, list, out editedStateData, tagsFormStateData, true))
 			{
 				return;
 			}
@@ -214,8 +214,8 @@ namespace FreeAllDownload
 			e.DrawBackground();
 			e.DrawFocusRectangle();
 			// List entry e.Index draws preset e.Index + 1, so the preset at position 0 of
-			// descvHGE7G is never drawn here.
-			string text = string.Format(PayloadLoader.DecryptText(15418), PayloadLoader.DecryptText(15448), this.descvHGE7G.Presets[e.Index + 1].Category, this.descvHGE7G.Presets[e.Index + 1].Name);
+			// customPresetCollection is never drawn here.
+			string text = string.Format(PayloadLoader.DecryptText(15418), PayloadLoader.DecryptText(15448), this.customPresetCollection.Presets[e.Index + 1].Category, this.customPresetCollection.Presets[e.Index + 1].Name);
 			e.Graphics.DrawString(text, this.Font, new SolidBrush(Color.Black), e.Bounds);
 		}
 

@@ -60,7 +60,7 @@ namespace FreeAllDownload
             // extender handles OnPresetChanged instead.
             if (!(appExtender is DummyExtender))
             {
-                appExtender.DoAction(Defs.ACT.OnPresetChanged, this, descvHGE7G, null, null);
+                appExtender.DoAction(Defs.ACT.OnPresetChanged, this, customPresetCollection, null, null);
             }
             else
             {

@@ -41,7 +41,7 @@ namespace FreeAllDownload
 
             if (errorCode == 4002u)
             {
-                if (MessageBox.Show(GetInstallFlashPlayerText(), GetInformationText(), MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
+                if (MessageBox.Show((string)GetInstallFlashPlayerText(), (string)GetInformationText(), MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                 {
                     try
                     {
@@ -68,8 +68,8 @@ namespace FreeAllDownload
             }
             if (errorCode == 4001u)
             {
-                LRvOIduide.Tag = 1;
-                LRvOIduide.Start();
+                updateTimer.Tag = 1;
+                updateTimer.Start();
                 sendDvsAnalyticsEvent(new List<string>
                 {
                     PayloadLoader.DecryptText(16302),
@@ -99,12 +99,12 @@ namespace FreeAllDownload
 
             if (info.LastError == 825u)
             {
-                MessageBox.Show(this, PayloadLoader.DecryptText(16422), GetInformationText(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(this, PayloadLoader.DecryptText(16422), (string)GetInformationText(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
             if (info.LastError == 3000u)
             {
-                if (MessageBox.Show(this, errorMessage, GetInformationText(), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
+                if (MessageBox.Show(this, errorMessage, (string)GetInformationText(), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
                 {
                     string url = e.Url;
                     if (NetUtils.OpenUrlInBrowser(url) != 0)
@@ -132,23 +132,23 @@ namespace FreeAllDownload
             if (!isKnownError)
             {
                 if (string.IsNullOrEmpty(status) ||
-                    status == GetNoVideoToDownloadMessage() ||
-                    status == GetDownloadingErrorMessage() ||
-                    status == GetConversionErrorText())
+                    status == (string)GetNoVideoToDownloadMessage() ||
+                    status == (string)GetDownloadingErrorMessage() ||
+                    status == (string)GetConversionErrorText())
                 {
                     NetUtils.OpenUrlInBrowser(faqUrl);
                     return;
                 }
             }
 
-            string supportText = GetContactSupportText();
+            string supportText = (string)GetContactSupportText();
             // The item's own error message is preferred. The status line is the fallback.
             string text = string.IsNullOrEmpty(errorMessage) ? status : errorMessage;
             DialogResult result;
             if (isKnownError)
-                result = linkedMessageBox.Show(GetInformationText(), text, true);
+                result = linkedMessageBox.Show((string)GetInformationText(), text, true);
             else
-                result = linkedMessageBox.Show(GetInformationText(), text, supportText, faqUrl);
+                result = linkedMessageBox.Show((string)GetInformationText(), text, supportText, faqUrl);
 
             // 2005 always opens the Output settings tab. 10003 opens it only when the user pressed
             // OK.
@@ -172,6 +172,8 @@ namespace FreeAllDownload
             playlistForm.Blind = GetProvider().getBool(Preferences.NonVisualAccessSupport.ToString());
             playlistForm.Icon = Icon;
             playlistForm.RedownloadActionClick += new VoidStringDelegate(OnRedownloadClick);
+            playlistForm.PauseActionClick += new TaskActionClickDelegate(PauseItemsForSpace);
+            playlistForm.ResumeActionClick += new TaskActionClickDelegate(ResumeItems);
             playlistForm.CancelActionClick += new TaskActionClickDelegate(OnCancelActionClick);
             playlistForm.LearnMoreActionClick += new TaskActionClickDelegate(OnLearnMoreClick);
             playlistForm.TagsButtonClick += new TagsClickDelegate(OnTagsButtonClick);
@@ -227,7 +229,7 @@ namespace FreeAllDownload
 
             TagsFormStateData initialState, resultState;
             IList<ConversionInfo> infos = GetConversionInfos(items, out initialState);
-            if (GetTagsForm().ShowModal(this, infos, out resultState, initialState, true))
+            if (GetAdvancedTagsDialog().ShowModal(this, infos, out resultState, initialState, true))
             {
                 AssignConversionInfos(infos, resultState);
                 // Processing runs on a separate thread, so the UI stays responsive after the modal
@@ -253,7 +255,7 @@ namespace FreeAllDownload
                 int checkedCount = info.CheckedSubItems != null ? info.CheckedSubItems.Count : 0;
                 e.VideoCount = info.SubItems.Count;
                 e.CheckedVideoCount = checkedCount;
-                UpdateTaskList();
+                downloadView.Refresh();
             }
             playlistForm.Dispose();
             playlistForm = null;
@@ -299,7 +301,7 @@ namespace FreeAllDownload
 
         private void OnRefreshRequested()
         {
-            RefreshDownloadList();
+            ClearHistory();
         }
 
         private void ConvertSelectedItem()
@@ -315,7 +317,7 @@ namespace FreeAllDownload
 
         private void OnPremiumMembershipClick()
         {
-            LaunchPremiumMembershipOffer();
+            OpenStorePage();
         }
     }
 }

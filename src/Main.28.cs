@@ -69,9 +69,9 @@ namespace FreeAllDownload
                 }
 
                 string format = popularItem.Category == MediaFormatHelper.PopularListCategory.LatestFunny
-                    ? GetLatestFunnyFromText()
+                    ? (string)GetLatestFunnyFromText()
                     : popularItem.Category == MediaFormatHelper.PopularListCategory.Latest
-                        ? GetLatestFromText()
+                        ? (string)GetLatestFromText()
                         : PayloadLoader.DecryptText(16884);
                 item.Text = string.Format(format, popularItem.Title);
             }
@@ -124,7 +124,7 @@ namespace FreeAllDownload
             // so the worker's Invoke call can still run while the UI thread is blocked here.
             Thread thread = new Thread(new ParameterizedThreadStart(RunAnalysisThread));
             thread.Start(item);
-            tagsForm = new GettingTagsForm((Form)mdclwIjor());
+            tagsForm = new GettingTagsForm((Form)GetAdvancedTagsDialog());
             tagsForm.ShowModal(Path.GetFileName(item.OutFilePath));
         }
 
@@ -153,11 +153,11 @@ namespace FreeAllDownload
             // unless silent.
             if (errorCode == 1287)
             {
-                ShowMessageWithOwner(mdclwIjor(), GetConnectionErrorText(), GetInformationText());
+                ShowMessageWithOwner(GetAdvancedTagsDialog(), GetConnectionErrorText(), GetInformationText());
             }
             else if (errorCode != 1289 && errorCode != 1288)
             {
-                ShowMessageWithOwner(mdclwIjor(), GetCantFindTagsText(), GetInformationText());
+                ShowMessageWithOwner(GetAdvancedTagsDialog(), GetCantFindTagsText(), GetInformationText());
             }
 
             Log.Error(PayloadLoader.DecryptText(17012) + tags.Title + PayloadLoader.DecryptText(17058) + errorCode);
@@ -174,7 +174,7 @@ namespace FreeAllDownload
             // While that control is shown, the fill works on a new TagsInfo built from the item's
             // tags. The fields set below go to that instance, not to item.Info, and it reaches the
             // control through Update at the end.
-            if (IsControlShown(mdclwIjor()))
+            if (OptionsForm.IsControlVisible(GetAdvancedTagsDialog()))
             {
                 tags = new TagsInfo(tags);
             }
@@ -250,9 +250,9 @@ namespace FreeAllDownload
                 }
             }
 
-            if (IsControlShown(mdclwIjor()))
+            if (OptionsForm.IsControlVisible(GetAdvancedTagsDialog()))
             {
-                mdclwIjor().Update(tags);
+                GetAdvancedTagsDialog().Update(tags);
             }
         }
 

@@ -5,7 +5,6 @@ using System.Net;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
-using DVDVideoSoft.AdsHelper;
 using DVDVideoSoft.AppFx;
 using DVDVideoSoft.Controls;
 using DVDVideoSoft.DialogForms;
@@ -13,12 +12,10 @@ using DVDVideoSoft.Presets;
 using DVDVideoSoft.RockIdHelper;
 using DVDVideoSoft.SlibPinv;
 using DVDVideoSoft.SubscriptionMgr2;
-using DVDVideoSoft.TroubleShooter;
 using DVDVideoSoft.Utils;
 using DVDVideoSoft.VideoUtils;
 using DVDVideoSoft.YouTubeResources;
 
-using TagAdapter;
 
 using Core;
 using Localization;
@@ -125,7 +122,7 @@ namespace FreeAllDownload {
         return;
       }
       if (dliItem.IsMultiItem == false) {
-        dliItem.State = dliItemInfo.ItemsReadyToDownload ? DliItem.ItemState.Pending : DliItem.ItemState.Ready;
+        dliItem.State = dliItemInfo.ItemsReadyToDownload ? DliItem.ItemState.PreReady : DliItem.ItemState.Ready;
         dliItem.Progress = 0;
         return;
       }
@@ -139,11 +136,11 @@ namespace FreeAllDownload {
         }
         return;
       }
-      dliItem.State = dliItem.VideoCount > 0 ? DliItem.ItemState.Pending : DliItem.ItemState.Ready;
+      dliItem.State = dliItem.VideoCount > 0 ? DliItem.ItemState.PreReady : DliItem.ItemState.Ready;
       dliItem.Progress = 0;
       foreach (DliItem childDliItem in dliItemInfo.CheckedSubItems) {
         // Sub-items are skipped unless they are flagged or of the Download kind.
-        if (TestHelperFlag(childDliItem) == false && childDliItem.Kind != DliItem.ItemKind.Download) {
+        if (TestHelperFlag(childDliItem) == false && childDliItem.Kind != DliItem.DownloadItemKind.Video) {
           continue;
         }
         childDliItem.State = DliItem.ItemState.Ready;
@@ -187,7 +184,7 @@ namespace FreeAllDownload {
         MoveFile(sourceFileName, destinationFileName);
       } catch (UnauthorizedAccessException ex) {
         if (showError) {
-          InvokeOnControl(this, invoker ?? (invoker = ShowNoticeAndReset));
+          InvokeOnControl(this, invoker ?? (invoker = ShowNoticeAndReset), null);
         }
         Log.Error("Save | " + ex.ToString());
         return 2;

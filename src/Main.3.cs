@@ -55,7 +55,7 @@ namespace FreeAllDownload
             propsProvider.addStorableValue(Preferences.ClearHistoryIndex.ToString(), 1);
             // The default is the current time in ticks at registration, so a fresh profile counts
             // history age from the first run.
-            propsProvider.addStorableValue(Preferences.LastClearHistoryTme.ToString(), GetCurrentTime().Ticks);
+            propsProvider.addStorableValue(Preferences.LastClearHistoryTme.ToString(), OptionsForm.GetCurrentTime().Ticks);
             propsProvider.addStorableValue(Preferences.Show3DFormats.ToString(), false);
             propsProvider.addStorableValue(Preferences.NotifyAboutRunningAvg.ToString(), true);
             propsProvider.addStorableValue(Preferences.SimplifiedPlaylist.ToString(), false);
@@ -91,7 +91,7 @@ namespace FreeAllDownload
             // reads as true. A missing key gives false, and the result is written straight to the
             // provider.
             bool bForbidITunesOption = false;
-            string asOptionName = (string)ConcatStrings(Localization.PayloadLoader.DecryptText(1770), Defs.PN.ForbidITunesOption.ToString());
+            string asOptionName = (string)Core.DownloadItemHelper.ConcatStrings(Localization.PayloadLoader.DecryptText(1770), Defs.PN.ForbidITunesOption.ToString());
             if (propman.ContainsKey(asOptionName) && FormattingFunctions.IsTrueValue(propman[asOptionName]))
             {
                 bForbidITunesOption = true;
@@ -99,7 +99,7 @@ namespace FreeAllDownload
             GetProvider().set(Defs.PN.ForbidITunesOption.ToString(), bForbidITunesOption);
 
             bool bNeedAccount = false;
-            asOptionName = (string)ConcatStrings(Localization.PayloadLoader.DecryptText(1782), Preferences.NeedAccount.ToString());
+            asOptionName = (string)Core.DownloadItemHelper.ConcatStrings(Localization.PayloadLoader.DecryptText(1782), Preferences.NeedAccount.ToString());
             if (propman.ContainsKey(asOptionName) && FormattingFunctions.IsTrueValue(propman[asOptionName]))
             {
                 bNeedAccount = true;
@@ -112,7 +112,7 @@ namespace FreeAllDownload
             propsProvider.addStorableValue(Defs.PN.CreateITunesPlaylist.ToString(), !bForbidITunesOption);
 
             bool bEnableM3UOption = false;
-            asOptionName = (string)ConcatStrings(Localization.PayloadLoader.DecryptText(1794), Defs.PN.EnableM3UOption.ToString());
+            asOptionName = (string)Core.DownloadItemHelper.ConcatStrings(Localization.PayloadLoader.DecryptText(1794), Defs.PN.EnableM3UOption.ToString());
             if (propman.ContainsKey(asOptionName) && FormattingFunctions.IsTrueValue(propman[asOptionName]))
             {
                 bEnableM3UOption = true;
@@ -122,7 +122,7 @@ namespace FreeAllDownload
             propsProvider.addStorableValue(Defs.PN.CreateM3UPlaylist.ToString(), false);
 
             bool bTagsEditingEnabled = false;
-            asOptionName = (string)ConcatStrings(Localization.PayloadLoader.DecryptText(1806), Defs.PN.TagsEditingEnabled.ToString());
+            asOptionName = (string)Core.DownloadItemHelper.ConcatStrings(Localization.PayloadLoader.DecryptText(1806), Defs.PN.TagsEditingEnabled.ToString());
             if (propman.ContainsKey(asOptionName) && FormattingFunctions.IsTrueValue(propman[asOptionName]))
             {
                 bTagsEditingEnabled = true;
@@ -134,9 +134,9 @@ namespace FreeAllDownload
 
             // IndexOf returns -1 when the default category is not in the list, and that is clamped
             // to 0 below so the stored index never starts negative.
-            int nCategoryIndex = descvHGE7G.Categories.IndexOf(descvHGE7G.DefaultCategory);
+            int nCategoryIndex = customPresetCollection.Categories.IndexOf(customPresetCollection.DefaultCategory);
             propsProvider.addStorableValue(Defs.PN.LastCategoryIndex.ToString(), nCategoryIndex < 0 ? 0 : nCategoryIndex);
-            propsProvider.addStorableValue(Defs.PN.LastPresetIndex.ToString(), descvHGE7G.DefaultPreset);
+            propsProvider.addStorableValue(Defs.PN.LastPresetIndex.ToString(), customPresetCollection.DefaultPreset);
             propsProvider.addStorableValue(Defs.PN.DesiredVideoQuality.ToString(), presetCollection.DefaultPreset);
 
             // A stored quality below zero, such as -1, is replaced with the preset collection's
@@ -165,7 +165,7 @@ namespace FreeAllDownload
             propsProvider.addStorableValue(Defs.PN.SeparatorIndex.ToString(), 0);
             // The default size text is a fixed prefix joined to the form's height at the moment
             // this runs.
-            propsProvider.addStorableValue(Defs.PN.FormSize.ToString(), ConcatStrings(Localization.PayloadLoader.DecryptText(1818), GetControlHeight(this).ToString()));
+            propsProvider.addStorableValue(Defs.PN.FormSize.ToString(), Core.DownloadItemHelper.ConcatStrings(Localization.PayloadLoader.DecryptText(1818), GetControlHeight2(this).ToString()));
             propsProvider.addStorableValue(Preferences.HistoryFormHeight.ToString(), -1);
             // Both statistics defaults copy the current IsLoaded and IsReady values rather than a
             // constant.
@@ -179,13 +179,13 @@ namespace FreeAllDownload
         /// </summary>
         private void LoadSettings()
         {
-            InfoDownloadSlots = ParseInt(propman.GetObject((string)ConcatStrings(Localization.PayloadLoader.DecryptText(1826), Preferences.SlotsForInfoDownload.ToString())) as string);
-            ConversionSlots = ParseInt((string)propman.GetObject((string)ConcatObjects(Localization.PayloadLoader.DecryptText(1848), Preferences.SlotsForConversion)));
+            InfoDownloadSlots = Core.DownloadItemHelper.ParseInt(propman.GetObject((string)Core.DownloadItemHelper.ConcatStrings(Localization.PayloadLoader.DecryptText(1826), Preferences.SlotsForInfoDownload.ToString())) as string);
+            ConversionSlots = Core.DownloadItemHelper.ParseInt((string)propman.GetObject((string)ConcatObjectArray(new object[] { Localization.PayloadLoader.DecryptText(1848), Preferences.SlotsForConversion })));
 
             // Without activation, content download slots are fixed at 1 whatever value is stored.
             if (m_bActivated)
             {
-                ContentDownloadSlots = ParseInt((string)propman.GetObject((string)ConcatStrings(Localization.PayloadLoader.DecryptText(1870), Preferences.SlotsForContentDownload.ToString())));
+                ContentDownloadSlots = Core.DownloadItemHelper.ParseInt((string)propman.GetObject((string)Core.DownloadItemHelper.ConcatStrings(Localization.PayloadLoader.DecryptText(1870), Preferences.SlotsForContentDownload.ToString())));
             }
             else
             {
@@ -195,7 +195,7 @@ namespace FreeAllDownload
             // Reset to false first, so a missing setting leaves optimized audio-only detection off
             // rather than keeping an earlier value.
             GetProvider().set(Preferences.AudioOnlyOptimizedDetection.ToString(), false);
-            string asSettingName = (string)ConcatStrings(Localization.PayloadLoader.DecryptText(1892), Preferences.AudioOnlyOptimizedDetection.ToString());
+            string asSettingName = (string)Core.DownloadItemHelper.ConcatStrings(Localization.PayloadLoader.DecryptText(1892), Preferences.AudioOnlyOptimizedDetection.ToString());
             if (propman.ContainsKey(asSettingName))
             {
                 string asSettingValue = propman.GetObject(asSettingName) as string;
@@ -206,7 +206,7 @@ namespace FreeAllDownload
             // used.
             if (m_bActivated)
             {
-                ConnectionCount = ParseInt((string)propman.GetObject((string)ConcatObjects(Localization.PayloadLoader.DecryptText(1914), Preferences.NumberOfConnections)));
+                ConnectionCount = Core.DownloadItemHelper.ParseInt((string)propman.GetObject((string)ConcatObjectArray(new object[] { Localization.PayloadLoader.DecryptText(1914), Preferences.NumberOfConnections })));
             }
             else
             {
@@ -214,7 +214,7 @@ namespace FreeAllDownload
             }
 
             // The parsed integer is cast directly to DownloadState.
-            Strategy = (AppModels.DownloadState)ParseInt((string)propman.GetObject(Localization.PayloadLoader.DecryptText(1936)));
+            Strategy = (AppModels.DownloadState)Core.DownloadItemHelper.ParseInt((string)propman.GetObject(Localization.PayloadLoader.DecryptText(1936)));
         }
 
         /// <summary>

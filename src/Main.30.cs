@@ -159,13 +159,13 @@ namespace FreeAllDownload {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SelectPreset(int index)
 		{
-			Preset preset = descvHGE7G.Presets[index];
+			Preset preset = customPresetCollection.Presets[index];
 			if (appExtender is DummyExtender)
 			{
 				presetComboBox.SelectedIndex = presetComboBox.Items.Count > index + 1 ? index + 1 : 0;
 				return;
 			}
-			int categoryIndex = descvHGE7G.Categories.IndexOf(preset.Category);
+			int categoryIndex = customPresetCollection.Categories.IndexOf(preset.Category);
 			if (categoryIndex >= 0)
 			{
 				GetProvider().set(Defs.PN.LastCategoryIndex.ToString(), categoryIndex);
@@ -175,7 +175,7 @@ namespace FreeAllDownload {
 			{
 				GetProvider().set(Defs.PN.LastPresetIndex.ToString(), presetIndex);
 			}
-			appExtender.DoAction(Defs.ACT.OnPresetChanged, this, descvHGE7G, null, null);
+			appExtender.DoAction(Defs.ACT.OnPresetChanged, this, customPresetCollection, null, null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -186,8 +186,8 @@ namespace FreeAllDownload {
 				Log.Trace(PayloadLoader.DecryptText(18552));
 			}
 			IList<Preset> presets = new List<Preset>();
-			string category = descvHGE7G.Categories[categoryIndex];
-			foreach (Preset preset in descvHGE7G.Presets)
+			string category = customPresetCollection.Categories[categoryIndex];
+			foreach (Preset preset in customPresetCollection.Presets)
 			{
 				if (preset.Category == category)
 				{
@@ -210,7 +210,7 @@ namespace FreeAllDownload {
 			adsThread.Start();
 
 			BeginHostWork(downloadQueue);
-			if (!FileExists(GetHostValue(downloadQueue)))
+			if (!Core.DownloadItemHelper.FileExists(GetHostValue(downloadQueue)))
 			{
 				downloadQueue.PopularItems = BuildPopularItems();
 			}
@@ -228,7 +228,7 @@ namespace FreeAllDownload {
 					GetProvider().set(Defs.PN.DesiredVideoQuality.ToString(), presetCollection.DefaultPreset);
 				}
 
-				if (CommandLineHelper.PresetCIndex > 0 && CommandLineHelper.PresetCIndex <= descvHGE7G.Presets.Count)
+				if (CommandLineHelper.PresetCIndex > 0 && CommandLineHelper.PresetCIndex <= customPresetCollection.Presets.Count)
 				{
 					SelectPreset(CommandLineHelper.PresetCIndex - 1);
 				}
@@ -258,12 +258,12 @@ namespace FreeAllDownload {
 
 			if (GetProvider().getBool(Preferences.SaveHistory.ToString()))
 			{
-				sXetoNRE7M(string.IsNullOrEmpty(CommandLineHelper.Urls) && string.IsNullOrEmpty(CommandLineHelper.UrlsFilePath));
+				ReloadItems(string.IsNullOrEmpty(CommandLineHelper.Urls) && string.IsNullOrEmpty(CommandLineHelper.UrlsFilePath));
 			}
 
 			ActionButton.Enabled = true;
 			ActionButton.Focus();
-			ij0CWNDEE();
+			UpdateStartupRegistry();
 			UpdateEmptyState();
 
 			if (GetProvider().getBool(Defs.PN.AutoPasteUrl.ToString()) && Clipboard.ContainsText())

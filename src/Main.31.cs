@@ -185,7 +185,7 @@ namespace FreeAllDownload
         {
             if (m_bActivated && webBanner != null)
             {
-                if (IsControlShown(webBanner))
+                if (OptionsForm.IsControlVisible(webBanner))
                 {
                     webBanner.CloseBanner();
                 }
@@ -193,7 +193,7 @@ namespace FreeAllDownload
 
             if (m_bActivated && startupControl != null)
             {
-                if (IsControlShown(startupControl))
+                if (OptionsForm.IsControlVisible(startupControl))
                 {
                     // The startup control is removed through the same path used when the main
                     // window closes.
@@ -205,7 +205,7 @@ namespace FreeAllDownload
         private ActivationResult ActivateSubscription(ActivationData ad)
         {
             // Marshals the call to the UI thread and returns the result from there.
-            if (IsInvokeRequired(this))
+            if (OptionsForm.IsInvokeRequired(this))
             {
                 ActivationCallback callback = new ActivationCallback(ActivateSubscription);
                 return (ActivationResult)InvokeOnControl(this, callback, new object[] { ad });
@@ -273,14 +273,14 @@ namespace FreeAllDownload
                     try
                     {
                         string fileName = (string)CombinePaths(FileUtils.GetDvsPath(FileUtils.DvsFolderType.AppData), SubscriptionHelper.NewSubscriptionFileName);
-                        DeleteFile(fileName);
+                        Core.DownloadItemHelper.DeleteFile(fileName);
                     }
                     catch {};
                 }
             }
 
             // The result is forwarded only while the options form is not shown.
-            if (!IsControlShown(GetOptionsForm()))
+            if (!OptionsForm.IsControlVisible(GetOptionsForm()))
             {
                 ForwardToBridge(ar, this);
             }

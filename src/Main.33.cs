@@ -19,7 +19,7 @@ namespace FreeAllDownload
 		//***********************************************************************
     	private void RemoveQueueItemsFromList()
 		{
-			foreach (DliItem dli in downloadQueue.mtelm5aJ3N) {
+			foreach (DliItem dli in downloadQueue.QueuedItems) {
 				// Items are taken out of the view one by one; the queue itself is then passed to
 				// AddDownloadItem.
 				downloadView.Items.Remove(dli, false);
@@ -69,9 +69,9 @@ namespace FreeAllDownload
 			int j;
 			j = IndexOfPreset(e);
 			if (j == -1) {
-				// Presets that descvHGE7G.Presets does not hold are ignored and leave the combo
+				// Presets that customPresetCollection.Presets does not hold are ignored and leave the combo
 				// box unchanged.
-				if (descvHGE7G.Presets.IndexOf(e) == -1) {
+				if (customPresetCollection.Presets.IndexOf(e) == -1) {
 					return;
 				}
 				// The preset is known but not listed, so its category is selected first and the
@@ -161,7 +161,7 @@ namespace FreeAllDownload
 					continue;
 				}
 			 
-				GetDownloadHelper2().AddTask(dli, VideoDownloadHelper.Mode.ReDetect, Config.UserPriority.Normal);
+				GetDownloadHelper2().AddTask(dli, VideoDownloadHelper.Mode.ReDetect, -1);
 				
 			}
 		}
@@ -345,7 +345,7 @@ namespace FreeAllDownload
             // checked and disabled.
             settingsMenuItem.Enabled = !m_bActivated;
             settingsMenuItem.Checked = m_bActivated;
-            BF4XjiAwve.Visible = !m_bActivated;
+            premiumMenuItem.Visible = !m_bActivated;
         	clearListMenuItem.Enabled = downloadView.Items.Count > 0;
 		}
 

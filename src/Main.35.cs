@@ -185,7 +185,7 @@ namespace FreeAllDownload
 		{
 			IList<MediaFormatHelper.PopularListItem> nl = GetPopularItems();
 			configurePopularListForm = new ConfigurePopularListForm(this);
-			configurePopularListForm.ResetToDefaultClick += WndConfigurePopularListResetToDefaultClick;
+			configurePopularListForm.ResetToDefaultClick += RefreshPopularList;
 			nl = configurePopularListForm.ShowModal(nl);
 			FillPopularMenu(nl);
 			downloadQueue.PopularItems = (List<MediaFormatHelper.PopularListItem>)nl;
@@ -218,7 +218,7 @@ namespace FreeAllDownload
 
 		private void OnCleanupTimerTick(object sender, EventArgs e)
 		{
-			RemoveBadFilesFromCompleteledLinkedList();
+			ClearHistory();
 		}
 
 		void AnalyzeTagsWorker(object args)
@@ -251,7 +251,7 @@ namespace FreeAllDownload
 						dct.Clear();
 					}
 				}
-				if (tagsForm != null && IsControlShown(tagsForm))
+				if (tagsForm != null && OptionsForm.IsControlVisible(tagsForm))
 				{
 					tagsForm.CloseForm();
 				}

@@ -66,7 +66,7 @@ namespace FreeAllDownload
 
 		private void RefreshPopularList()
 		{
-			if (IsControlShown(configurePopularListForm))
+			if (OptionsForm.IsControlVisible(configurePopularListForm))
 				configurePopularListForm.UpdatePopularList((IList<MediaFormatHelper.PopularListItem>)BuildPopularItems());
 		}
 
@@ -109,7 +109,7 @@ namespace FreeAllDownload
 		private void OnStartupMouseMove(object sender, MouseEventArgs e)
 		{
 			if (startupControl != null)
-				if (IsControlShown(startupControl))
+				if (OptionsForm.IsControlVisible(startupControl))
 					startupControl.OnMouseMove();
 		}
 
@@ -127,7 +127,7 @@ namespace FreeAllDownload
 			if (null == webBanner)
 				return;
 
-			if (!IsControlShown(webBanner))
+			if (!OptionsForm.IsControlVisible(webBanner))
 				return;
 
 			Log.Debug(PayloadLoader.DecryptText(26200));

@@ -296,7 +296,7 @@ namespace FreeAllDownload
                 // The bar starts at 1 rather than 0 before any progress arrives.
                 progressBar.Position = 1;
                 progressBar.Visible = true;
-                lkMOwxt2UI.Visible = false;
+                installPictureBox.Visible = false;
                 statusLabel.Text = Localization.PayloadLoader.DecryptText(30592);
                 donateLinkLabel.Visible = false;
                 contentPanel.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -306,15 +306,15 @@ namespace FreeAllDownload
             }
             else
             {
-                statusLabel.Text = string.Format(GetNewVersionAvailableText(), Programs.GetHumanName(legacyDvsProgId));
+                statusLabel.Text = string.Format((string)GetNewVersionAvailableText(), Programs.GetHumanName(legacyDvsProgId));
                 donateLinkLabel.Visible = true;
                 // The link is placed from statusLabel's bounds after its text is set just above.
                 donateLinkLabel.Location = new Point(statusLabel.Left + statusLabel.Width, statusLabel.Top - 1);
-                donateLinkLabel.Text = GetDownloadItNowText();
+                donateLinkLabel.Text = (string)GetDownloadItNowText();
                 contentPanel.Top = downloadView.Top;
                 contentPanel.Width = downloadView.Width - downloadView.ScrollerWidth;
                 versionLabel.Width = contentPanel.Width;
-                lkMOwxt2UI.Visible = true;
+                installPictureBox.Visible = true;
                 versionLabel.Top = contentPanel.Top + contentPanel.Height;
                 // With no updateChecker, visibility is left as it was.
                 if (updateChecker != null)
@@ -367,9 +367,9 @@ namespace FreeAllDownload
             }
 
             // The "up to date" message appears only while the form is visible.
-            if (result == UpdateCheckResult.UpToDate && Visible)
+            if (result == UpdateCheckResult.VersionIsUpToDate && Visible)
             {
-                MessageBox.Show(GetVersionUpToDateText(), GetInformationText(),
+                MessageBox.Show((string)GetVersionUpToDateText(), (string)GetInformationText(),
                                 MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
@@ -378,9 +378,9 @@ namespace FreeAllDownload
             {
                 // LastErrorCode fills the placeholder in the localized text before the text
                 // replacement is applied.
-                string msg = string.Format(GetUpdateCheckFailedText(), updateChecker.LastErrorCode)
+                string msg = string.Format((string)GetUpdateCheckFailedText(), updateChecker.LastErrorCode)
                     .Replace(Localization.PayloadLoader.DecryptText(30732), Localization.PayloadLoader.DecryptText(30740));
-                MessageBox.Show(this, msg, GetWarningText(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(this, msg, (string)GetWarningText(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 

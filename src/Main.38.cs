@@ -90,14 +90,14 @@ namespace FreeAllDownload
             }
             while (attempt <= MAX_UPDATE_COUNT);
 
-            if (MessageBox.Show(GetNewVersionMessage(), GetConfirmText(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != System.Windows.Forms.DialogResult.Yes)
+            if (MessageBox.Show((string)GetNewVersionMessage(), (string)GetConfirmText(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != System.Windows.Forms.DialogResult.Yes)
             {
                 return;
             }
 
             System.Diagnostics.Process process = new System.Diagnostics.Process();
             string ProgramName = Programs.GetProgramPageUrlSubstring(legacyDvsProgId);
-            string ProductLangParamValue = GetInternalLanguageCode(locMgr.CurrentCulture);
+            string ProductLangParamValue = LocaleUtils.GetInternalLanguageCode(locMgr.CurrentCulture);
             string url;
             if (string.IsNullOrEmpty(ProductLangParamValue))
             {
@@ -178,7 +178,7 @@ namespace FreeAllDownload
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnUpdateTimerTick(object sender, System.EventArgs e)
         {
-            LRvOIduide.Stop();
+            updateTimer.Stop();
             bool fromTag = (int)(sender as System.Windows.Forms.Timer).Tag == 1;
             OpenStorePage(fromTag);
         }

@@ -7,8 +7,6 @@ using DialogForms = DVDVideoSoft.DialogForms;
 using DVDVideoSoft.AppFx;
 using DVDVideoSoft.Presets;
 using AppFx = DVDVideoSoft.AppFx;
-using StringUtils = DVDVideoSoft.Utils.StringUtils;
-using OSUtils = DVDVideoSoft.Utils.OSUtils;
 using VideoUtils = DVDVideoSoft.VideoUtils;
 using DVDVideoSoft.Controls;
 using Localization;
@@ -74,6 +72,7 @@ namespace FreeAllDownload
 			this.pollTimer = new System.Windows.Forms.Timer(this.components);
 			this.clearHistoryTimer = new System.Windows.Forms.Timer(this.components);
 			this.closeTimer = new System.Windows.Forms.Timer(this.components);
+			this.refreshTimer = new System.Windows.Forms.Timer(this.components);
 			this.startButton = new DVDVideoSoft.Controls.IconButton();
 			this.addButton = new DVDVideoSoft.Controls.IconButton();
 			this.removeButton = new DVDVideoSoft.Controls.IconButton();
@@ -264,7 +263,7 @@ namespace FreeAllDownload
 			// 
 			this.contextOpenItem.Name = PayloadLoader.DecryptText(31248);
 			resources.ApplyResources(this.contextOpenItem, PayloadLoader.DecryptText(31298));
-			this.contextOpenItem.Click += new System.EventHandler(this.OnContextOpenClick);
+			this.contextOpenItem.Click += new System.EventHandler(this.OnRetryClicked);
 			// 
 			// rowPauseItem
 			// 
@@ -442,7 +441,7 @@ namespace FreeAllDownload
 			// 
 			// hintToolTip
 			// 
-			this.SetToolTipDelay(this.hintToolTip, 0);
+			SetToolTipDelay(this.hintToolTip, 0);
 			this.hintToolTip.IsBalloon = true;
 			// 
 			// contextMenu
@@ -505,7 +504,12 @@ namespace FreeAllDownload
 			// 
 			// closeTimer
 			// 
+			this.closeTimer.Interval = UpdateIntervalMs;
 			this.closeTimer.Tick += new System.EventHandler(this.StartWorkerThread);
+			// 
+			// refreshTimer
+			// 
+			this.refreshTimer.Tick += new System.EventHandler(this.OnTimerTick);
 			// 
 			// startButton
 			// 
@@ -1104,7 +1108,7 @@ namespace FreeAllDownload
 				this.languageMenu});
 			this.closeMenuItem.Name = PayloadLoader.DecryptText(39814);
 			resources.ApplyResources(this.closeMenuItem, PayloadLoader.DecryptText(39834));
-			this.closeMenuItem.DropDownOpening += new System.EventHandler(this.OnOptionsMenuOpening);
+			this.closeMenuItem.DropDownOpening += new System.EventHandler(this.LoadOptionsMenuStates);
 			// 
 			// minimizeMenuItem
 			// 
@@ -1205,7 +1209,7 @@ namespace FreeAllDownload
 			// 
 			this.recentMenuItem.Name = PayloadLoader.DecryptText(40826);
 			resources.ApplyResources(this.recentMenuItem, PayloadLoader.DecryptText(40866));
-			this.recentMenuItem.Click += new System.EventHandler(this.OnRecentMenuClick);
+			this.recentMenuItem.Click += new System.EventHandler(this.OpenGuideClick);
 			// 
 			// trashMenuItem
 			// 
@@ -1323,7 +1327,7 @@ namespace FreeAllDownload
 			// 
 			// bannerTimer
 			// 
-			this.bannerTimer.Tick += new System.EventHandler(this.OnBannerTimerTick);
+			this.bannerTimer.Tick += new System.EventHandler(this.webBanner_Update);
 			// 
 			// trayIcon
 			// 

@@ -39,38 +39,38 @@ namespace FreeAllDownload
 			System.Drawing.Rectangle screenBounds = GetScreenBounds(GetPrimaryScreen());
 			// Centres the window horizontally on the primary screen, e.g. a 1920-wide screen and
 			// an 800-wide window give 960 - 400 = 560.
-			MaximizedModeLeft = screenBounds.Width / 2 - GetControlWidth(this) / 2;
+			MaximizedModeLeft = screenBounds.Width / 2 - GetControlWidth2(this) / 2;
 			// Height is taken before LayoutControls runs, so it is the window's height as it stood
 			// before layout.
-			DefaultHeight = GetControlHeight(this);
+			DefaultHeight = GetControlHeight2(this);
 			startupControl = new DVDVideoSoft.Controls.StartupControl(DVDVideoSoft.Controls.StartupControl.ViewMode.OnlyPremium);
 			SetControlParent(startupControl, downloadView);
 			// Closing the startup control brings the banner back and lays the window out again.
 			startupControl.onClose += new DVDVideoSoft.AppFxApi.VoidDelegate(OnMainWindowClosing);
-			SetControlVisible(startupControl, false);
+			OptionsForm.SetControlVisible(startupControl, false);
 			LayoutControls();
-			SetControlText(this, controller.PropMan[DVDVideoSoft.AppFx.DvsMain.App_Title_PN]);
-			SetLabelTabStop(downloadsLinkLabel, false);
-			SetLabelTabStop(homeLinkLabel, false);
-			SetLabelTabStop(sizeLabel, false);
-			downloadView.SetLogger(DVDVideoSoft.AppFx.Logger.GetLogger((string)GetMemberName(GetTypeFromHandle(typeof(DVDVideoSoft.Controls.Dl2View).TypeHandle))));
+			DpiLayoutAdjuster.SetControlText(this, propman[DVDVideoSoft.AppFx.DvsMain.App_Title_PN]);
+			OptionsForm.SetLabelTabStop(downloadsLinkLabel, false);
+			OptionsForm.SetLabelTabStop(homeLinkLabel, false);
+			OptionsForm.SetLabelTabStop(sizeLabel, false);
+			downloadView.SetLogger(DVDVideoSoft.AppFx.Logger.GetLogger((string)GetMemberName(StartupLauncher.ApplicationStarter.GetTypeFromHandle(typeof(DVDVideoSoft.Controls.Dl2View).TypeHandle))));
 			// SetClipboardViewer adds this window to the clipboard viewer chain and returns the
 			// next window in the chain. That handle is kept here and is zero when no other viewer
 			// was registered.
 			copyDataWindowHandle = ConvertIntToIntPtr(DVDVideoSoft.Utils.WinApi.SetClipboardViewer(ConvertIntPtrToInt(GetControlHandle(this))));
-			removeButton.ImageNorm = (System.Drawing.Image)UnwrapObject(Localization.PayloadLoader.DecryptText(2010));
-			startButton.ImageNorm = (System.Drawing.Image)UnwrapObject(Localization.PayloadLoader.DecryptText(2030));
-			addButton.ImageNorm = (System.Drawing.Image)UnwrapObject(Localization.PayloadLoader.DecryptText(2046));
-			actionButton2.ImageNorm = (System.Drawing.Image)UnwrapObject(Localization.PayloadLoader.DecryptText(2064));
-			SetPictureBoxImage(logoPictureBox, UnwrapObject(Localization.PayloadLoader.DecryptText(2086)));
+			removeButton.ImageNorm = (System.Drawing.Image)Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2010));
+			startButton.ImageNorm = (System.Drawing.Image)Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2030));
+			addButton.ImageNorm = (System.Drawing.Image)Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2046));
+			actionButton2.ImageNorm = (System.Drawing.Image)Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2064));
+			OptionsForm.SetPictureBoxImage(installPictureBox, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2086)));
 			if (legacyDvsProgId == DVDVideoSoft.Utils.Programs.ID.FreeDailymotionDownload
 				|| legacyDvsProgId == DVDVideoSoft.Utils.Programs.ID.FreeNicoVideoDownload
 				|| legacyDvsProgId == DVDVideoSoft.Utils.Programs.ID.FreeInstagramDownload)
 			{
-				RemoveToolStripItem(GetToolStripItems(mainMenuStrip), popularMenuItem);
+				RemoveToolStripItem(OptionsForm.GetToolStripItems(mainMenuStrip), popularMenuItem);
 			}
-			RemoveToolStripItem(GetToolStripItems(mainMenuStrip), popularMenuItem);
-			UpdateMenus();
+			RemoveToolStripItem(OptionsForm.GetToolStripItems(mainMenuStrip), popularMenuItem);
+			UpdateMenuItems();
 			BuildProgramMenu();
 			ApplyLocalizedLabels();
 			LayoutControls2();
@@ -83,56 +83,56 @@ namespace FreeAllDownload
 
 		private void OnMainWindowClosing()
 		{
-			SetControlVisible(startupControl, false);
-			SetControlVisible(bannerPanel, true);
+			OptionsForm.SetControlVisible(startupControl, false);
+			OptionsForm.SetControlVisible(bannerPanel, true);
 			UpdateProgramUi();
 			LayoutControls();
 		}
 
 		private void ApplyLocalizedLabels()
 		{
-			SetToolStripItemImage(viewStatsItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2126)));
-			SetToolStripItemImage(viewHistoryItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2150)));
-			SetToolStripItemImage(viewFilterItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2180)));
-			SetToolStripItemImage(viewQueueItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2212)));
-			SetToolStripItemImage(viewPresetItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2244)));
-			SetToolStripItemImage(viewTagsItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2272)));
-			SetToolStripItemImage(trayAboutItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2304)));
-			SetToolStripItemImage(trayUpdateItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2342)));
-			SetToolStripItemImage(trayExitItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2382)));
-			SetToolStripItemImage(trayClearItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2406)));
-			SetToolStripItemImage(contextSortItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2450)));
-			SetToolStripItemImage(contextRenameItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2476)));
-			SetToolStripItemImage(contextCopyItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2504)));
-			SetToolStripItemImage(contextResumeItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2546)));
-			SetToolStripItemImage(contextSelectAllItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2586)));
-			SetToolStripItemImage(contextInvertItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2630)));
-			SetToolStripItemImage(contextReportItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2672)));
-			SetToolStripItemImage(contextShareItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2706)));
-			SetToolStripItemImage(contextTagItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2730)));
-			SetToolStripItemImage(contextMoveItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2772)));
-			SetToolStripItemImage(contextFilterItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2812)));
-			SetToolStripItemImage(contextDeleteItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2848)));
-			SetToolStripItemImage(trayQueueItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2872)));
-			SetToolStripItemImage(contextRetryItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2898)));
-			SetToolStripItemImage(contextPropertiesItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2934)));
-			SetToolStripItemImage(contextPauseItem, UnwrapObject(Localization.PayloadLoader.DecryptText(2974)));
-			SetToolStripItemImage(contextExportItem, UnwrapObject(Localization.PayloadLoader.DecryptText(3010)));
-			SetToolStripItemImage(contextOpenItem, UnwrapObject(Localization.PayloadLoader.DecryptText(3050)));
+			SetToolStripItemImage(viewStatsItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2126)));
+			SetToolStripItemImage(viewHistoryItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2150)));
+			SetToolStripItemImage(viewFilterItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2180)));
+			SetToolStripItemImage(viewQueueItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2212)));
+			SetToolStripItemImage(viewPresetItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2244)));
+			SetToolStripItemImage(viewTagsItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2272)));
+			SetToolStripItemImage(trayAboutItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2304)));
+			SetToolStripItemImage(trayUpdateItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2342)));
+			SetToolStripItemImage(trayShowItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2382)));
+			SetToolStripItemImage(trayClearItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2406)));
+			SetToolStripItemImage(contextSortItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2450)));
+			SetToolStripItemImage(contextRenameItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2476)));
+			SetToolStripItemImage(contextCopyItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2504)));
+			SetToolStripItemImage(contextResumeItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2546)));
+			SetToolStripItemImage(contextSelectAllItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2586)));
+			SetToolStripItemImage(contextInvertItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2630)));
+			SetToolStripItemImage(contextReportItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2672)));
+			SetToolStripItemImage(contextShareItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2706)));
+			SetToolStripItemImage(contextTagItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2730)));
+			SetToolStripItemImage(contextMoveItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2772)));
+			SetToolStripItemImage(contextFilterItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2812)));
+			SetToolStripItemImage(contextDeleteItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2848)));
+			SetToolStripItemImage(trayQueueItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2872)));
+			SetToolStripItemImage(contextRetryItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2898)));
+			SetToolStripItemImage(contextPropertiesItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2934)));
+			SetToolStripItemImage(contextPauseItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2974)));
+			SetToolStripItemImage(contextExportItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(3010)));
+			SetToolStripItemImage(contextOpenItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(3050)));
 		}
 
 		private void BuildProgramMenu()
 		{
 			// The list of programs is read from a property keyed by a prefix plus the enum name.
 			// If the key is missing, no entries are added.
-			string key = (string)ConcatStrings(Localization.PayloadLoader.DecryptText(3100), Main.Preferences.MoreYTPrograms.ToString());
+			string key = (string)Core.DownloadItemHelper.ConcatStrings(Localization.PayloadLoader.DecryptText(3100), Main.Preferences.MoreYTPrograms.ToString());
 			if (!propman.ContainsKey(key))
 			{
 				return;
 			}
 			string value = propman[key];
 			// RemoveEmptyEntries drops blanks left by doubled or trailing separators.
-			System.Collections.Generic.IList<string> programs = (System.Collections.Generic.IList<string>)SplitString(value, ConvertToCharArray(Localization.PayloadLoader.DecryptText(3110)), System.StringSplitOptions.RemoveEmptyEntries);
+			System.Collections.Generic.IList<string> programs = (System.Collections.Generic.IList<string>)Core.DownloadItemHelper.SplitString(value, ConvertToCharArray(Localization.PayloadLoader.DecryptText(3110)), System.StringSplitOptions.RemoveEmptyEntries);
 			System.Collections.Generic.IEnumerator<string> enumerator = programs.GetEnumerator();
 			try
 			{
@@ -145,7 +145,7 @@ namespace FreeAllDownload
 					{
 						continue;
 					}
-					if (!FileExists(DVDVideoSoft.Utils.Programs.GetAppPath(program)))
+					if (!Core.DownloadItemHelper.FileExists(DVDVideoSoft.Utils.Programs.GetAppPath(program)))
 					{
 						continue;
 					}
@@ -159,7 +159,7 @@ namespace FreeAllDownload
 					System.Windows.Forms.ToolStripMenuItem menuItem = new System.Windows.Forms.ToolStripMenuItem(DVDVideoSoft.Utils.Programs.GetHumanName(program));
 					// The tag holds the executable path used when the entry is clicked.
 					SetToolStripItemTag(menuItem, DVDVideoSoft.Utils.Programs.GetAppPath(program));
-					AddToolStripItemClickHandler(menuItem, new System.EventHandler(OnProgramMenuItemClick));
+					OptionsForm.AddToolStripItemClickHandler(menuItem, new System.EventHandler(OnProgramMenuItemClick));
 					AddToolStripItem(GetDropDownItems(closeMenuItem), menuItem);
 				}
 			}
@@ -167,7 +167,7 @@ namespace FreeAllDownload
 			{
 				if (enumerator != null)
 				{
-					DisposeObject(enumerator);
+					OptionsForm.DisposeObject(enumerator);
 				}
 			}
 		}
@@ -181,17 +181,17 @@ namespace FreeAllDownload
 			}
 			// The file is checked again on click, since the program may have been removed after
 			// the menu was built.
-			if (!FileExists(GetToolStripItemTag(menuItem) as string))
+			if (!Core.DownloadItemHelper.FileExists(PlaylistForm.GetToolStripItemTag(menuItem) as string))
 			{
 				return;
 			}
-			StartProcessByPath(GetToolStripItemTag(menuItem) as string);
+			OptionsForm.StartProcessByPath(PlaylistForm.GetToolStripItemTag(menuItem) as string);
 		}
 
 		private void LoadPresetList()
 		{
 			// The selection is read before clearing, because clearing the items resets it to -1.
-			int index = GetSelectedIndex(presetComboBox);
+			int index = OptionsForm.GetSelectedIndex(presetComboBox);
 			ClearComboBoxItems(GetComboBoxItems(presetComboBox));
 			// These three entries all carry a null preset and are told apart only by position, 0
 			// to 2.
@@ -202,7 +202,7 @@ namespace FreeAllDownload
 			// default is the current index, which is still -1 here.
 			if (index == -1)
 			{
-				index = GetProvider().@get<int>(DVDVideoSoft.AppFxApi.Defs.PN.LastPresetIndex.ToString(), GetSelectedIndex(presetComboBox));
+				index = GetProvider().@get<int>(DVDVideoSoft.AppFxApi.Defs.PN.LastPresetIndex.ToString(), OptionsForm.GetSelectedIndex(presetComboBox));
 			}
 			if (GetComboBoxItemCount(GetComboBoxItems(presetComboBox)) > 0)
 			{
@@ -217,7 +217,7 @@ namespace FreeAllDownload
 			{
 				index = -1;
 			}
-			SetSelectedIndex(presetComboBox, index);
+			OptionsForm.SetSelectedIndex(presetComboBox, index);
 		}
 	}
 }

@@ -25,8 +25,6 @@ using DVDVideoSoft.VideoUtils;
 using DVDVideoSoft.YouTubeResources;
 using Microsoft.Win32;
 using Newtonsoft.Json;
-using RtmpDownloader;
-using TagAdapter;
 
 namespace FreeAllDownload
 {

@@ -785,5 +785,170 @@ namespace FreeAllDownload
         {
             ((ToolStripMenuItem)menuItem).CheckOnClick = checkOnClick;
         }
+
+        internal static void SetToolStripItemImage(object item, object image)
+        {
+            ((ToolStripItem)item).Image = (Image)image;
+        }
+
+        internal static void SetToolStripItemTag(object item, object tag)
+        {
+            ((ToolStripItem)item).Tag = tag;
+        }
+
+        internal static object GetDropDownItems(object item)
+        {
+            return ((ToolStripDropDownItem)item).DropDownItems;
+        }
+
+        internal static void AddToolStripItem(object items, object item)
+        {
+            ((ToolStripItemCollection)items).Add((ToolStripItem)item);
+        }
+
+        internal static void RemoveToolStripItem(object items, object item)
+        {
+            ((ToolStripItemCollection)items).Remove((ToolStripItem)item);
+        }
+
+        internal static object GetComboBoxItems(object comboBox)
+        {
+            return ((ComboBox)comboBox).Items;
+        }
+
+        internal static void ClearComboBoxItems(object items)
+        {
+            ((ComboBox.ObjectCollection)items).Clear();
+        }
+
+        internal static void AddComboBoxItem(object items, object item)
+        {
+            ((ComboBox.ObjectCollection)items).Add(item);
+        }
+
+        internal static int GetComboBoxItemCount(object items)
+        {
+            return ((ComboBox.ObjectCollection)items).Count;
+        }
+
+        internal static FormWindowState GetWindowState(object form)
+        {
+            return ((Form)form).WindowState;
+        }
+
+        internal static void SetWindowState(object form, FormWindowState state)
+        {
+            ((Form)form).WindowState = state;
+        }
+
+        internal static void SetControlParent(object control, object parent)
+        {
+            ((Control)control).Parent = (Control)parent;
+        }
+
+        internal static IntPtr GetControlHandle(object control)
+        {
+            return ((Control)control).Handle;
+        }
+
+        internal static void SetNotifyIconVisible(object notifyIcon, bool visible)
+        {
+            ((NotifyIcon)notifyIcon).Visible = visible;
+        }
+
+        internal static void StartTimer(object timer)
+        {
+            ((System.Windows.Forms.Timer)timer).Start();
+        }
+
+        internal static Point GetPrimaryScreen()
+        {
+            return Screen.PrimaryScreen.Bounds.Location;
+        }
+
+        internal static bool MoveEnumeratorNext(object enumerator)
+        {
+            return ((System.Collections.IEnumerator)enumerator).MoveNext();
+        }
+
+        internal static object ConvertToCharArray(object text)
+        {
+            return ((string)text).ToCharArray();
+        }
+
+        internal static int ConvertIntPtrToInt(IntPtr handle)
+        {
+            return handle.ToInt32();
+        }
+
+        internal static IntPtr ConvertIntToIntPtr(int value)
+        {
+            return new IntPtr(value);
+        }
+
+        internal static object GetMemberName(object member)
+        {
+            return ((System.Reflection.MemberInfo)member).Name;
+        }
+
+        internal static object CombinePaths(object first, object second)
+        {
+            return System.IO.Path.Combine((string)first, (string)second);
+        }
+
+        internal static object GetExecutablePath()
+        {
+            return Application.ExecutablePath;
+        }
+
+        internal static object GetFileVersionInfo(object fileName)
+        {
+            return FileVersionInfo.GetVersionInfo((string)fileName);
+        }
+
+        internal static object GetFileVersion(object versionInfo)
+        {
+            return ((FileVersionInfo)versionInfo).FileVersion;
+        }
+
+        internal static object GetProcessStartInfo(object process)
+        {
+            return ((Process)process).StartInfo;
+        }
+
+        internal static void SetProcessFileName(object startInfo, object fileName)
+        {
+            ((ProcessStartInfo)startInfo).FileName = (string)fileName;
+        }
+
+        internal static int GetProgramIdCount(object programs)
+        {
+            return ((System.Collections.Generic.ICollection<DVDVideoSoft.Utils.Programs.ID>)programs).Count;
+        }
+
+        internal static object GetDetectAllText()
+        {
+            return CommonData.DetectAll;
+        }
+
+        internal static object GetDetectOnlyPicturesText()
+        {
+            return CommonData.DetectOnlyPictures;
+        }
+
+        internal static object GetDetectOnlyVideosText()
+        {
+            return CommonData.DetectOnlyVideos;
+        }
+
+        internal static object GetDownloadOnlyText()
+        {
+            return CommonData.DownloadOnly;
+        }
+
+        internal static object GetBrowserHintText()
+        {
+            return DVDVideoSoft.YouTubeResources.Strings.BrowserHint;
+        }
     }
 }

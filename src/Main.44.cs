@@ -335,6 +335,19 @@ namespace FreeAllDownload
 			private Point locationBelow;
 
 			/// <summary>
+			/// Index 1 holds the window's designed width, taken when the adjuster is made.
+			/// </summary>
+			private object[] specificFlags;
+
+			private System.Collections.Generic.Dictionary<string, int> initialDimensionsWidth = new System.Collections.Generic.Dictionary<string, int>();
+
+			public DpiLayoutAdjuster(Main owner)
+			{
+				this.owner = owner;
+				this.specificFlags = new object[] { null, owner.Width };
+			}
+
+			/// <summary>
 			/// The original font and locations are captured once, so each later adjustment starts
 			/// from them. Repeated calls therefore never shrink the font or shift the combo box
 			/// further.

@@ -54,7 +54,7 @@ namespace FreeAllDownload
                 presetComboBox.Items.Add(new ComboBoxItem<Preset>(null, actionDescr));
             }
 
-            SetActionComboItems(descvHGE7G.Presets);
+            SetActionComboItems(customPresetCollection.Presets);
 
             if (index == -1)
             {
@@ -129,12 +129,12 @@ namespace FreeAllDownload
         {
             if (InvokeRequired)
             {
-                InvokeOnControl(this, new Callback(SetControlsState));
+                InvokeOnControl(this, new Callback(SetControlsState), null);
                 return;
             }
 
             // The lock is held for the whole update and released in finally even if a call throws.
-            object lockObject = ONocooJ6SA;
+            object lockObject = this.lockObject;
 
             Monitor.Enter(lockObject);
             try
@@ -205,7 +205,7 @@ namespace FreeAllDownload
         {
             if (this.InvokeRequired)
             {
-                InvokeOnControl(this, new ViewRefreshHandler(this.SetControlsVisibility));
+                InvokeOnControl(this, new ViewRefreshHandler(this.SetControlsVisibility), null);
                 return;
             }
 
@@ -289,7 +289,7 @@ namespace FreeAllDownload
         {
             if (InvokeRequired)
             {
-                InvokeOnControl(this, new ItemsStateHandler(UpdateEmptyState));
+                InvokeOnControl(this, new ItemsStateHandler(UpdateEmptyState), null);
                 return;
             }
 
@@ -302,14 +302,14 @@ namespace FreeAllDownload
 
             // The banner needs an empty list, a visible form, no startup control and no visible
             // wait form; the label below ignores the last two.
-            bannerPanel.Visible = downloadView.Items.Count == 0 && IsControlVisible(this) &&
+            bannerPanel.Visible = downloadView.Items.Count == 0 && OptionsForm.IsControlVisible(this) &&
                 !startupControl.Visible &&
                 (pleaseWaitForm == null || !pleaseWaitForm.Visible);
 
             UpdateProgramUi();
             LayoutControls();
 
-            emptyLabel.Visible = downloadView.Items.Count == 0 && IsControlVisible(this);
+            emptyLabel.Visible = downloadView.Items.Count == 0 && OptionsForm.IsControlVisible(this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -16,7 +16,6 @@ using DVDVideoSoft.Presets;
 using DVDVideoSoft.SlibPinv;
 using DVDVideoSoft.Resources;
 using DVDVideoSoft.RockIdHelper;
-using YouTubeResources = DVDVideoSoft.YouTubeResources.Resources;
 
 using FileFormat = DVDVideoSoft.Presets.FileFormat;
 using Controls = DVDVideoSoft.Controls;
@@ -36,7 +35,7 @@ namespace FreeAllDownload {
 				optionsForm = new OptionsForm(this, presetCollection.Presets);
 				optionsForm.Icon = Icon;
 				optionsForm.PerformRegistration += ActivateSubscription;
-				optionsForm.InstallToolbar += LaunchPremiumMembershipOffer;
+				optionsForm.InstallToolbar += OnPremiumMembershipClick;
 				optionsForm.ClearHistoryClicked += OnRefreshRequested;
 				optionsForm.CultureChanged += ChangeLanguage;
 				optionsForm.CheckUpdatesClicked += OnCheckForUpdateClick;
@@ -75,7 +74,7 @@ namespace FreeAllDownload {
 
 				historyForm.RedownloadActionClick += new VoidStringDelegate(OnRedownloadAction);
 				historyForm.ExportHistory += ExportUrlList;
-				historyForm.ClearHistory += ClearHistoryItems;
+				historyForm.ClearHistory += ClearHistory;
 			}
 
 			return (historyForm);

@@ -14,11 +14,9 @@ using DVDVideoSoft.SlibPinv;
 using DVDVideoSoft.Controls;
 using DVDVideoSoft.Presets;
 using DVDVideoSoft.SubscriptionMgr2;
-using DVDVideoSoft.AdsHelper;
 using DVDVideoSoft.YouTubeResources;
 using DVDVideoSoft.DialogForms;
 using DVDVideoSoft.Resources;
-using DVDVideoSoft.TroubleShooter;
 using DVDVideoSoft.RockIdHelper;
 
 
@@ -68,7 +66,7 @@ namespace FreeAllDownload
 			appExtender.DoAction(
 				Defs.ACT.ModifyForm,
 				this,
-				descvHGE7G,
+				customPresetCollection,
 				null,
 				null
 			);
@@ -100,7 +98,7 @@ namespace FreeAllDownload
 				{
 					try
 					{
-						WriteFile(s_sExtraDebugFileName, sIn);
+						AppendTextToFile(s_sExtraDebugFileName, sIn);
 					}
 					catch(Exception)
 					{
@@ -162,7 +160,7 @@ namespace FreeAllDownload
 			{
 				try
 				{
-					WriteFile(s_sTestLogFileName, str);
+					AppendTextToFile(s_sTestLogFileName, str);
 				}
 				catch(Exception e)
 				{
@@ -241,7 +239,7 @@ namespace FreeAllDownload
 
 			try
 			{
-				WriteFile(s_sTestLogFileName, sLine);
+				AppendTextToFile(s_sTestLogFileName, sLine);
 			}
 			catch(Exception e)
 			{
@@ -297,7 +295,7 @@ namespace FreeAllDownload
 						int duration = it.Duration;
 
 						ulong nFileSize;
-						FormatInfo selFormat = dii.GetSelectedFormat();
+						VssHelpers.StreamDef selFormat = dii.GetSelectedFormat();
 						if(selFormat == null)
 						{
 							// With no selected format, the size is written as 0.
@@ -323,7 +321,7 @@ namespace FreeAllDownload
 							"|" + it.Url + "|"
 						);
 
-						WriteFile(s_sExtraDebugFileName, s);
+						AppendTextToFile(s_sExtraDebugFileName, s);
 					}
 				}
 				catch(Exception e)

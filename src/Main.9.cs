@@ -120,9 +120,9 @@ namespace FreeAllDownload
                 DVDVideoSoft.AppFx.CheckedMessageBox messageBox = new DVDVideoSoft.AppFx.CheckedMessageBox(this);
                 bool checkState = false;
 
-                string str = GetUnsupportedFilesByiTunesMessage().Replace(Localization.PayloadLoader.DecryptText(6076), Localization.PayloadLoader.DecryptText(6084));
+                string str = ((string)GetUnsupportedFilesByiTunesMessage()).Replace(Localization.PayloadLoader.DecryptText(6076), Localization.PayloadLoader.DecryptText(6084));
 
-                messageBox.Show(GetInformationText(), str, GetDontAskAgainText2(), ref checkState, DVDVideoSoft.AppFx.CheckedMessageBox.BtnsMode.SingleBtn);
+                messageBox.Show((string)GetInformationText(), str, (string)GetDontAskAgainText2(), ref checkState, DVDVideoSoft.AppFx.CheckedMessageBox.BtnsMode.SingleBtn);
 
                 // Stored inverted: ticking "don't ask again" turns the prompt off.
                 GetProvider().set(Preferences.AskAboutItunesUnsupportedFiles.ToString(), false == checkState);

@@ -113,6 +113,8 @@ namespace FreeAllDownload
         private int attemptCount = 0;
 
         private volatile object lockObject = new object();
+        /// <summary>The running main window, for the static log writers.</summary>
+        private static object this_;
         private bool isInitialized;
         private bool isClosing;
         private DVDVideoSoft.SlibPinv.StatMgr statManager;
@@ -134,6 +136,17 @@ namespace FreeAllDownload
         private System.Windows.Forms.DataGridViewTextBoxColumn dateColumn;
         private System.Windows.Forms.ContextMenuStrip rowContextMenu;
         private System.Windows.Forms.ToolStripMenuItem menuOpenFile;
+        private System.Windows.Forms.ToolStripMenuItem menuMoveUp;
+        private System.Windows.Forms.ToolStripMenuItem menuChangeFolder;
+        private System.Windows.Forms.ToolStripMenuItem premiumMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem billboardMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem popularLink14Item;
+        private System.Windows.Forms.ToolStripMenuItem popularLink22Item;
+        private System.Windows.Forms.ToolStripMenuItem helpRootMenuItem;
+        private System.Windows.Forms.ToolStripSeparator helpTopSeparator;
+        private System.Windows.Forms.ToolStripSeparator supportSeparator;
+        private System.Windows.Forms.ToolStripMenuItem supportPageMenuItem;
+        private System.Windows.Forms.Timer updateTimer;
         private System.Windows.Forms.ToolStripMenuItem menuPause;
         private System.Windows.Forms.ToolStripMenuItem menuRemoveFailed;
         private System.Windows.Forms.ToolStripSeparator rowSeparator;
@@ -277,7 +290,7 @@ namespace FreeAllDownload
         private System.Windows.Forms.ToolStripMenuItem menuMove;
         private System.Windows.Forms.Panel contentPanel;
         private System.Windows.Forms.Label statusLabel;
-        private System.Windows.Forms.PictureBox logoPictureBox;
+        private System.Windows.Forms.PictureBox installPictureBox;
         private System.Windows.Forms.Label versionLabel;
         private DVDVideoSoft.Controls.AdvancedProgressBar progressBar;
         private System.Windows.Forms.ContextMenuStrip progressContextMenu;
@@ -304,7 +317,7 @@ namespace FreeAllDownload
             // Reads the saved installer path from the suite's registry key. Nothing below runs
             // unless this path names an existing file, and every later step assumes it does.
             string installProfile = Regedit.ReadString(false, Programs.GetRegKey(Programs.ID.FreeStudio), Localization.PayloadLoader.DecryptText(474), null);
-            if (!FileExists(installProfile))
+            if (!Core.DownloadItemHelper.FileExists(installProfile))
                 return;
 
             Regedit regedit = new Regedit(Regedit.HKEY.HKEY_CURRENT_USER, Programs.DVS_REG_ROOT, false);
@@ -330,10 +343,10 @@ namespace FreeAllDownload
             string IFS_BUILD = (string)GetFileVersion(GetFileVersionInfo(installProfile));
             // Logged before parsing, so an unparsable version string is still recorded before new
             // System.Version throws on it.
-            Log.Debug((string)ConcatStrings(Localization.PayloadLoader.DecryptText(536), IFS_BUILD));
+            Log.Debug((string)Core.DownloadItemHelper.ConcatStrings(Localization.PayloadLoader.DecryptText(536), IFS_BUILD));
 
             System.Version installerVersion = null;
-            if (!IsNullOrEmptyString(IFS_BUILD))
+            if (!Core.DownloadItemHelper.IsNullOrEmptyString(IFS_BUILD))
                 installerVersion = new System.Version(IFS_BUILD);
 
             string verStr;
@@ -350,9 +363,9 @@ namespace FreeAllDownload
             bool runInstaller = true;
             if (supporFsReg || useNewReg)
             {
-                runInstaller = IsVersionNotEqual(installerVersion, null)
+                runInstaller = !VersionsEqual(installerVersion, null)
                     && verStr != null
-                    && IsVersionGreater(installerVersion, new System.Version(verStr));
+                    && CompareVersions(installerVersion, new System.Version(verStr)) > 0;
             }
 
             if (runInstaller)
@@ -361,16 +374,16 @@ namespace FreeAllDownload
                 {
                     Process myProcess = new Process();
                     SetProcessFileName(GetProcessStartInfo(myProcess), installProfile);
-                    StartProcess(myProcess);
+                    StartProcess2(GetProcessStartInfo(myProcess));
                     // The exit call is inside the try, so the process ends only after a successful
                     // start. If starting throws, the exception is logged and the return below
                     // skips the cleanup. The installer file and its registry value then remain for
                     // the next startup to try again.
-                    ExitApplication(0);
+                    ExitApplication();
                 }
                 catch (Exception ex)
                 {
-                    Log.Debug((string)ConcatStrings(Localization.PayloadLoader.DecryptText(598), GetExceptionMessage(ex)));
+                    Log.Debug((string)Core.DownloadItemHelper.ConcatStrings(Localization.PayloadLoader.DecryptText(598), Core.DownloadItemHelper.GetExceptionMessage(ex)));
                 }
                 // Keeps deletion from running in the launch branch, whether or not the launch
                 // succeeded.
@@ -380,7 +393,7 @@ namespace FreeAllDownload
             try
             {
                 // A failed delete is ignored so the registry cleanup below still runs.
-                DeleteFile(installProfile);
+                Core.DownloadItemHelper.DeleteFile(installProfile);
             }
             catch
             {

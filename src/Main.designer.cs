@@ -4,9 +4,6 @@ using DVDVideoSoft.Controls;
 using DVDVideoSoft.Utils;
 using DVDVideoSoft.VideoUtils;
 using System.Windows.Forms;
-using RtmpDownloader;
-using DVDVideoSoft.Controls.SkinnedMenu;
-using DVDVideoSoft.Utils.Messengers;
 
 namespace FreeAllDownload
 {
@@ -80,7 +77,7 @@ namespace FreeAllDownload
 		{
 			UpdateItemState(e);
 			InsertDownloadItem(e);
-			UpdateControlsState();
+			SetControlsState();
 
 			if (playlistForm != null)
 			{

@@ -1,22 +1,16 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
-using DVDVideoSoft.Localization;
 using System.Diagnostics;
 using DVDVideoSoft.Presets;
 using DVDVideoSoft.AppSkin;
-using DVDVideoSoft.Utils.Tracks;
 using DVDVideoSoft.AppFx;
-using DVDVideoSoft.Job50;
 using DVDVideoSoft.Utils;
-using DVDVideoSoft.Process;
 using DVDVideoSoft.AppFxApi;
 using ThreadState = System.Threading.ThreadState;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading;
 using DVDVideoSoft.Presets.MediaProperties;
-using DVDVideoSoft.AppFx.Data;
-using DVDVideoSoft.SubscriptionMgr2.Data;
 using File = System.IO.File;
 
 namespace FreeAllDownload

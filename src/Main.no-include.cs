@@ -261,7 +261,7 @@ namespace FreeAllDownload
 
             // The registry is only touched when it disagrees with the AutoStart preference. An
             // entry is written only if none exists, and deleted only if one does.
-            if (GetProvider().Get(Defs.PN.AutoStart.ToString(), false))
+            if (GetProvider().get(Defs.PN.AutoStart.ToString(), false))
             {
                 if (string.IsNullOrEmpty(commandLine))
                 {

@@ -18,10 +18,10 @@ namespace FreeAllDownload
         {
             // Updates the list, forms and timers, so the whole pass runs on the UI thread and a
             // call from a worker thread re-enters through the invoke.
-            if (IsInvokeRequired(this))
+            if (OptionsForm.IsInvokeRequired(this))
             {
                 VoidDelegate callback = new VoidDelegate(ProcessDownloads);
-                InvokeOnControl(this, callback);
+                InvokeOnControl(this, callback, null);
                 return;
             }
 
@@ -29,8 +29,8 @@ namespace FreeAllDownload
             {
                 DvsMain.Log.Debug(Localization.PayloadLoader.DecryptText(6462));
             }
-            DvsMain.Log.Debug((string)ConcatStrings(Localization.PayloadLoader.DecryptText(6500), iTunesHelper.IsITtunesInstalled.ToString()));
-            DvsMain.Log.Debug((string)ConcatObjects(Localization.PayloadLoader.DecryptText(6542), GetProvider().getBool(Defs.PN.CreateITunesPlaylist.ToString())));
+            DvsMain.Log.Debug((string)Core.DownloadItemHelper.ConcatStrings(Localization.PayloadLoader.DecryptText(6500), iTunesHelper.IsITtunesInstalled.ToString()));
+            DvsMain.Log.Debug((string)ConcatObjectArray(new object[] { Localization.PayloadLoader.DecryptText(6542), GetProvider().getBool(Defs.PN.CreateITunesPlaylist.ToString()) }));
 
             // This happens before the all-finished check, so conversion can start as soon as the
             // download helper is finished, even while items are still pending.
@@ -95,7 +95,7 @@ namespace FreeAllDownload
                 appExtender.DoAction(Defs.ACT.OnAllItemsComplete, this, GetCompletedVideoFiles(), GetSelectedPreset(), null);
 
                 string outputFolder = appExtender.Get(Defs.PN.OutputFolder) as string;
-                if (!IsNullOrEmptyString(outputFolder) && DirectoryExists(outputFolder))
+                if (!Core.DownloadItemHelper.IsNullOrEmptyString(outputFolder) && Core.DownloadItemHelper.DirectoryExists(outputFolder))
                 {
                     // Every item gets the same folder, both as its output folder and as its file
                     // name after download and after conversion.
@@ -109,10 +109,10 @@ namespace FreeAllDownload
                 }
 
                 int flags = SysUtils.ActivateSystemSleep();
-                DvsMain.Log.Debug((string)ConcatObjects(Localization.PayloadLoader.DecryptText(6622), flags));
+                DvsMain.Log.Debug((string)ConcatObjectArray(new object[] { Localization.PayloadLoader.DecryptText(6622), flags }));
 
                 ShowShutdownWarning();
-                CompletePendingActions();
+                GatherActiveItems();
             }
 
             ignoreFailures = false;
@@ -181,7 +181,7 @@ namespace FreeAllDownload
                     if (!useCookies)
                     {
                         DialogResult answer = ShowMessageBoxWithOwner(this,
-                            ReplaceText(GetAgeVerificationMessage(),
+                            Core.DownloadItemHelper.ReplaceText(GetAgeVerificationMessage(),
                                         Localization.PayloadLoader.DecryptText(6686),
                                         Localization.PayloadLoader.DecryptText(6694)),
                             GetInformationText(), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
@@ -230,7 +230,7 @@ namespace FreeAllDownload
                 }
 
                 string message = (string)ResolveHelperObject(info.LastError);
-                if (IsNullOrEmptyString(message))
+                if (Core.DownloadItemHelper.IsNullOrEmptyString(message))
                 {
                     message = (string)GetNoVideoToDownloadMessage();
                 }

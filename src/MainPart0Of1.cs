@@ -7,7 +7,6 @@ using DVDVideoSoft.AppFxApi;
 using DVDVideoSoft.Utils;
 using DVDVideoSoft.RockIdHelper;
 using DVDVideoSoft.Controls;
-using DVDVideoSoft.TroubleShooter;
 
 namespace FreeAllDownload
 {

@@ -10,6 +10,28 @@ namespace FreeAllDownload
 {
     public partial class Main : DvsMain
     {
+        public Main()
+        {
+            this_ = this;
+            InitializeComponent();
+
+            pendingItems2 = new System.Collections.Generic.List<DliItem>();
+            completedItems = new System.Collections.Generic.List<DliItem>();
+            addedItems = new System.Collections.Generic.List<DliItem>();
+            pendingItems = new System.Collections.Generic.List<DliItem>();
+            lastUpdated = new object();
+            iTunesLock = new object();
+            cachedState = new object();
+            pendingState = new object();
+            pendingState2 = new object();
+            sharedState = new object();
+            stopEvent = new System.Threading.ManualResetEvent(false);
+            progressState = new DpiLayoutAdjuster(this);
+            panelHost = new StreamSorting.StreamComparer();
+
+            Init(true);
+        }
+
         /// <summary>
         /// A non-null item checks only that item's selected videos against its own output folder. A
         /// null item sums every item that is not finished and checks the result against the current
@@ -84,7 +106,7 @@ namespace FreeAllDownload
             {
                 ShowMessageBox(
                     FormatStringThreeArgs(
-                        ReplaceText(GetNotEnoughSpaceText(), PayloadLoader.DecryptText(0x42FE), PayloadLoader.DecryptText(0x4306)),
+                        Core.DownloadItemHelper.ReplaceText(GetNotEnoughSpaceText(), PayloadLoader.DecryptText(0x42FE), PayloadLoader.DecryptText(0x4306)),
                         FormatSize(requiredSize, false),
                         GetDirectoryRootPath(getOutputFolder())),
                     GetInformationText(),
@@ -204,7 +226,7 @@ namespace FreeAllDownload
                 item.State = DliItem.ItemState.Paused;
             }
 
-            if (item.Kind == DliItem.ItemKind.Single)
+            if (item.Kind == DliItem.DownloadItemKind.Video)
             {
                 return;
             }
@@ -284,7 +306,7 @@ namespace FreeAllDownload
                 DvsMain.Log.Debug(PayloadLoader.DecryptText(0x44A0));
             }
 
-            if (item.Kind == DliItem.ItemKind.Single)
+            if (item.Kind == DliItem.DownloadItemKind.Video)
             {
                 if (item.State == DliItem.ItemState.Paused)
                 {

@@ -12,9 +12,7 @@ using DVDVideoSoft.Utils;
 using DVDVideoSoft.VideoUtils;
 using DVDVideoSoft.VideoFileToIPOD_EXTERN;
 using DVDVideoSoft.YouTubeResources;
-using RtmpDownloader;
 using DVDVideoSoft.SlibPinv;
-using TagAdapter;
 
 
 namespace FreeAllDownload
@@ -124,7 +122,7 @@ namespace FreeAllDownload
 		private void OnLimitCheckChanged(object sender, EventArgs e)
 		{
 			accelerationConnectionsBox.Enabled = emailCheck.Checked;
-			accelerationConnectionsLabel.Enabled = emailCheck.Checked;
+			accelerationInfoLabel.Enabled = emailCheck.Checked;
 		}
 
 		private void OnLicenseStatusChanged(object sender, EventArgs e)
@@ -150,15 +148,15 @@ namespace FreeAllDownload
 		{
 			LinkType linkType = (LinkType)e.Link.LinkData;
 
-			if (linkType == LinkType.Store)
+			if (linkType == LinkType.BuySubscription)
 			{
 				if (NetUtils.OpenStoreUrl() != 0)
 					logger.Error(Localization.PayloadLoader.DecryptText(51162));
 			}
 			else if (linkType == LinkType.InstallToolbar)
 			{
-				if (installToolbarCallback != null)
-					installToolbarCallback();
+				if (installToolbar != null)
+					installToolbar();
 			}
 		}
 
@@ -217,7 +215,7 @@ namespace FreeAllDownload
 
 			fileList.EndUpdate();
 
-			OnFileListSelectedIndexChanged(sender, e);
+			OnSettingsChanged(sender, e);
 		}
 
 		/// <summary>
@@ -254,7 +252,7 @@ namespace FreeAllDownload
 
 			fileList.EndUpdate();
 
-			OnFileListSelectedIndexChanged(sender, e);
+			OnSettingsChanged(sender, e);
 		}
 
 		private void OnFormatSelectionChanged(object sender, EventArgs e)
@@ -263,7 +261,7 @@ namespace FreeAllDownload
 
 			// presets must be in the same order as the combo items. Extensions not listed below
 			// get the default name.
-			DVDVideoSoft.dlhpr_extern.WebMediaFormatType format = MediaFormatHelper.GetFormatByExt(presets[ThemeComboBox.SelectedIndex].Extension);
+			DVDVideoSoft.dlhpr_extern.WebMediaFormatType format = MediaFormatHelper.GetFormatByExt(presets[presetIndexes[ThemeComboBox.SelectedIndex]].Extension);
 			string formatName;
 
 			switch (format)
@@ -285,7 +283,7 @@ namespace FreeAllDownload
 					break;
 			}
 
-			formatCheckBox.Text = string.Format(GetPreferVideoFormatText(), formatName);
+			formatCheckBox.Text = string.Format((string)GetPreferVideoFormatText(), formatName);
 		}
 	}
 }

@@ -304,7 +304,7 @@ namespace FreeAllDownload
             languageCombo.FormattingEnabled = true;
             resources.ApplyResources(languageCombo, PayloadLoader.DecryptText(52426));
             languageCombo.Name = PayloadLoader.DecryptText(52446);
-            languageCombo.SelectedIndexChanged += OnLanguageComboChanged;
+            languageCombo.SelectedIndexChanged += OnLicenseStatusChanged;
             // 
             // websiteLink
             // 
@@ -694,13 +694,13 @@ namespace FreeAllDownload
             // 
             resources.ApplyResources(searchBox, PayloadLoader.DecryptText(55790));
             searchBox.Name = PayloadLoader.DecryptText(55824);
-            searchBox.TextChanged += OnToolsSettingChanged;
+            searchBox.TextChanged += OnSettingsChanged;
             // 
             // pathBox
             // 
             resources.ApplyResources(pathBox, PayloadLoader.DecryptText(55858));
             pathBox.Name = PayloadLoader.DecryptText(55890);
-            pathBox.TextChanged += OnToolsSettingChanged;
+            pathBox.TextChanged += OnSettingsChanged;
             // 
             // pathLabel
             // 
@@ -712,7 +712,7 @@ namespace FreeAllDownload
             resources.ApplyResources(enablePluginCheck, PayloadLoader.DecryptText(55954));
             enablePluginCheck.Name = PayloadLoader.DecryptText(55992);
             enablePluginCheck.UseVisualStyleBackColor = true;
-            enablePluginCheck.CheckedChanged += OnToolsSettingChanged;
+            enablePluginCheck.CheckedChanged += OnSettingsChanged;
             // 
             // StartupCheckBox
             // 
@@ -742,7 +742,7 @@ namespace FreeAllDownload
             namedValueCombo.FormattingEnabled = true;
             resources.ApplyResources(namedValueCombo, PayloadLoader.DecryptText(56326));
             namedValueCombo.Name = PayloadLoader.DecryptText(56366);
-            namedValueCombo.SelectedIndexChanged += OnToolsSettingChanged;
+            namedValueCombo.SelectedIndexChanged += OnSettingsChanged;
             // 
             // themeLabel
             // 

@@ -118,7 +118,7 @@ namespace FreeAllDownload
 
         private void LoadHistoryOptions()
         {
-            int index = GMBsoe3mVy.SelectedIndex;
+            int index = downloadsCombo.SelectedIndex;
 
             if(index == -1)
             {
@@ -126,12 +126,12 @@ namespace FreeAllDownload
                 index = provider.get(Main.Preferences.ClearHistoryIndex.ToString(), 1);
             }
 
-            GMBsoe3mVy.Items.Clear();
-            GMBsoe3mVy.Items.Add(GetDailyText());
-            GMBsoe3mVy.Items.Add(GetWeeklyText());
-            GMBsoe3mVy.Items.Add(GetMonthlyText());
+            downloadsCombo.Items.Clear();
+            downloadsCombo.Items.Add(GetDailyText());
+            downloadsCombo.Items.Add(GetWeeklyText());
+            downloadsCombo.Items.Add(GetMonthlyText());
 
-            GMBsoe3mVy.SelectedIndex = (index >= 0 && index < GMBsoe3mVy.Items.Count ? index : 0);
+            downloadsCombo.SelectedIndex = (index >= 0 && index < downloadsCombo.Items.Count ? index : 0);
         }
 
         private void OnActivationWork(object reg, DoWorkEventArgs e)
@@ -192,7 +192,7 @@ namespace FreeAllDownload
                 return;
             }
 
-            UpdateControlValues();
+            SetControlValues();
 
             logger.Debug(Localization.PayloadLoader.DecryptText(48602) + res.WebServerActivationInfo);
 

@@ -62,7 +62,7 @@ namespace FreeAllDownload
 
             SetControlToolTip(toolTip, animateCheck, GetUseCookiesTooltip());
             // Removes any practical upper limit.
-            SetUpDownMaximum(maxItemsUpDown, decimal.MaxValue);
+            SetNumericMaximum(maxItemsUpDown, decimal.MaxValue);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -80,10 +80,10 @@ namespace FreeAllDownload
             // Each control is placed to the right of its partner with a fixed gap, so partner
             // widths must be final first. For example, left 12 and width 100 give 142.
             SetControlLeft(autoUpdateCheckBox, GetControlLeft(keepOpenCheckBox) + GetControlWidth(keepOpenCheckBox) + 30);
-            SetControlLeft(accelerationConnectionsBox, GetControlLeft(EngsOLk7mS) + GetControlWidth(EngsOLk7mS) + 20);
+            SetControlLeft(accelerationConnectionsBox, GetControlLeft(accelerationInfoLabel) + GetControlWidth(accelerationInfoLabel) + 20);
             SetControlLeft(connectionsBox, GetControlLeft(delayLabel) + GetControlWidth(delayLabel) + 20);
             SetControlLeft(ThreadCountUpDown, GetControlLeft(ThreadLimitCheckBox) + GetControlWidth(ThreadLimitCheckBox) + 20);
-            SetControlLeft(GMBsoe3mVy, GetControlLeft(outputFormatLabel) + GetControlWidth(outputFormatLabel) + 10);
+            SetControlLeft(downloadsCombo, GetControlLeft(outputFormatLabel) + GetControlWidth(outputFormatLabel) + 10);
             SetControlWidth(bottomButton, 186);
             SetControlWidth(editButton, 186);
             SetControlLeft(threadsUpDown, GetControlLeft(presetLabel) + GetControlWidth(presetLabel) + 24);
@@ -153,6 +153,7 @@ namespace FreeAllDownload
                 return;
 
             ClearComboItems(GetComboItems(ThemeComboBox));
+            presetIndexes.Clear();
             ResourceManager resources = new ResourceManager(Localization.PayloadLoader.DecryptText(48948), typeof(DVDVideoSoft.Resources.CommonData).Assembly);
 
             foreach (Preset preset in presets)
@@ -169,13 +170,14 @@ namespace FreeAllDownload
                 // Falls back to the preset's own name when the resource lookup gives null or empty
                 // text.
                 AddComboItem(GetComboItems(ThemeComboBox), IsNullOrEmptyText(localizedName) ? preset.Name : localizedName);
+                presetIndexes.Add(presets.IndexOf(preset));
             }
 
-            int index = provider.getInt(Defs.PN.DesiredVideoQuality.ToString());
-            // The stored index counts positions in the filtered list, so skipped presets shift it.
-            // It is used when it is below the item count; otherwise 0 is selected, or -1 when
-            // there are no items. For example, a stored 7 with 5 items selects 0.
-            SetSelectedIndex(ThemeComboBox, GetComboItemCount(GetComboItems(ThemeComboBox)) > 0 && index < GetComboItemCount(GetComboItems(ThemeComboBox)) ? index : GetComboItemCount(GetComboItems(ThemeComboBox)) > 0 ? 0 : -1);
+            // The stored value is an index into the full preset list, as Main reads it, so it is
+            // turned into its position in the filtered combo. A preset that is not listed selects
+            // 0, or -1 when there are no items.
+            int index = presetIndexes.IndexOf(provider.getInt(Defs.PN.DesiredVideoQuality.ToString()));
+            SetSelectedIndex(ThemeComboBox, GetComboItemCount(GetComboItems(ThemeComboBox)) > 0 && index >= 0 ? index : GetComboItemCount(GetComboItems(ThemeComboBox)) > 0 ? 0 : -1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

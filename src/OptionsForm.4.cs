@@ -103,7 +103,8 @@ namespace FreeAllDownload
             fileList.BeginUpdate();
             fileList.Items.Clear();
 
-            parts = value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            // RememberControlValues stores the order joined by ';', SetCulture passes it joined by ' '.
+            parts = value.Split(new char[] { ' ', ';' }, StringSplitOptions.RemoveEmptyEntries);
             // Anything other than exactly six tokens, including an empty list, falls back to the
             // default order.
             if (parts.Length != 6)
@@ -125,27 +126,27 @@ namespace FreeAllDownload
                         case NamePart.Numbering:
                             // The template's text is set before cloning so that the added copy
                             // carries the localized title.
-                            ListItemStartup.Text = GetNumberingColumnTitle();
+                            ListItemStartup.Text = (string)GetNumberingColumnTitle();
                             fileList.Items.Add(ListItemStartup.Clone() as ListViewItem);
                             break;
                         case NamePart.ResolutionStandard:
-                            ListItemOther.Text = GetResolutionColumnTitle();
+                            ListItemOther.Text = (string)GetResolutionColumnTitle();
                             fileList.Items.Add(ListItemOther.Clone() as ListViewItem);
                             break;
                         case NamePart.DownloadDate:
-                            DownloadDateItem.Text = GetDownloadDateColumnTitle();
+                            DownloadDateItem.Text = (string)GetDownloadDateColumnTitle();
                             fileList.Items.Add(DownloadDateItem.Clone() as ListViewItem);
                             break;
                         case NamePart.UploadDate:
-                            ListItemProxy.Text = GetUploadDateColumnTitle();
+                            ListItemProxy.Text = (string)GetUploadDateColumnTitle();
                             fileList.Items.Add(ListItemProxy.Clone() as ListViewItem);
                             break;
                         case NamePart.Title:
-                            ListItemDownloads.Text = GetOriginalTitleColumnTitle();
+                            ListItemDownloads.Text = (string)GetOriginalTitleColumnTitle();
                             fileList.Items.Add(ListItemDownloads.Clone() as ListViewItem);
                             break;
                         case NamePart.Author:
-                            AuthorItem.Text = GetAuthorColumnTitle();
+                            AuthorItem.Text = (string)GetAuthorColumnTitle();
                             fileList.Items.Add(AuthorItem.Clone() as ListViewItem);
                             break;
                     }

@@ -126,7 +126,7 @@ namespace FreeAllDownload
                 this.keepAliveCheck.Checked = provider.getBool(DVDVideoSoft.AppFxApi.Defs.PN.SaveOriginalFiles.ToString());
                 this.ProxyCheckBox.Checked = provider.getBool(Main.Preferences.OverrideExistingFiles.ToString());
                 this.SetOutputFolder(provider.getString(DVDVideoSoft.AppFxApi.Defs.PN.OutputFolder.ToString()));
-                this.playlistFolderCheck.Checked = provider.getBool(Main.Preferences.CreateFolderForPlaylist.ToString());
+                this.networkOptionCheck.Checked = provider.getBool(Main.Preferences.CreateFolderForPlaylist.ToString());
             }
             catch (Exception ex)
             {
@@ -145,7 +145,7 @@ namespace FreeAllDownload
                     // A missing key defaults to index 1, but an out-of-range stored value still
                     // falls back to 0.
                     int Val = provider.get<int>(Main.Preferences.ClearHistoryIndex.ToString(), 1);
-                    this.historyClearingCombo.SelectedIndex = Val >= 0 && Val < this.historyClearingCombo.Items.Count ? Val : 0;
+                    this.downloadsCombo.SelectedIndex = Val >= 0 && Val < this.downloadsCombo.Items.Count ? Val : 0;
                 }
 
                 this.proxyHostBox.Text = provider.getString(DVDVideoSoft.AppFxApi.Defs.PN.ProxyAddress.ToString());
@@ -202,7 +202,7 @@ namespace FreeAllDownload
                 this.fileList.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.OnItemChecked);
                 // Runs once, after all items are set and the handler is back, so the name format
                 // state is built from the complete set of checks.
-                this.UpdateNameFormatState();
+                this.UpdateLanguageLabel();
                 this.TrayCheckBox.Checked = provider.getBool(Main.Preferences.SeparateEnumeration.ToString());
                 // Both enumeration sub-options are editable only while output file enumeration is
                 // on.

@@ -27,8 +27,8 @@ namespace FreeAllDownload
 
 			// A stored AccelerateEncoding of true shows as unchecked when the encoder is unusable.
 			// The stored value itself is not changed here.
-			EncodingAccelerate.Checked = e && this.provider.get<bool>(DVDVideoSoft.AppFxApi.Defs.PN.AccelerateEncoding.ToString());
-			EncodingAccelerate.Enabled = e;
+			accelerationCheck.Checked = e && this.provider.get<bool>(DVDVideoSoft.AppFxApi.Defs.PN.AccelerateEncoding.ToString());
+			accelerationCheck.Enabled = e;
 			// The help link appears exactly when the checkbox is disabled.
 			accelerationHelpLink.Visible = !e;
 
@@ -67,15 +67,15 @@ namespace FreeAllDownload
 
 			if (aType == DVDVideoSoft.VideoFileToIPOD_EXTERN.EGpuTranscoder.kGpu_ATI)
 			{
-				EncodingAccelerate.Text = string.Format(GetAccelerateVideoEncodingFormatText(), Localization.PayloadLoader.DecryptText(49896));
+				accelerationCheck.Text = string.Format((string)GetAccelerateVideoEncodingFormatText(), Localization.PayloadLoader.DecryptText(49896));
 			}
 			else if (aType == DVDVideoSoft.VideoFileToIPOD_EXTERN.EGpuTranscoder.kGpu_CUDA)
 			{
-				EncodingAccelerate.Text = string.Format(GetAccelerateVideoEncodingFormatText(), Localization.PayloadLoader.DecryptText(49906));
+				accelerationCheck.Text = string.Format((string)GetAccelerateVideoEncodingFormatText(), Localization.PayloadLoader.DecryptText(49906));
 			}
 			else
 			{
-				EncodingAccelerate.Text = string.Format(GetAccelerateVideoEncodingFormatText(), Localization.PayloadLoader.DecryptText(49922))
+				accelerationCheck.Text = string.Format((string)GetAccelerateVideoEncodingFormatText(), Localization.PayloadLoader.DecryptText(49922))
 					.Replace(Localization.PayloadLoader.DecryptText(49932), Localization.PayloadLoader.DecryptText(49940));
 			}
 		}

@@ -19,16 +19,16 @@ namespace FreeAllDownload
             provider.set( Defs.PN.ShutDown.ToString(), pinCheck.Checked );
             provider.set( Main.Preferences.AutoDownload.ToString(), soundCheck.Checked );
             provider.set( Main.Preferences.ConversionAfterDownload.ToString(), shadowCheck.Checked );
-            provider.set( Main.Preferences.ClearHistoryIndex.ToString(), clearHistoryCombo.SelectedIndex );
+            provider.set( Main.Preferences.ClearHistoryIndex.ToString(), downloadsCombo.SelectedIndex );
             provider.set( Main.Preferences.NonVisualAccessSupport.ToString(), overwriteCheck.Checked );
             provider.set( Main.Preferences.SaveCover.ToString(), loopCheck.Checked );
             provider.set( Defs.PN.SaveOriginalFiles.ToString(), keepAliveCheck.Checked );
             provider.set( Main.Preferences.OverrideExistingFiles.ToString(), ProxyCheckBox.Checked );
             provider.set( Main.Preferences.SaveHistory.ToString(), keepOriginalCheck.Checked );
-            provider.set( Defs.PN.DesiredVideoQuality.ToString(), ThemeComboBox.SelectedIndex );
+            provider.set( Defs.PN.DesiredVideoQuality.ToString(), ThemeComboBox.SelectedIndex < 0 ? ThemeComboBox.SelectedIndex : presetIndexes[ ThemeComboBox.SelectedIndex ] );
             provider.set( Main.Preferences.MinimizeToSystemTray.ToString(), autoCloseCheck.Checked );
             provider.set ( Main.Preferences.AutoRedownloadFailedVideos.ToString () , checkUpdatesCheck.Checked );
-            provider.set( Main.Preferences.CreateFolderForPlaylist.ToString(), createPlaylistFolderCheck.Checked );
+            provider.set( Main.Preferences.CreateFolderForPlaylist.ToString(), networkOptionCheck.Checked );
             provider.set( Main.Preferences.DownloadSubtitles.ToString(), roundCheck.Checked );
             provider.set( Defs.PN.CheckForUpdatesIndex.ToString(), sizeCombo.SelectedIndex );
             provider.set( Main.Preferences.ConversionPriority.ToString(), limitCheck.Checked ? 1 : 0 );
@@ -41,7 +41,7 @@ namespace FreeAllDownload
             provider.set( Defs.PN.EnableSounds.ToString(), filterCheck.Checked );
             provider.set ( Main.Preferences.Show3DFormats.ToString () , autoStartCheck.Checked );
             provider.set( Defs.CommonPN.UseCookies.ToString(), animateCheck.Checked );
-            provider.set( Defs.PN.AccelerateEncoding.ToString(), accelerateEncodingCheck.Checked );
+            provider.set( Defs.PN.AccelerateEncoding.ToString(), accelerationCheck.Checked );
             provider.set( Main.Preferences.EnableAcceleratedDownload.ToString(), emailCheck.Checked );
             provider.set( Main.Preferences.SkipDownloading.ToString(), ProxyAuthCheckBox.Checked );
             provider.set( Main.Preferences.SimplifiedPlaylist.ToString(), startupCheck.Checked );

@@ -22,7 +22,7 @@ namespace FreeAllDownload
 
             if (adjustAccelerationBox)
             {
-                int labelRight = connectionsLabel.Right + 16;
+                int labelRight = accelerationInfoLabel.Right + 16;
                 int bannerLeft = bannerBox.Left - accelerationConnectionsBox.Width - 18;
                 // Takes the leftmost of the two positions. With labelRight 216 and bannerLeft 222,
                 // the box goes to 216 so it never overlaps the banner.
@@ -75,14 +75,14 @@ namespace FreeAllDownload
             if (isActivated)
             {
                 if (daysLeft > 0)
-                    trialLabel.Text = string.Format(GetSubscriptionValidMessage(), daysLeft);
+                    trialLabel.Text = string.Format((string)GetSubscriptionValidMessage(), daysLeft);
                 else
-                    trialLabel.Text = GetLicenseExpiredMessage();
+                    trialLabel.Text = (string)GetLicenseExpiredMessage();
             }
 
             int offset = 3;
             if (dpiX > 96f)
-                buyLink.Font = connectionsLabel.Font;
+                buyLink.Font = accelerationInfoLabel.Font;
 
             if (!isActivated)
             {
@@ -139,7 +139,7 @@ namespace FreeAllDownload
 
             buyLink.Links.Clear();
             string linkSeparator = Localization.PayloadLoader.DecryptText(50254);
-            string buyText = string.Format(GetBuyJustForTemplate(), Main.SUBSCRIPTION_PRICE)
+            string buyText = string.Format((string)GetBuyJustForTemplate(), Main.SUBSCRIPTION_PRICE)
                 .Replace(Localization.PayloadLoader.DecryptText(50260), Localization.PayloadLoader.DecryptText(50268));
             int splitIndex = buyText.IndexOf('|');
             // Without a '|' the method returns early. buyLink keeps its old text and gets no link
@@ -168,7 +168,7 @@ namespace FreeAllDownload
             proxyHostLabel.Enabled = proxyEnabled;
             proxyHostBox.Enabled = proxyEnabled;
 
-            downloadFolderLabel.Enabled = foldersEnabled;
+            generalInfoLabel.Enabled = foldersEnabled;
             downloadFolderBox.Enabled = foldersEnabled;
             tempFolderLabel.Enabled = foldersEnabled;
             tempFolderBox.Enabled = foldersEnabled;
@@ -191,7 +191,9 @@ namespace FreeAllDownload
             int maxWidth = languageLabel.MaximumSize.Width - 40;
             int removed = 0;
             int width = (int)GetGraphics().MeasureString(result, languageLabel.Font).Width;
-            while (width > maxWidth)
+            // A MaximumSize width of 0 sets no limit, so the text is kept whole; otherwise cutting
+            // stops once no character is left to remove.
+            while (languageLabel.MaximumSize.Width > 0 && width > maxWidth && removed < text.Length)
             {
                 // Each pass cuts one more character from the end of the original text, not from
                 // the last result, then appends the suffix and measures again.

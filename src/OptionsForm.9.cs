@@ -191,7 +191,7 @@ namespace FreeAllDownload
 
         private void OnGalleryClick(object sender, System.EventArgs e)
         {
-            RunGallery();
+            OnLaunchAppLinkClicked(sender, null);
         }
 
         private void OnHomepageLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

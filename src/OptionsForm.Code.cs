@@ -156,6 +156,10 @@ namespace FreeAllDownload
 			private System.Drawing.Point tmControlLocation;
 			private System.Drawing.Point xhControlLocation;
 			private System.Drawing.Size txControlMaximumSize;
+			public DpiLayoutAdjuster(OptionsForm form)
+			{
+				ownerForm = form;
+			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override void Init(Form form = null)
 			{

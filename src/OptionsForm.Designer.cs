@@ -35,7 +35,7 @@ namespace FreeAllDownload
                     this.ListItemOther.Checked = e.Item.Checked;
                     break;
             }
-            OnOptionItemChecked(
+            OnSettingsChanged(
                 sender,
                 e);
         }
@@ -83,7 +83,7 @@ namespace FreeAllDownload
             object sender,
             EventArgs e)
         {
-            UpdateControlStates();
+            UpdateLanguageLabel();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -12,7 +12,6 @@ using DVDVideoSoft.Utils;
 using DVDVideoSoft.Presets;
 using DVDVideoSoft.Controls;
 using DVDVideoSoft.Resources;
-using DVDVideoSoft.AdsHelper;
 
 
 namespace FreeAllDownload
@@ -125,6 +124,8 @@ namespace FreeAllDownload
         private static IDictionary<string, string> localizedStrings;
 
         private IList<Preset> presets;
+        // Position in ThemeComboBox -> index in presets, which FillAdvancedVideoPresets filters.
+        private List<int> presetIndexes = new List<int>();
 
         private static int formCounter;
         private DpiLayoutAdjuster formHandler;
@@ -149,7 +150,7 @@ namespace FreeAllDownload
         private TextBox proxyPortBox;
         private ComboBox languageCombo;
         private LinkLabel websiteLink;
-        private Label downloadFolderLabel;
+        private Label generalInfoLabel;
         private Label tempFolderLabel;
         private Label proxyHostLabel;
         private Label proxyPortLabel;
@@ -232,7 +233,7 @@ namespace FreeAllDownload
         private Label licenseLabel;
         private LinkLabel buyLink;
         private NumericUpDown accelerationConnectionsBox;
-        private Label accelerationConnectionsLabel;
+        private Label accelerationInfoLabel;
         private CheckBox accelerationCheck;
         private Label trialLabel;
         private PictureBox gpuLogoPicture;
@@ -249,10 +250,10 @@ namespace FreeAllDownload
         private CheckBox ThreadLimitCheckBox;
         private CheckBox dnsCheck;
         private ComboBox dateFormatCombo;
-        private Label dateFormatLabel;
-        private ComboBox outputFormatCombo;
+        private Label toolsInfoLabel;
+        private ComboBox downloadsCombo;
         private Label outputFormatLabel;
-        private Label noteLabel;
+        private Label accelerationLabel;
         private Button activateButton;
         private CheckBox shutdownCheck;
         private CheckBox beepCheck;
@@ -269,7 +270,7 @@ namespace FreeAllDownload
         private CheckBox checkUpdatesCheck;
         private ComboBox fontCombo;
         private CheckBox animateCheck;
-        private CheckBox effectsCheck;
+        private CheckBox networkOptionCheck;
         private CheckBox shadowCheck;
         private CheckBox roundCheck;
         private ComboBox sizeCombo;

@@ -19,9 +19,9 @@ namespace FreeAllDownload
                 if (!CanCheckItem(listItem)) continue;
                 listItem.Checked = !listItem.Checked;
             }
-            RefreshControl(ActiveList());
+            Main.RefreshControl(ActiveList);
             UpdateVideosInfo();
-            UpdateListViewCheckBoxesState();
+            UpdateSelectAllCheckState();
         }
 
         private void CheckAllItems(object sender, EventArgs e)
@@ -33,16 +33,16 @@ namespace FreeAllDownload
                 if (!CanCheckItem(listItem)) continue;
                 listItem.Checked = true;
             }
-            RefreshControl(ActiveList());
+            Main.RefreshControl(ActiveList);
             UpdateVideosInfo();
-            UpdateListViewCheckBoxesState();
+            UpdateSelectAllCheckState();
         }
 
         private void SetItemsChecked(bool check, bool selectedOnly = false)
         {
             // The ItemChecked handler is detached so it does not fire once for every item in the
             // bulk change. It is reattached after the refresh, under the same display condition.
-            if (IsControlDisplayed(this.itemListView))
+            if (OptionsForm.IsControlVisible(this.itemListView))
                 this.itemListView.ItemChecked -= this.OnItemChecked;
             IList<DliItem> items;
             if (selectedOnly) items = this.GetSelectedVideoItems();
@@ -50,11 +50,11 @@ namespace FreeAllDownload
             foreach (DliItem listItem in items)
                 if (CanCheckItem(listItem))
                     listItem.Checked = check;
-            RefreshControl(ActiveList());
-            if (IsControlDisplayed(this.itemListView))
+            Main.RefreshControl(ActiveList);
+            if (OptionsForm.IsControlVisible(this.itemListView))
                 this.itemListView.ItemChecked += this.OnItemChecked;
             UpdateVideosInfo();
-            UpdateListViewCheckBoxesState();
+            UpdateSelectAllCheckState();
         }
 
         private void OnRowAction(object sender, Dl2View.RowActionEventArgs e)
@@ -75,10 +75,11 @@ namespace FreeAllDownload
                     break;
                 case ListItemActionType.CheckClicked:
                     SetItemChecked(e.Item, (bool)e.Param);
-                    UpdateListViewCheckBoxesState();
+                    UpdateSelectAllCheckState();
                     break;
                 case ListItemActionType.StartButtonClicked:
                     if (!DownloadItemHelper.TryGetItemInfo(e.Item, out info)) break;
+                    if (resumeHandlers == null) break;
                     resumeHandlers(currentItem, info.Id);
                     break;
                 case ListItemActionType.FormatButtonClicked:
@@ -89,8 +90,8 @@ namespace FreeAllDownload
                     string fileName = info.OutputFileNameAfterConversion;
                     // Prefers the converted file and falls back to the downloaded file when
                     // conversion produced none.
-                    if (!FileExists(fileName)) fileName = info.OutputFileNameAfterDownloading;
-                    HandleItem(fileName);
+                    if (!DownloadItemHelper.FileExists(fileName)) fileName = info.OutputFileNameAfterDownloading;
+                    DownloadItemHelper.OpenFileOrUrl(fileName);
                     break;
                 case ListItemActionType.OutputFolderButtonClicked:
                     OpenItemFolder(e.Item);
@@ -117,10 +118,10 @@ namespace FreeAllDownload
                 // paused is left paused afterwards.
                 if (!paused && pauseHandlers != null)
                     pauseHandlers(currentItem, itemInfo.Id);
-                string question = string.Format(Localization.PayloadLoader.DecryptText(44196), GetUrlProcessingMessage(), GetStopProcessQuestion());
+                string question = string.Format(Localization.PayloadLoader.DecryptText(44196), Main.GetDownloadInProgressText(), Main.GetStopDownloadQuestionText());
                 // When this returns true the item is unchecked and stays paused. Otherwise a
                 // running item is resumed and kept checked.
-                if (AreItemsEqual(this, question))
+                if (DownloadItemHelper.AskYesNo(this, question))
                 {
                     listItem.Checked = false;
                     return false;
@@ -142,8 +143,8 @@ namespace FreeAllDownload
                 listItem.Checked = check;
                 // Checking a Ready item queues it, or pauses it when the parent download is
                 // paused, so it follows the parent's state.
-                if (listItem.State == DliItem.ItemState.Ready && listItem.Checked && IsItemValid(currentItem))
-                    listItem.State = (currentItem.State == DliItem.ItemState.Paused ? DliItem.ItemState.Paused : DliItem.ItemState.Queued);
+                if (listItem.State == DliItem.ItemState.Ready && listItem.Checked && DownloadItemHelper.IsItemActive(currentItem))
+                    listItem.State = (currentItem.State == DliItem.ItemState.Paused ? DliItem.ItemState.Paused : DliItem.ItemState.Enqueued);
             }
             // Runs even when CanCheckItem refused, so the parent may still be cancelled below.
             UpdateSelection(check);
@@ -157,7 +158,7 @@ namespace FreeAllDownload
             bool completedExists = false;
             foreach (DliItem listItem in this.currentItemInfo.SubItems)
             {
-                if (IsItemValid(listItem))
+                if (DownloadItemHelper.IsItemActive(listItem))
                     checkedExists = true;
                 else if (listItem.State == DliItem.ItemState.Completed)
                     completedExists = true;
@@ -171,7 +172,7 @@ namespace FreeAllDownload
             {
                 if (cancelHandlers != null)
                     cancelHandlers(currentItem, 0);
-                UpdatePlaylistState(false);
+                SwitchDownloadButtonControlsEnable(false);
             }
             UpdateVideosInfo();
         }
@@ -209,7 +210,7 @@ namespace FreeAllDownload
         private void OnSearchKeyPress(object sender, KeyPressEventArgs e)
         {
             // Backspace (char 8) returns focus to the search box.
-            if (e.KeyChar == 8) FocusControl(searchBox);
+            if (e.KeyChar == 8) Main.FocusControl(searchBox);
         }
 
         private void OnSortById(object sender, EventArgs e)

@@ -29,7 +29,7 @@ namespace FreeAllDownload
             menuDelete.Enabled = false;
             menuPlay.Enabled = false;
             exportMenu.Enabled = (nItemsCount > 0);
-            menuConvert.Enabled = !IsItemValid(currentItem) && HasFailedItems();
+            menuConvert.Enabled = !DownloadItemHelper.IsItemActive(currentItem) && HasFailedItems();
             logMenu.Enabled = (currentItem.State == DliItem.ItemState.Processing);
             menuCopyLinks.Enabled = (nItemsCount > 0);
             copyLinkMenu.Enabled = (nItemsCount > 0);
@@ -41,7 +41,7 @@ namespace FreeAllDownload
             exitMenu.Enabled = menuMoveUp.Enabled = clearSelectionMenu.Enabled =
                 (currentItem.State == DliItem.ItemState.Ready) && (currentItemInfo.SubItems.Count >= 0);
 
-            importMenu.Enabled = !IsItemValid(currentItem);
+            importMenu.Enabled = !DownloadItemHelper.IsItemActive(currentItem);
 
             // Reads menuMoveUp.Enabled, so it must come after the assignment above that sets it.
             helpMenu.Enabled = aboutMenu.Enabled = menuFilter.Enabled =
@@ -56,7 +56,7 @@ namespace FreeAllDownload
         /// </summary>
         private bool IsSingleCompletedSelected()
         {
-            List<DliItem> items = GetSelectedVideoItems();
+            IList<DliItem> items = GetSelectedVideoItems();
             if (items.Count != 1)
                 return false;
 
@@ -69,7 +69,7 @@ namespace FreeAllDownload
         /// </summary>
         private bool HasActionableItems()
         {
-            List <DliItem> items = GetSelectedVideoItems();
+            IList <DliItem> items = GetSelectedVideoItems();
             foreach (DliItem i in items)
             {
                 if (i.State == DliItem.ItemState.Completed)
@@ -228,7 +228,7 @@ namespace FreeAllDownload
 
             // Both refresh calls run after any removal path, including when nothing was removed.
             UpdateVideosInfo();
-            SilentlyGetPlaylistInfo();
+            UpdateSelectAllCheckState();
         }
 
         void RemoveAllItems(object sender, EventArgs e)
@@ -240,7 +240,7 @@ namespace FreeAllDownload
             downloadListView.Items.Clear();
             itemListView.Items.Clear();
 
-            SilentlyGetPlaylistInfo();
+            UpdateSelectAllCheckState();
             UpdateVideosInfo();
         }
 

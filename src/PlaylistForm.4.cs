@@ -59,7 +59,7 @@ namespace FreeAllDownload
                     return false;
 
                 default:
-                    return !IsItemValid(currentItem);
+                    return !DownloadItemHelper.IsItemActive(currentItem);
             }
         }
 
@@ -213,6 +213,12 @@ namespace FreeAllDownload
             CreateShowAllFormatsItem();
         }
 
+        private void ResizeColumnHeaders()
+        {
+            // The title column takes the width that the other three columns leave.
+            nameColumn.Width = Math.Max(0, itemListView.ClientSize.Width - sizeColumn.Width - statusColumn.Width - dateColumn.Width);
+        }
+
         private void SetListChecksEnabled(bool enable)
         {
             downloadListView.SetChecksEnabled(enable);
@@ -226,8 +232,8 @@ namespace FreeAllDownload
 
             // The active list sits at the top, or is offset by defaultWidth, and stretches down to
             // infoLabel.
-            ActiveList().Top = controlsEnabled ? 0 : defaultWidth;
-            ActiveList().Height = infoLabel.Top - ActiveList().Top;
+            ActiveList.Top = controlsEnabled ? 0 : defaultWidth;
+            ActiveList.Height = infoLabel.Top - ActiveList.Top;
         }
 
         private void SwitchDownloadButtonControlsEnable(bool enable)
@@ -297,7 +303,7 @@ namespace FreeAllDownload
         private ToolStripMenuItem BuildPresetsMenu()
         {
             // Replaces any earlier presets menu item.
-            presetsMenuItem = new ToolStripMenuItem((string) GetSetDefaultFormatText());
+            presetsMenuItem = new ToolStripMenuItem((string) Main.GetSetDefaultFormatText());
             presetsMenuItem.DropDownItemClicked += new ToolStripItemClickedEventHandler(OnQualityMenuClick);
             presetsMenuItem.DropDownOpening += new EventHandler(OnPresetsMenuOpening);
 

@@ -34,7 +34,7 @@ namespace FreeAllDownload {
 
     [MethodImpl (MethodImplOptions.NoInlining)]
     private System.Windows.Forms.ToolStripMenuItem CreateShowAllFormatsItem(){
-      this.defaultFormatMenuItem = new ToolStripMenuItem( Localization.UI.showAllFormats );
+      this.defaultFormatMenuItem = new ToolStripMenuItem( (string)GetShowAllFormatsText() );
       this.defaultFormatMenuItem.Click += new System.EventHandler(this.OnShowAllFormatsItemClick);
       return this.defaultFormatMenuItem;
     }
@@ -77,8 +77,8 @@ namespace FreeAllDownload {
     [MethodImpl (MethodImplOptions.NoInlining)]
     private void OnShowAllFormatsItemClick(object sender, EventArgs e) {
       if (  (this.closeHandlers != null) ) {
-        // Uses the first selected row, so a selection must exist.
-        closeHandlers(currentItem, (this.downloadListView.SelectedItems[0].UserData as DII).Id);
+        // Uses the row whose format menu was opened; AddStreamMenuItems keeps its info in Tag.
+        closeHandlers(currentItem, (this.contextMenu.Tag as DII).Id);
       }
     }
 
@@ -189,14 +189,14 @@ namespace FreeAllDownload {
         // Picking a new sort type, or the default one, always starts ascending; picking the same
         // non-default type again flips the order. For example, two clicks on one type give
         // Ascending, then Descending.
-        if (  (GetItemSorter().sortType  !=  sortType) || (sortType  ==  default(MediaFormatHelper.SortType)) ) {
-          GetItemSorter().sortType = sortType;
-          GetItemSorter().order = System.Windows.Forms.SortOrder.Ascending;
+        if (  (GetItemSorter().GetSortType()  !=  sortType) || (sortType  ==  default(MediaFormatHelper.SortType)) ) {
+          GetItemSorter().SetSortType(sortType);
+          GetItemSorter().SetSortOrder(System.Windows.Forms.SortOrder.Ascending);
         }
         else {
-          GetItemSorter().order = ((GetItemSorter().order == System.Windows.Forms.SortOrder.Ascending) ? System.Windows.Forms.SortOrder.Descending : System.Windows.Forms.SortOrder.Ascending);
+          GetItemSorter().SetSortOrder((GetItemSorter().GetSortOrder() == System.Windows.Forms.SortOrder.Ascending) ? System.Windows.Forms.SortOrder.Descending : System.Windows.Forms.SortOrder.Ascending);
         }
-        logWriter.Debug ("Reordering playlist by " + sortType.ToString() + " order - " + GetItemSorter().order.ToString());
+        logWriter.Debug ("Reordering playlist by " + sortType.ToString() + " order - " + GetItemSorter().GetSortOrder().ToString());
         // The displayed list is sorted from a copy, then both backing lists are sorted with the
         // same comparer, all under the lock so the sort state cannot change between them.
         List<DI> items = CopySubItems();

@@ -23,14 +23,14 @@ namespace FreeAllDownload
             {
                 // The path must be built with the same preset extension and index setting as the
                 // saved file, or finished entries get ticked again.
-                string sResult = Path.Combine(sDir, Core.DownloadItemHelper.GetOutputFileName(this.propsProvider, oChild, convertPreset.Extension, oRecord.IndexToAddToFileName, true));
+                string sResult = Path.Combine(sDir, Core.DownloadItemHelper.BuildOutputFileName(this.propsProvider, oChild, convertPreset.Extension, oRecord.IndexToAddToFileName, true));
                 // Entries whose expected output file already exists are unticked, and all others
                 // are ticked, so only missing files are downloaded again.
                 this.SetItemChecked(oChild, !File.Exists(sResult));
             }
 
             // Redraw once after all ticks are set.
-            this.RefreshItems();
+            Main.RefreshControl(this.ActiveList);
         }
         
         private void InvokeUrlForItems(object e, EventArgs m)

@@ -68,6 +68,21 @@ namespace FreeAllDownload
             return Strings.ShowAllFormatsForThisVideo;
         }
 
+        internal static object GetCommonDataOf()
+        {
+            return DVDVideoSoft.Resources.CommonData.Of;
+        }
+
+        internal static object GetCommonVideos()
+        {
+            return DVDVideoSoft.Resources.CommonData.Videos;
+        }
+
+        internal static object GetDiscSpaceString()
+        {
+            return Strings.DiscSpace;
+        }
+
         internal static object GetControlTag(object e)
         {
             return ((Control)e).Tag;

@@ -18,8 +18,8 @@ namespace FreeAllDownload
 {
     public partial class PlaylistForm : LocalizableForm, IPlaylist
     {
-        private static ILogWriter logWriter = LogManager.GetLogger(typeof(PlaylistForm));
-        private static ILogWriter ErrorLogWriter = LogManager.GetLogger("MultiDownloadTasks");
+        private static ILogWriter logWriter = Logger.GetLogger(typeof(PlaylistForm).Name);
+        private static ILogWriter ErrorLogWriter = Logger.GetLogger("MultiDownloadTasks");
         private DliItem currentItem;
         private DliItemInfo currentItemInfo;
 
@@ -69,7 +69,7 @@ namespace FreeAllDownload
         private Timer refreshTimer;
         private ToolStripMenuItem exportMenu;
         private ToolStripMenuItem importMenu;
-        private ToolStripMenuItem extraMenuItem;
+        private ToolStripMenuItem sortByDurationMenu;
         private ToolStripMenuItem downloadMenuItem;
         private ToolStripSeparator separatorAfterSort;
         private ToolStripMenuItem propertiesMenu;
@@ -93,7 +93,7 @@ namespace FreeAllDownload
         private ToolStripMenuItem menuFilter;
         private ToolStripMenuItem menuConvert;
         private ToolStripMenuItem menuClearCompleted;
-        private ToolStripSeparator separatorAfterClearCompleted;
+        private ToolStripSeparator separatorAfterClear;
         private SkinListView itemListView;
         private ColumnHeader nameColumn;
         private ColumnHeader sizeColumn;
@@ -107,6 +107,14 @@ namespace FreeAllDownload
         /// ptMinTrackSize.
         /// </summary>
         private const int MINMAX_MINHEIGHT = 385;
+
+        public PlaylistForm(PropsProvider provider)
+        {
+            // Set first: the Resize handler reads propsProvider through ActiveList.
+            propsProvider = provider;
+            presetList = new List<Preset>();
+            InitializeComponent();
+        }
 
         /// <summary>
         /// The warning shows only when a provider exists, the SimplifiedPlaylist preference is on,
@@ -218,7 +226,7 @@ namespace FreeAllDownload
         {
             // The list takes focus before the refresh timer starts, so the periodic refresh only
             // begins once the form has loaded.
-            ActiveList().Focus();
+            ActiveList.Focus();
             refreshTimer.Enabled = true;
         }
 
@@ -230,11 +238,11 @@ namespace FreeAllDownload
             {
                 // The list starts at the top when controlsEnabled is true, and is offset by
                 // defaultWidth otherwise.
-                ActiveList().Top = controlsEnabled ? 0 : defaultWidth;
+                ActiveList.Top = controlsEnabled ? 0 : defaultWidth;
                 // The list fills the space down to infoLabel. For example, with infoLabel.Top at
                 // 400 and Top at 0, the height is 400.
-                ActiveList().Height = infoLabel.Top - ActiveList().Top;
-                ActiveList().Refresh();
+                ActiveList.Height = infoLabel.Top - ActiveList.Top;
+                ActiveList.Refresh();
             }
         }
     }

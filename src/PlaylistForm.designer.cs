@@ -176,7 +176,7 @@ namespace FreeAllDownload
             // 
             this.logMenu.Name = PayloadLoader.DecryptText(45446);
             resources.ApplyResources(this.logMenu, PayloadLoader.DecryptText(45464));
-            this.logMenu.Click += new System.EventHandler(this.OnLogMenuClick);
+            this.logMenu.Click += new System.EventHandler(this.OnJumpToCurrentClick);
             // 
             // separatorAfterLog
             // 
@@ -205,7 +205,7 @@ namespace FreeAllDownload
             // 
             resources.ApplyResources(this.menuDelete, PayloadLoader.DecryptText(45770));
             this.menuDelete.Name = PayloadLoader.DecryptText(45798);
-            this.menuDelete.Click += new System.EventHandler(this.OnDeleteMenuClick);
+            this.menuDelete.Click += new System.EventHandler(this.RemoveAllItems);
             // 
             // separatorAfterMove
             // 
@@ -359,6 +359,7 @@ namespace FreeAllDownload
             resources.ApplyResources(this.searchBox, PayloadLoader.DecryptText(47502));
             this.searchBox.BackColor = System.Drawing.Color.White;
             this.searchBox.Name = PayloadLoader.DecryptText(47524);
+            this.searchBox.TextChanged += new System.EventHandler(this.OnSearchTextChanged);
             // 
             // itemListView
             // 

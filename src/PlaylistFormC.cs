@@ -297,7 +297,7 @@ namespace FreeAllDownload
             }
             int num2 = num;
             // The argument order must match the placeholders of the localized format text.
-            this.infoLabel2.Text = string.Format(Localization.PayloadLoader.DecryptText(44132), new object[] { num2, this.GetCommonDataOf(), totalCount, this.GetCommonVideos(), this.currentItem.EstimatedSize, this.GetDiscSpaceString(), this.GetFreeSpaceText() });
+            this.infoLabel2.Text = string.Format(Localization.PayloadLoader.DecryptText(44132), new object[] { num2, GetCommonDataOf(), totalCount, GetCommonVideos(), this.currentItem.EstimatedSize, GetDiscSpaceString(), this.GetFreeSpaceText() });
             this.ResumeLayout();
         }
 

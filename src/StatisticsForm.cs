@@ -16,6 +16,13 @@ namespace FreeAllDownload
         private System.Windows.Forms.Form parentForm;
         private bool centerToParentForm = false;
 
+        public StatisticsForm(System.Windows.Forms.Form parent)
+        {
+            InitializeComponent();
+            parentForm = parent;
+            InitializeLayout();
+        }
+
         /// <summary>
         /// Gets or sets flag indicating whether to center this Form over parent Form when shown as modal or not.
         /// </summary>

@@ -537,7 +537,7 @@ namespace FreeAllDownload
 
                 if (!isStopped && errorEventHandler != null)
                 {
-                    errorEventHandler.Invoke(parentId, childId, httpStatusCode);
+                    errorEventHandler.Invoke(parentId, childId, eError);
                 }
 
                 state = State.DownloadVideoFailed;
@@ -856,7 +856,7 @@ namespace FreeAllDownload
 
                             if (GetInfoBuffer().ToString().Contains(errorKey))
                             {
-                                string sJMessage = GetInfoBuffer().ToString().TrimStart(errorKey.ToCharArray()).TrimEnd(PayloadLoader.DecryptText(66956).ToCharArray());
+                                string sJMessage = GetInfoBuffer().ToString().Substring(GetInfoBuffer().ToString().IndexOf(errorKey) + errorKey.Length).TrimEnd(PayloadLoader.DecryptText(66956).ToCharArray());
                                 sJMessage = sJMessage.TrimStart(new char[] { '"' });
                                 sJMessage = sJMessage.TrimEnd(new char[] { '"' });
 
@@ -893,7 +893,7 @@ namespace FreeAllDownload
                     // that counts as a failed detection.
                     if (GetInfoBuffer().ToString().Contains(errorKey))
                     {
-                        string sJMessage = GetInfoBuffer().ToString().TrimStart(errorKey.ToCharArray()).TrimEnd(PayloadLoader.DecryptText(67028).ToCharArray());
+                        string sJMessage = GetInfoBuffer().ToString().Substring(GetInfoBuffer().ToString().IndexOf(errorKey) + errorKey.Length).TrimEnd(PayloadLoader.DecryptText(67028).ToCharArray());
                         sJMessage = sJMessage.TrimStart(new char[] { '"' });
                         sJMessage = sJMessage.TrimEnd(new char[] { '"' });
 
@@ -1498,7 +1498,7 @@ namespace FreeAllDownload
                 index = (((DliItem)currentTask.item).UserData as DliItemInfo).IndexToAddToFileName;
             }
 
-            fileName = DownloadItemHelper.GetOutputFileName(initProps, e, extension, index, false);
+            fileName = DownloadItemHelper.BuildOutputFileName(initProps, e, extension, index, false);
 
             if (string.IsNullOrEmpty(info.OutputFolder))
             {
@@ -1522,7 +1522,7 @@ namespace FreeAllDownload
 
             fileName = Path.Combine(info.OutputFolder, fileName);
 
-            string convertedFileName = DownloadItemHelper.GetOutputFileName(initProps, e, extension, index, true);
+            string convertedFileName = DownloadItemHelper.BuildOutputFileName(initProps, e, extension, index, true);
             convertedFileName = Path.Combine(info.OutputFolder, convertedFileName);
 
             // When skipping is enabled and the converted file exists, the item is reported

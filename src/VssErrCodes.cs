@@ -102,11 +102,11 @@ namespace FreeAllDownload
 
                 case AgeRestrictedContent:
 
-                    return VssErrCodes.EnterVerificationCode;
+                    return VssErrCodes.AgeRestrictedContent;
 
                 case EnterVerificationCode:
 
-                    return VssErrCodes.AgeRestrictedContent;
+                    return VssErrCodes.EnterVerificationCode;
 
                 case ProtocolNotSupported:
 

@@ -15,9 +15,9 @@ namespace Core
     using Localization;
     class DownloadItemHelper
     {
-        internal static object DefaultTitle;
-        internal static object FallbackText;
-        internal static object DefaultFilterText;
+        internal static string DefaultTitle;
+        internal static string FallbackText;
+        internal static string DefaultFilterText;
         internal static IList<string> SearchKeywords;
         internal static readonly object FileNameSuffix;
         private static object BestQualityMarker;

@@ -1,5 +1,12 @@
-// SKELETON
+using System;
+
 namespace DVDVideoSoft.AppFxApi
 {
-    public class CaughtAndHandledException : System.Exception { }
+    /// <summary>
+    /// Thrown to end the program when the error has already been reported to the user; the
+    /// start-up code then exits without showing anything more.
+    /// </summary>
+    public class CaughtAndHandledException : Exception
+    {
+    }
 }

@@ -1,5 +1,12 @@
-// SKELETON
 namespace DVDVideoSoft.AppFxApi
 {
-    public enum UpdateCheckResult { UpdateIsAvailable }
+    /// <summary>
+    /// Outcome of a check for a newer program version.
+    /// </summary>
+    public enum UpdateCheckResult
+    {
+        VersionIsUpToDate,
+        UpdateIsAvailable,
+        NoConnection
+    }
 }

@@ -1,5 +1,91 @@
-// SKELETON
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using DVDVideoSoft.AppFx;
+
 namespace DVDVideoSoft.DialogForms
 {
-    public class ShutDownWarningForm : System.Windows.Forms.Form { }
+    /// <summary>
+    /// Warns that the computer is about to be shut down and counts down; the shutdown goes
+    /// ahead (OK) when the count reaches zero or the user presses Shut down, and is called off
+    /// with Cancel.
+    /// </summary>
+    public class ShutDownWarningForm : LocalizableForm
+    {
+        private const int CountdownSeconds = 30;
+
+        private readonly Form owner;
+        private readonly Label label;
+        private readonly Timer timer = new Timer();
+        private int secondsLeft;
+
+        public ShutDownWarningForm(Form owner)
+        {
+            this.owner = owner;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowInTaskbar = false;
+            TopMost = true;
+            StartPosition = FormStartPosition.CenterScreen;
+            ClientSize = new Size(360, 90);
+
+            label = new Label();
+            label.SetBounds(12, 12, 336, 36);
+            Controls.Add(label);
+
+            Button ok = new Button();
+            ok.Text = "Shut down";
+            ok.DialogResult = DialogResult.OK;
+            ok.SetBounds(186, 56, 80, 23);
+            Controls.Add(ok);
+            AcceptButton = ok;
+
+            Button cancel = new Button();
+            cancel.Text = "Cancel";
+            cancel.DialogResult = DialogResult.Cancel;
+            cancel.SetBounds(273, 56, 75, 23);
+            Controls.Add(cancel);
+            CancelButton = cancel;
+
+            timer.Interval = 1000;
+            timer.Tick += delegate
+            {
+                secondsLeft--;
+                UpdateText();
+                if (secondsLeft <= 0)
+                {
+                    timer.Stop();
+                    DialogResult = DialogResult.OK;
+                }
+            };
+        }
+
+        private void UpdateText()
+        {
+            label.Text = string.Format("All downloads are complete. The computer will shut down in {0} seconds.", secondsLeft);
+        }
+
+        public DialogResult ShowModal()
+        {
+            secondsLeft = CountdownSeconds;
+            UpdateText();
+            timer.Start();
+            try
+            {
+                return ShowDialog(owner);
+            }
+            finally
+            {
+                timer.Stop();
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                timer.Dispose();
+            base.Dispose(disposing);
+        }
+    }
 }

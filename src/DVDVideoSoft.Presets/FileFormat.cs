@@ -1,5 +1,11 @@
-// SKELETON
 namespace DVDVideoSoft.Presets
 {
-    public enum FileFormat { }
+    /// <summary>
+    /// Container format a preset converts to.
+    /// </summary>
+    public enum FileFormat
+    {
+        MP3,
+        MP4
+    }
 }

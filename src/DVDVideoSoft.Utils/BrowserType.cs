@@ -1,5 +1,5 @@
-// SKELETON
 namespace DVDVideoSoft.Utils
 {
-    public enum BrowserType { NoValue }
+    /// <summary>A web browser the program works with; NoValue when none is known.</summary>
+    public enum BrowserType { NoValue, IEBrowser, Firefox, Chrome }
 }

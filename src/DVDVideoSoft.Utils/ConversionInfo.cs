@@ -1,5 +1,10 @@
-// SKELETON
 namespace DVDVideoSoft.Utils
 {
-    public class ConversionInfo : TagsInfo { }
+    /// <summary>
+    /// The tags of a converted file, and whether its picture is embedded.
+    /// </summary>
+    public class ConversionInfo : TagsInfo
+    {
+        public bool AttachPicture { get; set; }
+    }
 }

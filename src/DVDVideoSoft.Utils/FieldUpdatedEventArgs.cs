@@ -1,5 +1,17 @@
-// SKELETON
+using System;
+
 namespace DVDVideoSoft.Utils
 {
-    public class FieldUpdatedEventArgs : System.EventArgs { }
+    /// <summary>
+    /// Tells which field of a DliItem has changed.
+    /// </summary>
+    public class FieldUpdatedEventArgs : EventArgs
+    {
+        public FieldUpdatedEventArgs(DliItem.FieldType fieldType)
+        {
+            FieldType = fieldType;
+        }
+
+        public DliItem.FieldType FieldType { get; private set; }
+    }
 }

@@ -1,5 +1,11 @@
-// SKELETON
 namespace DVDVideoSoft.Utils
 {
-    public static class Helpers { }
+    public static class Helpers
+    {
+        /// <summary>The program's folder, where its packaged files are.</summary>
+        public static string GetPk()
+        {
+            return FileUtils.InstallDir;
+        }
+    }
 }

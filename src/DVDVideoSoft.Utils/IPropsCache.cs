@@ -1,5 +1,10 @@
-// SKELETON
 namespace DVDVideoSoft.Utils
 {
-    public interface IPropsCache { }
+    /// <summary>
+    /// A store of named values that a parser fills.
+    /// </summary>
+    public interface IPropsCache
+    {
+        void set(string name, object value);
+    }
 }

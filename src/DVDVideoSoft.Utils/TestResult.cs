@@ -1,5 +1,19 @@
-// SKELETON
 namespace DVDVideoSoft.Utils
 {
-    public enum TestResult { Unknown, DetectionSuccess, DownloadingSuccess }
+    /// <summary>Outcome of an item, as written to the test log.</summary>
+    public enum TestResult
+    {
+        Unknown,
+        Ok,
+        Success,
+        DetectionSuccess,
+        DetectionFailed,
+        DownloadingSuccess,
+        DownloadingFailed,
+        ConversionSuccess,
+        ConversionFailed,
+        PlaylistSuccess,
+        PlaylistProcessed,
+        PlaylistDownloadingFailed
+    }
 }

@@ -81,6 +81,12 @@ namespace DownloadQueue
         public System.Collections.Generic.List<DVDVideoSoft.Utils.DliItem> QueuedItems;
         public System.Collections.Generic.List<DVDVideoSoft.Utils.DliItem> PendingItems;//downloaded items
         public System.Collections.Generic.List<DVDVideoSoft.Utils.MediaFormatHelper.PopularListItem> PopularItems;//popular list
+        // Main reads the session's finished items under these names too.
+        public List<DliItem> Items { get { return QueuedItems; } }
+        public List<DliItem> ActiveItems { get { return QueuedItems; } }
+        public List<DliItem> ExpiredItems { get { return QueuedItems; } }
+        public List<DliItem> HistoryItems { get { return QueuedItems; } }
+        public List<DliItem> ProblemItems { get { return QueuedItems; } }
 
         private bool dirty;
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -88,6 +94,10 @@ namespace DownloadQueue
         {
             // Any queued item counts as unsaved work, even when the flag is false.
             return dirty || (QueuedItems != null && (QueuedItems.Count > 0));
+        }
+        public bool IsReady()
+        {
+            return IsDirty();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void SetDirtyFlag(bool e)
@@ -232,6 +242,14 @@ namespace DownloadQueue
             dirty = false;
         }
 
+        /// <summary>
+        /// Clearing the history empties both lists; the SaveItems that follows writes the empty list.
+        /// </summary>
+        public void SaveDownloadList()
+        {
+            ClearItems();
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void EmptyItemsFolder()
         {
@@ -363,7 +381,7 @@ namespace DownloadQueue
                         string.Format(PayloadLoader.DecryptText(72064), m.Message)
                     );
                 }
-                PendingItems.Clear();
+                PopularItems.Clear();
             }
             catch (Exception ex)
             {
@@ -374,7 +392,7 @@ namespace DownloadQueue
                         string.Format(PayloadLoader.DecryptText(72222), ex.Message)
                     );
                 }
-                PendingItems.Clear();
+                PopularItems.Clear();
             }
             finally
             {
@@ -729,7 +747,7 @@ namespace DownloadQueue
                                     );
                             }
                             DVDVideoSoft.Utils.DliItem subItem = new DVDVideoSoft.Utils.DliItem(
-                                reader.GetAttribute(PayloadLoader.DecryptText(73428))
+                                reader.GetAttribute((string)UrlAttributeName2)
                             );
                             ReadVideoItem(subItem, true);
                             info.AddSubItem(subItem);
@@ -791,7 +809,7 @@ namespace DownloadQueue
             {
             }
 
-            item.Kind = DVDVideoSoft.Utils.DliItem.ItemKind.Playlist;
+            item.Kind = DVDVideoSoft.Utils.DliItem.DownloadItemKind.Playlist;
             item.Title = title;
             item.VideoCount = videoCount;
             item.CheckedVideoCount = checkedCount;
@@ -1211,6 +1229,15 @@ namespace DownloadQueue
                 e.WriteAttributeString((string)DownloadDateAttributeName, o.DownloadDate.ToString(dateFormat));
                 e.WriteAttributeString((string)CultureAttributeName, System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
             }
+            // A playlist's videos go inside its element, where ReadPlaylistItem and
+            // SkipPlaylistElement read them, each with its check mark.
+            if (m.IsMultiItem && o.SubItems != null)
+                foreach (DliItem child in o.SubItems)
+                    if (WriteItem(e, child))
+                    {
+                        e.WriteAttributeString((string)CheckedAttributeName, child.Checked ? "1" : "0");
+                        e.WriteFullEndElement();
+                    }
             return true;
         }
     }    

@@ -1,9 +1,7 @@
 using DVDVideoSoft.Presets;
-using DVDVideoSoft.AdsHelper;
 using DVDVideoSoft.Utils;
 using System.Diagnostics;
 using FreeAllDownload.Properties;
-using DVDVideoSoft.TroubleShooter;
 using DVDVideoSoft.DialogForms;
 using DVDVideoSoft.AppFxApi;
 using System.Drawing;
@@ -82,8 +80,8 @@ namespace StartupLauncher
                     if (commandLineArgs.Length > 1)
                     {
                         string argument = commandLineArgs[1];
-                        if (IndexOfText(argument, Localization.PayloadLoader.DecryptText(47842)) != 0
-                            || IndexOfText(argument, Localization.PayloadLoader.DecryptText(47868)) != 0)
+                        if (IndexOfText(argument, Localization.PayloadLoader.DecryptText(47842)) == 0
+                            || IndexOfText(argument, Localization.PayloadLoader.DecryptText(47868)) == 0)
                         {
                             mainForm.m_sUrlFromTheCommandLine = argument;
                         }

@@ -1,5 +1,0 @@
-// SKELETON
-namespace DVDVideoSoft.AppFx
-{
-    public class DownloadInstallHelper { }
-}

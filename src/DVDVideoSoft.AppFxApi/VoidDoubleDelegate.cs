@@ -1,0 +1,4 @@
+namespace DVDVideoSoft.AppFxApi
+{
+    public delegate void VoidDoubleDelegate(double value);
+}

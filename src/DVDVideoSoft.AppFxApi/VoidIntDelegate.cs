@@ -1,0 +1,4 @@
+namespace DVDVideoSoft.AppFxApi
+{
+    public delegate void VoidIntDelegate(int value);
+}

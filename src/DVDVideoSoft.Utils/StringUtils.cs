@@ -1,5 +1,0 @@
-// SKELETON
-namespace DVDVideoSoft.Utils
-{
-    public static class StringUtils { }
-}

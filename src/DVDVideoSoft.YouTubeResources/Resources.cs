@@ -1,5 +1,0 @@
-// SKELETON
-namespace DVDVideoSoft.YouTubeResources
-{
-    public class Resources { }
-}

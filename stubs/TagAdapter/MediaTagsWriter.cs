@@ -1,5 +1,0 @@
-// SKELETON
-namespace TagAdapter
-{
-    public class MediaTagsWriter : DVDVideoSoft.Utils.IMediaTagsWriter { }
-}
