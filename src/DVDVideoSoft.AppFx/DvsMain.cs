@@ -70,9 +70,7 @@ namespace DVDVideoSoft.AppFx
 
         public DvsMain()
         {
-            this.appAsmName = Assembly.GetEntryAssembly() != null
-                ? Assembly.GetEntryAssembly().GetName().Name
-                : GetType().Assembly.GetName().Name;
+            this.appAsmName = GetType().Assembly.GetName().Name;
             this.Id = this.appAsmName;
             this.legacyDvsProgId = Programs.GetProgramID(this.Id);
             this.appRegKey = Programs.GetRegKey(this.legacyDvsProgId);

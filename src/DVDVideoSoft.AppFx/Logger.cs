@@ -61,7 +61,7 @@ namespace DVDVideoSoft.AppFx
                     {
                         string folder = FileUtils.GetDvsPath(FileUtils.DvsFolderType.AppData, Programs.LogsSubDirName);
                         Directory.CreateDirectory(folder);
-                        Assembly program = Assembly.GetEntryAssembly() ?? typeof(Logger).Assembly;
+                        Assembly program = typeof(Logger).Assembly;
                         writer = new StreamWriter(Path.Combine(folder, program.GetName().Name + ".log"), true);
                         writer.AutoFlush = true;
                     }

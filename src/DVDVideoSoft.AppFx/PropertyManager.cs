@@ -7,7 +7,7 @@ namespace DVDVideoSoft.AppFx
 {
     /// <summary>
     /// The program's own properties: its folder (AppPath, ending with a separator), its title
-    /// (App_Title) and the settings of the program's configuration file (appSettings), which may
+    /// (App_Title) and the settings of the program's configuration file (appSettings of FreeAllDownload.exe.config), which may
     /// replace the title. Read-only while the program runs.
     /// </summary>
     public class PropertyManager
@@ -18,9 +18,10 @@ namespace DVDVideoSoft.AppFx
         {
             this.props[DVDVideoSoft.AppFxApi.Defs.PN.AppPath.ToString()] = appPath;
             this.props[DvsMain.App_Title_PN] = appTitle;
-            foreach (string key in ConfigurationManager.AppSettings.AllKeys)
+            KeyValueConfigurationCollection settings = ConfigurationManager.OpenExeConfiguration(typeof(PropertyManager).Assembly.Location).AppSettings.Settings;
+            foreach (string key in settings.AllKeys)
             {
-                this.props[key] = ConfigurationManager.AppSettings[key];
+                this.props[key] = settings[key].Value;
             }
         }
 
@@ -56,9 +57,9 @@ namespace DVDVideoSoft.AppFx
                 return null;
             }
             Type type = Type.GetType(typeName);
-            if (type == null && Assembly.GetEntryAssembly() != null)
+            if (type == null)
             {
-                type = Assembly.GetEntryAssembly().GetType(typeName);
+                type = typeof(PropertyManager).Assembly.GetType(typeName);
             }
             return type == null ? null : Activator.CreateInstance(type);
         }

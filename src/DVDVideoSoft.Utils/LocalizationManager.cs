@@ -70,7 +70,7 @@ namespace DVDVideoSoft.Utils
         /// </summary>
         public static IList<string> GetAvailableLanguages(Assembly assembly)
         {
-            Assembly program = assembly ?? Assembly.GetEntryAssembly() ?? typeof(LocalizationManager).Assembly;
+            Assembly program = assembly ?? typeof(LocalizationManager).Assembly;
             List<string> languages = new List<string> { English };
             string satellite = program.GetName().Name + ".resources.dll";
             foreach (string dir in Directory.GetDirectories(Path.GetDirectoryName(program.Location)))
