@@ -159,7 +159,6 @@ namespace FreeAllDownload
             this.KeyPreview = true;
             this.Name = "HistoryForm";
             this.ShowInTaskbar = false;
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.HistoryForm_FormClosing);
             this.Shown += new System.EventHandler(this.HistoryForm_Shown);
             this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.HistoryForm_KeyUp);
             this.Resize += new System.EventHandler(this.OnHistoryFormLayout);

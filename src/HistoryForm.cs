@@ -211,6 +211,9 @@ namespace FreeAllDownload
 			Location = new Point(fOwner.Left + 50, fOwner.Top + 120);
 			Height = MinimumSize.Height;
 			AdjustComponentsLocationAndSize();
+			// Each showing adds one subscription and each closing removes one, so repeated show and
+			// hide cycles do not pile up handlers, and a hidden window lets its owner close.
+			FormClosing += HistoryForm_FormClosing;
 			Show(fOwner);
 		}
 
@@ -354,6 +357,7 @@ namespace FreeAllDownload
             // The close is cancelled and the form only hidden, so the same instance is reused by
             // the next ShowHistory. The position is stored as "left;top", the form that Shown
             // parses.
+            FormClosing -= HistoryForm_FormClosing;
             Hide();
 			fProvider.set(Main.Preferences.HistoryFormLocation.ToString(), string.Format("{0};{1}", Left, Top));
 			fProvider.set(Main.Preferences.HistoryFormHeight.ToString(), Height);

@@ -231,23 +231,19 @@ namespace FreeAllDownload
                 storeUrl += PayloadLoader.DecryptText(9580);
             }
 
-            try
+            // The store page is handed to the browser opener, as the store menu's is
+            // (OpenStorePage(sender, e)); a shell start of the bare URL has nothing to open it with
+            // here. A failure is logged, and the analytics event is sent only when the page opened.
+            if (NetUtils.OpenUrlInBrowser(storeUrl) != 0)
             {
-                ProcessStartInfo pi = new ProcessStartInfo(storeUrl);
-                pi.WindowStyle = ProcessWindowStyle.Maximized;
-                Process.Start(pi);
-
-                // The analytics event is sent only if the browser process started without
-                // throwing; launch failures are ignored.
-                if (betterOffer)
-                {
-                    sendDvsAnalyticsEvent(new List<string>() { PayloadLoader.DecryptText(9604), PayloadLoader.DecryptText(9622), PayloadLoader.DecryptText(9634) });
-                }
+                Log.Error("Store page could not be opened: " + storeUrl);
+                return;
             }
-            catch (System.Exception)
+
+            if (betterOffer)
             {
-                ;
-            };
+                sendDvsAnalyticsEvent(new List<string>() { PayloadLoader.DecryptText(9604), PayloadLoader.DecryptText(9622), PayloadLoader.DecryptText(9634) });
+            }
 
         }
 

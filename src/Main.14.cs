@@ -358,7 +358,7 @@ namespace FreeAllDownload
 
 			if (this.InvokeRequired)
 			{
-				handler = new VideoDownloadHelper.OnPlaylistCompletedEventHandler(ProcessDownloadItemById);
+				handler = new VideoDownloadHelper.OnPlaylistCompletedEventHandler(HandlePlaylistCompleted);
 				this.Invoke(handler, new object[] { itemId });
 				return;
 			}

@@ -52,15 +52,15 @@ namespace FreeAllDownload
                     diiSub.DownloadSpeed = 0;
                     diiSub.LastError = (uint)errorCode;
 
-                    if (dii.LastError == 4003u &&
-                        TrySplitUrls(dii.LastErrorMessage, out signatureErrors))
+                    if (diiSub.LastError == 4003u &&
+                        TrySplitUrls(diiSub.LastErrorMessage, out signatureErrors))
                     {
                         ReportSignatureError(signatureErrors);
                     }
 
                     // A message already set is kept. Only an empty one is filled, first from the
                     // error-code lookup and then from the generic downloading message.
-                    if (String.IsNullOrEmpty(dii.LastErrorMessage))
+                    if (String.IsNullOrEmpty(diiSub.LastErrorMessage))
                     {
                         errs = (string)ResolveHelperObject(diiSub.LastError);
                         if (String.IsNullOrEmpty(errs))

@@ -105,7 +105,7 @@ namespace FreeAllDownload
                     string sFixedUrl = incomingText;
                     if (!sFixedUrl.Contains("[la][la]"))
                     {
-                        text.Add(sFixedUrl);
+                        newLinks.Add(sFixedUrl);
                     }
                 }
 
@@ -311,6 +311,7 @@ namespace FreeAllDownload
 
             ignoreFailures = true;
             UpdateMenuItems();
+            SetControlsState();
             downloadView.Refresh();
             Log.Debug(PayloadLoader.DecryptText(12234));
         }

@@ -234,7 +234,7 @@ namespace FreeAllDownload
 			{
 				try
 				{
-					playlistParser.Stop();
+					playlistParser.RemoveTask((item.UserData as DliItemInfo).Id);
 				}
 				catch (Exception excp)
 				{

@@ -271,7 +271,7 @@ namespace FreeAllDownload
         {
             // The tab and focus are set before OnSettingsChanged runs, so they are already in
             // place.
-            GetOptionsForm().SetNecessaryTab(OptionsForm.TabType.Advanced);
+            GetOptionsForm().SetNecessaryTab(OptionsForm.TabType.Proxy);
             GetOptionsForm().SetFocusToProxyOptions();
             OnSettingsChanged(this, null);
         }

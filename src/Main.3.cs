@@ -86,6 +86,8 @@ namespace FreeAllDownload
             propsProvider.addStorableValue(Preferences.UseYTTitle.ToString(), true);
             propsProvider.addStorableValue(Preferences.AskAboutItunesUnsupportedFiles.ToString(), true);
             propsProvider.addStorableValue(Preferences.AutoRedownloadFailedVideos.ToString(), true);
+            propsProvider.addStorableValue(Defs.PN.AccelerateEncoding.ToString(), false);
+            propsProvider.addStorableValue(Defs.CommonPN.CookiePolicy.ToString(), 0);
 
             // Each licence flag below is true only when its prefixed key exists and its value
             // reads as true. A missing key gives false, and the result is written straight to the

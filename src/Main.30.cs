@@ -244,6 +244,13 @@ namespace FreeAllDownload {
 				}
 			}
 
+			// The saved list is read before anything is queued: queuing saves the list, and a save
+			// before this would overwrite the file with this run's items only.
+			if (GetProvider().getBool(Preferences.SaveHistory.ToString()))
+			{
+				ReloadItems(string.IsNullOrEmpty(CommandLineHelper.Urls) && string.IsNullOrEmpty(CommandLineHelper.UrlsFilePath));
+			}
+
 			bool askToPastePlaylist = GetProvider().getBool(Preferences.AskToPastePlaylist.ToString());
 			GetProvider().set(Preferences.AskToPastePlaylist.ToString(), false);
 			if (!string.IsNullOrEmpty(CommandLineHelper.Urls))
@@ -255,11 +262,6 @@ namespace FreeAllDownload {
 				AddUrlToQueue(CommandLineHelper.UrlsFilePath, true, false);
 			}
 			GetProvider().set(Preferences.AskToPastePlaylist.ToString(), askToPastePlaylist);
-
-			if (GetProvider().getBool(Preferences.SaveHistory.ToString()))
-			{
-				ReloadItems(string.IsNullOrEmpty(CommandLineHelper.Urls) && string.IsNullOrEmpty(CommandLineHelper.UrlsFilePath));
-			}
 
 			ActionButton.Enabled = true;
 			ActionButton.Focus();

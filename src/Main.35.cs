@@ -214,6 +214,7 @@ namespace FreeAllDownload
 			// The cast to int is safe for every case: 20 days is 1,728,000,000 ms and 7 days is
 			// 604,800,000 ms, both below Int32.MaxValue (2,147,483,647).
 			clearHistoryTimer.Interval = (int)ms;
+			clearHistoryTimer.Start();
 		}
 
 		private void OnCleanupTimerTick(object sender, EventArgs e)

@@ -95,7 +95,6 @@ namespace FreeAllDownload
                 return;
             }
 
-            System.Diagnostics.Process process = new System.Diagnostics.Process();
             string ProgramName = Programs.GetProgramPageUrlSubstring(legacyDvsProgId);
             string ProductLangParamValue = LocaleUtils.GetInternalLanguageCode(locMgr.CurrentCulture);
             string url;
@@ -108,8 +107,12 @@ namespace FreeAllDownload
                 url = DvsUrls.CompanyRootUrl + ProductLangParamValue + Localization.PayloadLoader.DecryptText(31012) + ProgramName;
             }
 
-            process.StartInfo.FileName = url;
-            process.Start();
+            // The program page is handed to the browser opener; a shell start of the bare URL has
+            // nothing to open it with here.
+            if (NetUtils.OpenUrlInBrowser(url) != 0)
+            {
+                Log.Error("Program page could not be opened: " + url);
+            }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -69,7 +69,6 @@ namespace FreeAllDownload
 			{
 				RemoveToolStripItem(OptionsForm.GetToolStripItems(mainMenuStrip), popularMenuItem);
 			}
-			RemoveToolStripItem(OptionsForm.GetToolStripItems(mainMenuStrip), popularMenuItem);
 			UpdateMenuItems();
 			BuildProgramMenu();
 			ApplyLocalizedLabels();

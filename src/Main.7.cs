@@ -39,12 +39,13 @@ namespace FreeAllDownload
 				return;
 			}
 
-			// While an update runs, the close stays cancelled and the window is only hidden. The
-			// cleanup below still runs.
+			// With minimise to tray on, the close stays cancelled and the window is only hidden;
+			// the program runs on, so nothing below runs.
 			if (isUpdating)
 			{
 				e.Cancel = true;
 				Hide();
+				return;
 			}
 
 			bannerTimer.Stop();

@@ -35,10 +35,10 @@ namespace FreeAllDownload
 				Log.Debug("[OS*] InitPresetPanelExtender.1...");
 			}
 
-			// Settings are saved and reloaded before the extender lookup, InitProperties and
-			// LoadConverterSettings, which read them.
-			SaveSettings();
+			// Settings are loaded and their defaults registered before the extender lookup,
+			// InitProperties and LoadConverterSettings, which read them.
 			LoadSettings();
+			SaveSettings();
 
 			appExtender = propman.GetCodeObject("MainExtenderClass") as IAppExtender;
 			if (appExtender != null)

@@ -125,7 +125,7 @@ namespace FreeAllDownload
 				string language = "";
 				try
 				{
-					int langStart = ccUrl.IndexOf("&lang=") + 5;
+					int langStart = ccUrl.IndexOf("&lang=") + 6;
 					int langEnd = ccUrl.IndexOf("&name=", langStart);
 					language = ccUrl.Substring(langStart, langEnd - langStart);
 				}

@@ -297,6 +297,7 @@ namespace FreeAllDownload
             // 
             resources.ApplyResources(proxyPortBox, PayloadLoader.DecryptText(52370));
             proxyPortBox.Name = PayloadLoader.DecryptText(52398);
+            proxyPortBox.Validating += OnProxyPortValidating;
             // 
             // languageCombo
             // 
@@ -431,6 +432,7 @@ namespace FreeAllDownload
             resources.ApplyResources(resetButton, PayloadLoader.DecryptText(53442));
             resetButton.Name = PayloadLoader.DecryptText(53476);
             resetButton.UseVisualStyleBackColor = true;
+            resetButton.Click += OnApplyRequested;
             // 
             // keepOriginalCheck
             // 

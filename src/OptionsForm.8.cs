@@ -191,9 +191,7 @@ namespace FreeAllDownload
             int maxWidth = languageLabel.MaximumSize.Width - 40;
             int removed = 0;
             int width = (int)GetGraphics().MeasureString(result, languageLabel.Font).Width;
-            // A MaximumSize width of 0 sets no limit, so the text is kept whole; otherwise cutting
-            // stops once no character is left to remove.
-            while (languageLabel.MaximumSize.Width > 0 && width > maxWidth && removed < text.Length)
+            while (width > maxWidth)
             {
                 // Each pass cuts one more character from the end of the original text, not from
                 // the last result, then appends the suffix and measures again.

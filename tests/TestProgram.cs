@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using DVDVideoSoft.Utils;
 using Microsoft.Win32;
 
 namespace FreeAllDownload.Tests
@@ -21,7 +22,7 @@ namespace FreeAllDownload.Tests
 
         public static void ResetState()
         {
-            Registry.CurrentUser.DeleteSubKeyTree(@"Software\DVDVideoSoft\FreeAllDownload", false);
+            Registry.CurrentUser.DeleteSubKeyTree(Programs.GetRegKey(Programs.GetProgramID("FreeAllDownload")), false);
             if (Directory.Exists(DataRoot))
             {
                 Directory.Delete(DataRoot, true);

@@ -81,7 +81,7 @@ namespace DVDVideoSoft.AppFx
             this.locMgr = new LocalizationManager(this.appRegKey);
             this.propman = new PropertyManager(
                 AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar,
-                Programs.GetHumanName(this.legacyDvsProgId));
+                Programs.GetHumanName(this.Id));
 
             this.Load += new EventHandler(this.OnBaseFormLoad);
             this.FormClosing += new FormClosingEventHandler(this.OnFormClosing);
@@ -163,7 +163,8 @@ namespace DVDVideoSoft.AppFx
         }
 
         /// <summary>
-        /// Writes the stored preferences back under the program's registry key.
+        /// Writes the stored preferences back under the program's registry key, and the log level
+        /// to the logger (which keeps it under its own key).
         /// </summary>
         protected virtual void WriteProviderValues()
         {
@@ -175,6 +176,7 @@ namespace DVDVideoSoft.AppFx
             {
                 Regedit.WriteValue(false, this.appRegKey, key, this.provider.getAsString(key));
             }
+            Logger.LogLevel = this.provider.getInt(Defs.PN.LogLevel.ToString());
         }
 
         protected virtual bool CheckForPrerequisites()

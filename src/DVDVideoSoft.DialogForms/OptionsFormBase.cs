@@ -18,7 +18,7 @@ namespace DVDVideoSoft.DialogForms
     /// </summary>
     public class OptionsFormBase : LocalizableForm
     {
-        private static readonly string[] logLevelNames = { "Fatal", "Error", "Warning", "Info", "Debug", "Trace" };
+        private static readonly string[] logLevelNames = { "Error", "Warning", "Info", "Debug", "Trace" };
 
         protected Form parent;
         protected PropsProvider provider;

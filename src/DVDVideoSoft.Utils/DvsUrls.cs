@@ -14,7 +14,10 @@ namespace DVDVideoSoft.Utils
         /// The update server: on this machine, the update folder of the local site stand-in
         /// (stubs/LocalSite), on the port its setting LOCALSITE_PORT gives (8765 when unset).
         /// </summary>
-        public static readonly string UpdateDirectoryUrl = kHttpPrefix + "127.0.0.1:" + (System.Environment.GetEnvironmentVariable("LOCALSITE_PORT") ?? "8765") + "/update/";
+        public static string UpdateDirectoryUrl
+        {
+            get { return kHttpPrefix + "127.0.0.1:" + (System.Environment.GetEnvironmentVariable("LOCALSITE_PORT") ?? "8765") + "/update/"; }
+        }
         public const string DownloadUrlForApps = CompanyRootUrl + "apps/";
         public const string StoreUrl = CompanyRootUrl + "{lang}/store";
         public const string SupportUrl = CompanyRootUrl + "support";

@@ -9,8 +9,8 @@ namespace DVDVideoSoft.Utils
 {
     /// <summary>
     /// The program's user-interface language: the culture stored under the program's registry key
-    /// (value "Culture"), applied to the UI thread on construction, and the windows that follow a
-    /// change of it.
+    /// (value "Culture") or else the system's, applied to the UI thread on construction when the
+    /// program has it (English otherwise), and the windows that follow a change of it.
     /// </summary>
     public class LocalizationManager
     {
@@ -25,10 +25,10 @@ namespace DVDVideoSoft.Utils
         {
             this.regKey = regKey;
             string stored = Regedit.ReadString(false, regKey, CultureValueName, null);
-            if (!string.IsNullOrEmpty(stored))
-            {
-                Thread.CurrentThread.CurrentUICulture = new CultureInfo(stored);
-            }
+            string culture = !string.IsNullOrEmpty(stored) ? stored : CurrentCulture;
+            // The program runs in one of its own languages (the Language menu lists them); any
+            // other culture, the system's included, falls back to English.
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(GetAvailableLanguages(null).Contains(culture) ? culture : English);
         }
 
         /// <summary>Name of the UI culture in use, such as "en-US".</summary>

@@ -22,8 +22,19 @@ namespace DVDVideoSoft.Utils
         {
             foreach (System.Diagnostics.Process p in System.Diagnostics.Process.GetProcesses())
             {
-                string name = p.ProcessName.ToLowerInvariant();
-                p.Dispose();
+                string name;
+                try
+                {
+                    name = p.ProcessName.ToLowerInvariant();
+                }
+                catch (InvalidOperationException)
+                {
+                    continue;   // the process ended after the list was taken
+                }
+                finally
+                {
+                    p.Dispose();
+                }
                 foreach (string n in names)
                 {
                     if (prefix ? name.StartsWith(n, StringComparison.Ordinal) : name == n)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
 namespace DVDVideoSoft.Utils
@@ -20,7 +21,6 @@ namespace DVDVideoSoft.Utils
         {
             Unknown,
             FreeStudio,
-            FreeAllDownload,
             FreeYTVDownloaderClassic,
             FreeYouTubeToMP3ConverterClassic,
             FreeYouTubeToDVDConverter,
@@ -48,10 +48,24 @@ namespace DVDVideoSoft.Utils
             ShowInBrowserCtxMenu
         }
 
+        /// <summary>
+        /// Programs that run under the legacy id of an earlier program: this downloader keeps the
+        /// video downloader's id, and with it its settings key and its choice of presets (a
+        /// download-only entry, then the conversion presets).
+        /// </summary>
+        private static readonly Dictionary<string, ID> legacyIds = new Dictionary<string, ID>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "FreeAllDownload", ID.FreeYTVDownloaderClassic }
+        };
+
         /// <summary>The id named by text (a program id or assembly name); Unknown for any other.</summary>
         public static ID GetProgramID(string name)
         {
             ID id;
+            if (name != null && legacyIds.TryGetValue(name, out id))
+            {
+                return id;
+            }
             return Enum.TryParse(name, true, out id) && Enum.IsDefined(typeof(ID), id) ? id : ID.Unknown;
         }
 

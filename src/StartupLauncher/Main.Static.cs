@@ -55,6 +55,9 @@ namespace StartupLauncher
             // reachable while RunForm blocks; a local would be eligible for collection after this
             // line, which could release the name early.
             s_singleInstanceMutex = new Mutex(true, mutexName, out createdNew);
+            // Mono's named mutex is not seen by other processes: a reachable window of this
+            // program (WinApi stand-in) also means that another copy runs.
+            createdNew = createdNew && DVDVideoSoft.Utils.WinApi.FindWindow(assemblyName, null) == IntPtr.Zero;
             #endregion
             if (createdNew)
             {
@@ -154,6 +157,12 @@ namespace StartupLauncher
                             break;
                         }
                     }
+                }
+                // Under Mono MainWindowHandle is always zero: the window is then looked up by
+                // the program's name.
+                if (!IsNotSameHandle(runningWindow, IntPtr.Zero))
+                {
+                    runningWindow = DVDVideoSoft.Utils.WinApi.FindWindow(assemblyName, null);
                 }
                 // When no window was found, the arguments are dropped and this instance just
                 // exits.
@@ -299,7 +308,16 @@ namespace StartupLauncher
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetProcessName(object e)
         {
-            return (((Process)e).ProcessName);
+            // Windows answers the name from the list taken; Mono reads it from the live process,
+            // which may have ended since: such a process is not the running copy.
+            try
+            {
+                return (((Process)e).ProcessName);
+            }
+            catch (InvalidOperationException)
+            {
+                return "";
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -31,7 +31,7 @@ namespace DVDVideoSoft.AppFx
         public UpdateCheckResult Result { get; private set; }
         /// <summary>The newest version named by the server at the last check.</summary>
         public string sNewVersion { get; private set; }
-        /// <summary>What the newest version brings, as the server tells.</summary>
+        /// <summary>What the newest version brings, as the server tells, headed by that version.</summary>
         public string sWhatsNew { get; private set; }
         /// <summary>Why the last check got no answer: the HTTP status, or the failure kind.</summary>
         public int LastErrorCode { get; private set; }
@@ -63,7 +63,9 @@ namespace DVDVideoSoft.AppFx
                 UpdateServer.Entry entry = UpdateServer.Read(programId);
                 LastErrorCode = 0;
                 sNewVersion = entry != null ? entry.Version.ToString() : currentVersion.ToString();
-                sWhatsNew = entry != null ? entry.WhatsNew : "";
+                // The server's notes are headed by the version they are for, as the update
+                // notice shows them.
+                sWhatsNew = entry != null ? "Version " + entry.Version + ": " + entry.WhatsNew : "";
                 result = entry != null && entry.Version > currentVersion
                     ? UpdateCheckResult.UpdateIsAvailable
                     : UpdateCheckResult.VersionIsUpToDate;

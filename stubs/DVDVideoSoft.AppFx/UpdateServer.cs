@@ -1,6 +1,6 @@
 // Reads the answer of the update server stand-in for UpdateChecker and DownloadInstallHelper.
 // The maker's update server is replaced by the update folder of the local site on this machine,
-// which DvsUrls.UpdateDirectoryUrl points at (see stubs/LocalSite/REQUESTS.txt). Its file
+// which DvsUrls.UpdateDirectoryUrl points at (data/update/ of stubs/LocalSite). Its file
 // programs.txt names, one program a line with fields separated by " | ", the program id (a
 // Programs.ID name), its newest version, the installer's file name in the same folder and
 // what's new; '#' starts a comment line.

@@ -5,10 +5,11 @@
 //   copy hands its arguments to) gets it through a local TCP channel: every window that joined
 //   the clipboard viewer chain (SetClipboardViewer, called by the main window with its own
 //   handle at start-up) listens on 127.0.0.1 and is listed by its handle in a folder of the
-//   user's temporary directory. WM_COPYDATA's data crosses with it, as Windows copies it.
+//   user's temporary directory (one for each X display). WM_COPYDATA's data crosses with it,
+//   as Windows copies it.
 // - SetForegroundWindow activates the window's form, through the same channel when needed.
 // - SetClipboardViewer polls the clipboard text with a timer on the window's thread and sends
-//   the window WM_DRAWCLIPBOARD when it changed (and once at the start, as Windows does).
+//   the window WM_DRAWCLIPBOARD when it changed (and once from within the call, as Windows does).
 // - FindWindow finds such a reachable window; managed windows have no Win32 class, so a window's
 //   class here is the name of the program (entry assembly) that owns it.
 // - GetCursorPos is the cursor position in screen coordinates.
@@ -171,7 +172,7 @@ namespace DVDVideoSoft.Utils
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = ClipboardPollMs;
             string lastText = null;
-            timer.Tick += delegate
+            EventHandler poll = delegate
             {
                 string text;
                 try
@@ -187,8 +188,11 @@ namespace DVDVideoSoft.Utils
                 lastText = text;
                 Deliver(control, Message.Create(hWnd, WM_DRAWCLIPBOARD, IntPtr.Zero, IntPtr.Zero));
             };
+            timer.Tick += poll;
             control.HandleDestroyed += delegate { timer.Stop(); timer.Dispose(); };
             timer.Start();
+            // Windows sends the first WM_DRAWCLIPBOARD from within this call.
+            poll(timer, EventArgs.Empty);
             return 0;
         }
 
@@ -248,10 +252,13 @@ namespace DVDVideoSoft.Utils
         #endregion
 
         #region Channel between processes
-        /// <summary>Folder listing the windows that other processes can reach, one file each.</summary>
+        /// <summary>
+        /// Folder listing the windows that other processes can reach, one file each. A window
+        /// handle is unique on its X display only, so each display has its own folder.
+        /// </summary>
         private static string ChannelFolder
         {
-            get { return Path.Combine(Path.GetTempPath(), "winapi-windows-" + Environment.UserName); }
+            get { return Path.Combine(Path.GetTempPath(), "winapi-windows-" + Environment.UserName + Environment.GetEnvironmentVariable("DISPLAY")); }
         }
 
         private static string ChannelFile(IntPtr hWnd)
@@ -319,6 +326,10 @@ namespace DVDVideoSoft.Utils
                 catch (ObjectDisposedException)
                 {
                     return;
+                }
+                catch (InvalidOperationException)
+                {
+                    return;     // stopped while the last request was handled
                 }
 
                 try

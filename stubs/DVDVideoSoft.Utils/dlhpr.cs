@@ -49,7 +49,11 @@ namespace DVDVideoSoft.Utils
         const int ErrUnknown = 1, ErrGetVideoInfoFailed = 1000, ErrUnsupportedUrl = 1005;
         const int ErrTimeout = 12002, ErrCancelled = 12017, ErrCannotConnect = 12029, ErrConnectionAborted = 12030;
 
-        internal static readonly int SitePort = int.Parse(Environment.GetEnvironmentVariable("LOCALSITE_PORT") ?? "8765");
+        // Read at each use, so a setting given after the first call (a test starting the site) counts.
+        internal static int SitePort
+        {
+            get { return int.Parse(Environment.GetEnvironmentVariable("LOCALSITE_PORT") ?? "8765"); }
+        }
 
         class Job
         {
@@ -554,11 +558,13 @@ namespace DVDVideoSoft.Utils
             if (resp != null)
             {
                 using (resp)
-                using (var reader = new StreamReader(resp.GetResponseStream(), Encoding.UTF8))
-                    message = reader.ReadToEnd();
-                if (message.Length == 0)
-                    message = resp.StatusDescription;
-                return (int)resp.StatusCode;
+                {
+                    using (var reader = new StreamReader(resp.GetResponseStream(), Encoding.UTF8))
+                        message = reader.ReadToEnd();
+                    if (message.Length == 0)
+                        message = resp.StatusDescription;
+                    return (int)resp.StatusCode;
+                }
             }
             message = ex.Message;
             switch (ex.Status)

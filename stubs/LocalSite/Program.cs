@@ -17,7 +17,7 @@
 //   /media/ID/FORMAT.EXT      media file; Range requests are answered with 206 (resume)
 //   /timedtext?v=ID&lang=LL&name=NAME   subtitles as <transcript><text start=".." dur="..">..</text></transcript>
 //   /update/NAME              the file data/update/NAME, for the update server stand-in
-//                             (stubs/DVDVideoSoft.AppFx/UpdateServer.cs; asked in REQUESTS.txt)
+//                             (stubs/DVDVideoSoft.AppFx/UpdateServer.cs)
 // A video whose data has an error answers that HTTP status with the message as the body.
 using System;
 using System.Collections.Generic;

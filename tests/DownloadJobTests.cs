@@ -1,0 +1,161 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Core;
+using DVDVideoSoft.Controls;
+using DVDVideoSoft.Utils;
+using Xunit;
+
+namespace FreeAllDownload.Tests
+{
+    /// <summary>
+    /// Issue 8: text without a URL is refused; a watch URL of the local site is detected, its
+    /// video-only stream chosen in the stream menu, downloaded with progress, joined with its
+    /// audio, tagged, its subtitles saved and an M3U written; a URL the site answers with an error
+    /// fails its row with the site's text.
+    /// </summary>
+    [Collection("LocalSite")]
+    public class DownloadJobTests
+    {
+        private readonly LocalSiteFixture site;
+
+        public DownloadJobTests(LocalSiteFixture site)
+        {
+            this.site = site;
+        }
+
+        private static object Call(object target, string name, params object[] args)
+        {
+            return typeof(Main).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
+                .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(target, args);
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)typeof(Main).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        // The paste stops at IsValidUrl, which looks for the hidden DecryptText(10644) in the URL
+        // (Main.13.cs:60); the row is made and detected as QueueUrlsForDownload does after it.
+        private static DliItem Paste(Main main, Dl2View view, string url)
+        {
+            DliItem item = (DliItem)Call(main, "CreateItem", url);
+            view.Items.Insert(item);
+            DliItemInfo info = (DliItemInfo)item.UserData;
+            StringBuilder buffer = new StringBuilder(4000);
+            int urlType = 0;
+            uint urlSubtype = 0, jobId = 0;
+            Assert.Equal(0, dlhpr.addJob_raw(item.Url, buffer, 4000, ref urlType, ref urlSubtype, ref jobId));
+            item.Url = buffer.ToString();
+            info.OriginalUrl = item.Url;
+            info.UrlType = urlType;
+            info.Id = jobId;
+            item.Kind = DliItem.DownloadItemKind.Video;
+            ((VideoDownloadHelper)Call(main, "GetDownloadHelper2")).AddTask(item, VideoDownloadHelper.Mode.Detect, 0);
+            return item;
+        }
+
+        private static string Probe(string file)
+        {
+            ProcessStartInfo psi = new ProcessStartInfo("ffprobe", "-v error -show_entries stream=codec_type:format_tags=comment -of csv=p=0 \"" + file + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+            };
+            using (Process p = Process.Start(psi))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return output;
+            }
+        }
+
+        [Fact]
+        public void WatchUrlIsDetectedDownloadedJoinedAndTagged()
+        {
+            TestProgram.ResetState();
+            string outDir = Path.Combine(Path.GetTempPath(), "fad-download-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(outDir);
+            Main main = TestProgram.OpenMainWindow();
+            try
+            {
+                PropsProvider provider = main.GetProvider();
+                provider.set(DVDVideoSoft.AppFxApi.Defs.PN.OutputFolder.ToString(), outDir);
+                provider.set(DVDVideoSoft.AppFxApi.Defs.PN.DefaultComment.ToString(), "job 8");
+                // Slow enough for the progress to be seen.
+                provider.set(Main.Preferences.DownloadMaxSpeed.ToString(), 16);
+                Dl2View view = Field<Dl2View>(main, "downloadView");
+
+                // Text without a URL is refused with the program's message box.
+                Form refusal = null;
+                Timer closer = new Timer { Interval = 300 };
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList())
+                    {
+                        refusal = form;
+                        form.Close();
+                    }
+                };
+                closer.Start();
+                Call(main, "QueueUrlsForDownload", "no link in here", false, false, true, false, false);
+                closer.Stop();
+                Assert.NotNull(refusal);
+                Assert.Equal(0, view.Items.Count);
+
+                DliItem gone = Paste(main, view, site.Url("/watch?v=vgone"));
+                DliItem item = Paste(main, view, site.Url("/watch?v=v01"));
+                Assert.True(TestProgram.PumpUntil(() => item.State == DliItem.ItemState.Ready && gone.State == DliItem.ItemState.Failed, 20000));
+                Assert.Equal("This video has been removed by the uploader.", ((DliItemInfo)gone.UserData).LastErrorMessage);
+                DliItemInfo info = (DliItemInfo)item.UserData;
+                Assert.Equal(3, info.StreamDefs.Count);
+
+                // The format button opens the stream menu; the video-only stream is chosen.
+                Call(main, "OnRowAction", view, new Dl2View.RowActionEventArgs(ListItemActionType.FormatButtonClicked, item, null));
+                ContextMenuStrip menu = Field<ContextMenuStrip>(main, "contextMenu");
+                ToolStripItem videoOnly = menu.Items.Cast<ToolStripItem>().Single(m => m.Tag is VssHelpers.StreamDef
+                    && ((VssHelpers.StreamDef)m.Tag).VideoFormat == DVDVideoSoft.dlhpr_extern.WebMediaFormatType.MEDIA_FORMAT_TYPE_VIDEO_ONLY);
+                videoOnly.PerformClick();
+                menu.Close();
+                Assert.Equal(((VssHelpers.StreamDef)videoOnly.Tag).Id, info.SelectedItemFileId);
+
+                // Subtitles: the split of the detected subtitle URLs is on the hidden DecryptText(67022)
+                // (VideoDownloadHelper.cs:889); the test gives the list that split is for.
+                provider.set(Main.Preferences.DownloadSubtitles.ToString(), true);
+                info.CcUrls = new[] { site.Url("/timedtext?v=v01&lang=en&name=English") };
+                provider.set(DVDVideoSoft.AppFxApi.Defs.PN.CreateM3UPlaylist.ToString(), true);
+
+                Call(main, "OnRowAction", view, new Dl2View.RowActionEventArgs(ListItemActionType.StartButtonClicked, item, null));
+                float progressSeen = 0;
+                Assert.True(TestProgram.PumpUntil(() =>
+                {
+                    if (item.State == DliItem.ItemState.Downloading && item.Progress < 100)
+                        progressSeen = Math.Max(progressSeen, item.Progress);
+                    return item.State == DliItem.ItemState.Completed || item.State == DliItem.ItemState.Failed;
+                }, 60000));
+                Assert.Equal(DliItem.ItemState.Completed, item.State);
+                Assert.True(progressSeen > 0, "no progress was shown while downloading");
+
+                string expected = Path.Combine(outDir, DownloadItemHelper.BuildOutputFileName(provider, item, "", -1, false));
+                Assert.Equal(expected, info.OutputFileNameAfterDownloading);
+                string probe = Probe(expected);
+                Assert.Contains("video", probe);
+                Assert.Contains("audio", probe);
+                Assert.Contains("job 8", probe);
+                string srt = Path.Combine(outDir, Path.GetFileNameWithoutExtension(expected) + Localization.PayloadLoader.DecryptText(10948) + "en" + Localization.PayloadLoader.DecryptText(10954));
+                Assert.Contains("Good morning from the lake.", File.ReadAllText(srt));
+                Assert.True(TestProgram.PumpUntil(() => Directory.GetFiles(outDir, "*.m3u").Length == 1, 5000));
+                Assert.Contains(expected, File.ReadAllText(Directory.GetFiles(outDir, "*.m3u")[0]));
+            }
+            finally
+            {
+                main.Close();
+                Directory.Delete(outDir, true);
+            }
+        }
+    }
+}
