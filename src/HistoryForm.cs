@@ -395,7 +395,7 @@ namespace FreeAllDownload
 				lOutputFolder = FileUtils.GetMyVideoFolderPath();
 			}
 			ProcessStartInfo lStartInfo = new ProcessStartInfo(lOutputFolder);
-			Process.Start(lStartInfo);
+			FileUtils.OpenDirectory(lStartInfo.FileName);
 		}
 
 		#endregion

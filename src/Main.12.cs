@@ -338,7 +338,7 @@ namespace FreeAllDownload
                 if(Directory.Exists(GetProvider().getString(Defs.PN.OutputFolder.ToString())))
                 {
                     var pi = new ProcessStartInfo(GetProvider().getString(Defs.PN.OutputFolder.ToString()));
-                    Process.Start(pi);
+                    FileUtils.OpenDirectory(pi.FileName);
                 }
             }
             catch { }

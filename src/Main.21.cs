@@ -265,7 +265,7 @@ namespace FreeAllDownload
 				}
 				ProcessStartInfo startInfo = new ProcessStartInfo(fileName);
 				startInfo.WindowStyle = ProcessWindowStyle.Maximized;
-				Process.Start(startInfo);
+				ProcUtils.OpenWithShell(startInfo.FileName);
 			}
 		}
 

@@ -304,7 +304,7 @@ namespace FreeAllDownload
             // The path alone is given, so on .NET Framework the shell opens it with its default
             // handler.
             ProcessStartInfo si = new ProcessStartInfo(url);
-            Process.Start(si);
+            ProcUtils.OpenWithShell(si.FileName);
         }
     }
 }

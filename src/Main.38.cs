@@ -48,7 +48,7 @@ namespace FreeAllDownload
 
             if (dvsUpdateChoise == 3)
             {
-                Process.Start(DvsUrls.CompanyRootUrl);
+                NetUtils.OpenUrlInBrowser(DvsUrls.CompanyRootUrl);
                 return;
             }
 

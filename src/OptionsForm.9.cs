@@ -286,7 +286,7 @@ namespace FreeAllDownload
 
             string url = DVDVideoSoft.Utils.DvsUrls.DownloadUrlForApps + name + Localization.PayloadLoader.DecryptText(50716);
 
-            Process.Start(url);
+            NetUtils.OpenUrlInBrowser(url);
         }
 
         private void SetOutputFolder(string folder)

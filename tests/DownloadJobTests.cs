@@ -15,8 +15,9 @@ namespace FreeAllDownload.Tests
     /// <summary>
     /// Issue 8: text without a URL is refused; a watch URL of the local site is detected, its
     /// video-only stream chosen in the stream menu, downloaded with progress, joined with its
-    /// audio, tagged, its subtitles saved and an M3U written; a URL the site answers with an error
-    /// fails its row with the site's text.
+    /// audio, converted with the MP3 preset chosen in the quality combo (the original kept as
+    /// SaveOriginalFiles says), tagged, its subtitles saved and an M3U written; a URL the site
+    /// answers with an error fails its row with the site's text.
     /// </summary>
     [Collection("LocalSite")]
     public class DownloadJobTests
@@ -61,7 +62,7 @@ namespace FreeAllDownload.Tests
 
         private static string Probe(string file)
         {
-            ProcessStartInfo psi = new ProcessStartInfo("ffprobe", "-v error -show_entries stream=codec_type:format_tags=comment -of csv=p=0 \"" + file + "\"")
+            ProcessStartInfo psi = new ProcessStartInfo("ffprobe", "-v error -show_entries stream=codec_type,codec_name:format_tags=comment -of csv=p=0 \"" + file + "\"")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
@@ -75,7 +76,7 @@ namespace FreeAllDownload.Tests
         }
 
         [Fact]
-        public void WatchUrlIsDetectedDownloadedJoinedAndTagged()
+        public void WatchUrlIsDetectedDownloadedJoinedConvertedAndTagged()
         {
             TestProgram.ResetState();
             string outDir = Path.Combine(Path.GetTempPath(), "fad-download-" + Guid.NewGuid().ToString("N"));
@@ -129,6 +130,11 @@ namespace FreeAllDownload.Tests
                 info.CcUrls = new[] { site.Url("/timedtext?v=v01&lang=en&name=English") };
                 provider.set(DVDVideoSoft.AppFxApi.Defs.PN.CreateM3UPlaylist.ToString(), true);
 
+                // An MP3 preset is chosen in the quality combo; the original is kept.
+                provider.set(DVDVideoSoft.AppFxApi.Defs.PN.SaveOriginalFiles.ToString(), true);
+                ComboBox presets = Field<ComboBox>(main, "presetComboBox");
+                presets.SelectedIndex = presets.Items.Cast<ComboBoxItem<DVDVideoSoft.Presets.Preset>>().ToList().FindIndex(p => p.Value != null && p.Value.Extension == "mp3");
+
                 Call(main, "OnRowAction", view, new Dl2View.RowActionEventArgs(ListItemActionType.StartButtonClicked, item, null));
                 float progressSeen = 0;
                 Assert.True(TestProgram.PumpUntil(() =>
@@ -145,8 +151,12 @@ namespace FreeAllDownload.Tests
                 string probe = Probe(expected);
                 Assert.Contains("video", probe);
                 Assert.Contains("audio", probe);
+                // The converted file is an MP3 with the tag. Its name, like every output name, is
+                // the hidden format DecryptText(63588) (DownloadItemHelper.cs:452).
+                probe = Probe(info.OutputFileNameAfterConversion);
+                Assert.Contains("mp3,audio", probe);
                 Assert.Contains("job 8", probe);
-                string srt = Path.Combine(outDir, Path.GetFileNameWithoutExtension(expected) + Localization.PayloadLoader.DecryptText(10948) + "en" + Localization.PayloadLoader.DecryptText(10954));
+                string srt = Path.Combine(outDir, Path.GetFileNameWithoutExtension(info.OutputFileNameAfterConversion) + Localization.PayloadLoader.DecryptText(10948) + "en" + Localization.PayloadLoader.DecryptText(10954));
                 Assert.Contains("Good morning from the lake.", File.ReadAllText(srt));
                 Assert.True(TestProgram.PumpUntil(() => Directory.GetFiles(outDir, "*.m3u").Length == 1, 5000));
                 Assert.Contains(expected, File.ReadAllText(Directory.GetFiles(outDir, "*.m3u")[0]));

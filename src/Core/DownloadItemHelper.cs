@@ -514,7 +514,7 @@ namespace Core
                 ps = new System.Diagnostics.ProcessStartInfo((string)e);
                 SetErrorDialog(ps, true);
                 SetWindowStyle(ps, System.Diagnostics.ProcessWindowStyle.Maximized);
-                StartProcess(ps);
+                ProcUtils.OpenWithShell(ps.FileName);
             }
         }
         /// <summary>

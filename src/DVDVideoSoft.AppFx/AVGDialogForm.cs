@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace DVDVideoSoft.AppFx
@@ -15,30 +14,10 @@ namespace DVDVideoSoft.AppFx
         public AVGDialogForm(Form owner)
         {
             this.owner = owner;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(380, 120);
-
-            Label label = new Label();
-            label.Text = "AVG antivirus is running. It checks every downloaded file, which can slow downloads down.";
-            label.SetBounds(12, 12, 356, 40);
-            Controls.Add(label);
-
-            dontShowCheck = new CheckBox();
-            dontShowCheck.Text = "Don't show this message again";
-            dontShowCheck.SetBounds(12, 58, 356, 20);
-            Controls.Add(dontShowCheck);
-
-            Button ok = new Button();
-            ok.Text = "OK";
-            ok.DialogResult = DialogResult.OK;
-            ok.SetBounds(293, 88, 75, 23);
-            Controls.Add(ok);
-            AcceptButton = ok;
-            CancelButton = ok;
+            SetUpDialog(FormStartPosition.CenterParent, 380, 120);
+            AddControl(new Label(), 12, 12, 356, 40, "AVG antivirus is running. It checks every downloaded file, which can slow downloads down.");
+            dontShowCheck = AddControl(new CheckBox(), 12, 58, 356, 20, "Don't show this message again");
+            AcceptButton = CancelButton = AddButton("OK", DialogResult.OK, 293, 88);
         }
 
         /// <summary>

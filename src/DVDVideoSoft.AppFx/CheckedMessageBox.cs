@@ -31,18 +31,10 @@ namespace DVDVideoSoft.AppFx
         public DialogResult Show(string caption, string text, string checkText, ref bool check, BtnsMode mode = BtnsMode.YesNo)
         {
             Text = caption;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = owner != null && owner.Visible ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
+            SetUpDialog();
+            StartPosition = StartPositionFor(owner);
 
-            Label label = new Label();
-            label.AutoSize = true;
-            label.MaximumSize = new Size(420, 0);
-            label.Location = new Point(12, 12);
-            label.Text = text;
-            Controls.Add(label);
+            Label label = AddWrappedControl(new Label(), 12, 12, 420, text);
 
             CheckBox checkBox = new CheckBox();
             checkBox.AutoSize = true;
@@ -54,31 +46,14 @@ namespace DVDVideoSoft.AppFx
             int top = checkBox.Bottom + 16;
             int width = System.Math.Max(300, System.Math.Max(label.PreferredWidth, checkBox.PreferredSize.Width) + 24);
             if (mode == BtnsMode.SingleBtn)
-            {
-                Button ok = AddButton("OK", DialogResult.OK, width - 87, top);
-                AcceptButton = ok;
-                CancelButton = ok;
-            }
+                AddButtons(width, top, "OK", DialogResult.OK, null, DialogResult.None);
             else
-            {
-                AcceptButton = AddButton("Yes", DialogResult.Yes, width - 174, top);
-                CancelButton = AddButton("No", DialogResult.No, width - 87, top);
-            }
+                AddButtons(width, top, "Yes", DialogResult.Yes, "No", DialogResult.No);
             ClientSize = new Size(width, top + 35);
 
             DialogResult result = ShowDialog(owner);
             check = checkBox.Checked;
             return result;
-        }
-
-        private Button AddButton(string text, DialogResult result, int left, int top)
-        {
-            Button button = new Button();
-            button.Text = text;
-            button.DialogResult = result;
-            button.SetBounds(left, top, 75, 23);
-            Controls.Add(button);
-            return button;
         }
     }
 }

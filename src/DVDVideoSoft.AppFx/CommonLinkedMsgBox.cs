@@ -29,10 +29,7 @@ namespace DVDVideoSoft.AppFx
         public CommonLinkedMsgBox(Form owner)
         {
             this.owner = owner;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
+            SetUpDialog();
         }
 
         public DialogResult Show(IList<Control> controls)
@@ -42,37 +39,17 @@ namespace DVDVideoSoft.AppFx
 
         public DialogResult Show(IList<Control> controls, Buttons buttons)
         {
-            StartPosition = owner != null && owner.Visible ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
+            StartPosition = StartPositionFor(owner);
             foreach (Control control in controls)
                 Controls.Add(control);
 
-            int top = ClientSize.Height - 35;
-            Button ok = new Button();
-            ok.Text = "OK";
-            ok.DialogResult = DialogResult.OK;
+            Button ok = AddButtons(ClientSize.Width, ClientSize.Height - 35, "OK", DialogResult.OK, buttons == Buttons.OkLater ? "Later" : null, DialogResult.Cancel);
             ok.Click += delegate
             {
                 EventHandler handler = onBtnOkClicked;
                 if (handler != null)
                     handler(this, EventArgs.Empty);
             };
-            Controls.Add(ok);
-            AcceptButton = ok;
-            if (buttons == Buttons.OkLater)
-            {
-                ok.SetBounds(ClientSize.Width - 174, top, 75, 23);
-                Button later = new Button();
-                later.Text = "Later";
-                later.DialogResult = DialogResult.Cancel;
-                later.SetBounds(ClientSize.Width - 87, top, 75, 23);
-                Controls.Add(later);
-                CancelButton = later;
-            }
-            else
-            {
-                ok.SetBounds(ClientSize.Width - 87, top, 75, 23);
-                CancelButton = ok;
-            }
             return ShowDialog(owner);
         }
     }

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using DVDVideoSoft.AppFxApi;
 using DVDVideoSoft.Utils;
@@ -21,12 +19,7 @@ namespace DVDVideoSoft.AppFx
         public ConfigurePopularListForm(Form owner)
         {
             this.owner = owner;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(480, 300);
+            SetUpDialog(FormStartPosition.CenterParent, 480, 300);
 
             list = new ListView();
             list.View = View.Details;
@@ -38,37 +31,22 @@ namespace DVDVideoSoft.AppFx
             list.SetBounds(12, 12, 370, 276);
             Controls.Add(list);
 
-            AddButton("Up", 12, delegate { MoveSelected(-1); });
-            AddButton("Down", 41, delegate { MoveSelected(1); });
-            AddButton("Remove", 70, delegate
+            AddButton("Up", DialogResult.None, 393, 12).Click += delegate { MoveSelected(-1); };
+            AddButton("Down", DialogResult.None, 393, 41).Click += delegate { MoveSelected(1); };
+            AddButton("Remove", DialogResult.None, 393, 70).Click += delegate
             {
                 foreach (ListViewItem item in list.SelectedItems)
                     list.Items.Remove(item);
-            });
-            AddButton("Default", 99, delegate
+            };
+            AddButton("Default", DialogResult.None, 393, 99).Click += delegate
             {
                 VoidDelegate handler = ResetToDefaultClick;
                 if (handler != null)
                     handler();
-            });
+            };
 
-            Button ok = AddButton("OK", 236, null);
-            ok.DialogResult = DialogResult.OK;
-            AcceptButton = ok;
-            Button cancel = AddButton("Cancel", 265, null);
-            cancel.DialogResult = DialogResult.Cancel;
-            CancelButton = cancel;
-        }
-
-        private Button AddButton(string text, int top, EventHandler click)
-        {
-            Button button = new Button();
-            button.Text = text;
-            button.SetBounds(393, top, 75, 23);
-            if (click != null)
-                button.Click += click;
-            Controls.Add(button);
-            return button;
+            AcceptButton = AddButton("OK", DialogResult.OK, 393, 236);
+            CancelButton = AddButton("Cancel", DialogResult.Cancel, 393, 265);
         }
 
         private void MoveSelected(int offset)

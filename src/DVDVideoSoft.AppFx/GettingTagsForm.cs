@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace DVDVideoSoft.AppFx
@@ -12,41 +11,18 @@ namespace DVDVideoSoft.AppFx
         private readonly Form owner;
         private readonly Label fileLabel;
         private readonly Button cancelButton;
-        private bool closeRequested;
 
         public GettingTagsForm(Form owner)
         {
             this.owner = owner;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(360, 110);
+            SetUpDialog(FormStartPosition.CenterParent, 360, 110);
             Text = "Getting tags";
 
-            fileLabel = new Label();
+            fileLabel = AddControl(new Label(), 12, 12, 336, 20);
             fileLabel.AutoEllipsis = true;
-            fileLabel.SetBounds(12, 12, 336, 20);
-            Controls.Add(fileLabel);
-
-            ProgressBar progress = new ProgressBar();
-            progress.Style = ProgressBarStyle.Marquee;
-            progress.SetBounds(12, 40, 336, 18);
-            Controls.Add(progress);
-
-            cancelButton = new Button();
-            cancelButton.Text = "Cancel";
-            cancelButton.DialogResult = DialogResult.Cancel;
-            cancelButton.SetBounds(273, 76, 75, 23);
-            Controls.Add(cancelButton);
+            AddControl(new ProgressBar(), 12, 40, 336, 18).Style = ProgressBarStyle.Marquee;
+            cancelButton = AddButton("Cancel", DialogResult.Cancel, 273, 76);
             CancelButton = cancelButton;
-
-            Shown += delegate
-            {
-                if (closeRequested)
-                    Close();
-            };
         }
 
         /// <summary>
@@ -80,13 +56,7 @@ namespace DVDVideoSoft.AppFx
         /// </summary>
         public void CloseForm()
         {
-            closeRequested = true;
-            if (IsDisposed)
-                return;
-            if (InvokeRequired)
-                BeginInvoke(new MethodInvoker(Close));
-            else if (Visible)
-                Close();
+            CloseFromAnyThread();
         }
     }
 }

@@ -36,59 +36,24 @@ namespace DVDVideoSoft.AppFx
         {
             Controls.Clear();
             Text = caption;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = owner != null && owner.Visible ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
+            SetUpDialog();
+            StartPosition = StartPositionFor(owner);
 
-            PictureBox icon = new PictureBox();
-            icon.Image = SystemIcons.Information.ToBitmap();
-            icon.SetBounds(12, 12, 32, 32);
-            Controls.Add(icon);
+            AddControl(new PictureBox(), 12, 12, 32, 32).Image = SystemIcons.Information.ToBitmap();
 
-            Label label = new Label();
-            label.AutoSize = true;
-            label.MaximumSize = new Size(400, 0);
-            label.Location = new Point(56, 12);
-            label.Text = text;
-            Controls.Add(label);
+            Label label = AddWrappedControl(new Label(), 56, 12, 400, text);
 
             int top = System.Math.Max(44, label.Top + label.PreferredHeight) + 12;
             int width = System.Math.Max(300, label.Left + label.PreferredWidth + 12);
             if (!string.IsNullOrEmpty(linkText))
             {
-                LinkLabel link = new LinkLabel();
-                link.AutoSize = true;
-                link.MaximumSize = new Size(400, 0);
-                link.Location = new Point(56, top);
-                link.Text = linkText;
+                LinkLabel link = AddWrappedControl(new LinkLabel(), 56, top, 400, linkText);
                 link.LinkClicked += delegate { NetUtils.OpenUrlInBrowser(url); };
-                Controls.Add(link);
                 top += link.PreferredHeight + 12;
                 width = System.Math.Max(width, link.Left + link.PreferredWidth + 12);
             }
 
-            Button ok = new Button();
-            ok.Text = "OK";
-            ok.DialogResult = DialogResult.OK;
-            Controls.Add(ok);
-            AcceptButton = ok;
-            if (okOnly)
-            {
-                ok.SetBounds(width - 87, top, 75, 23);
-                CancelButton = ok;
-            }
-            else
-            {
-                ok.SetBounds(width - 174, top, 75, 23);
-                Button cancel = new Button();
-                cancel.Text = "Cancel";
-                cancel.DialogResult = DialogResult.Cancel;
-                cancel.SetBounds(width - 87, top, 75, 23);
-                Controls.Add(cancel);
-                CancelButton = cancel;
-            }
+            AddButtons(width, top, "OK", DialogResult.OK, okOnly ? null : "Cancel", DialogResult.Cancel);
             ClientSize = new Size(width, top + 35);
             return ShowDialog(owner);
         }

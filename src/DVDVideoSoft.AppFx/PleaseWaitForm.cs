@@ -8,11 +8,10 @@ namespace DVDVideoSoft.AppFx
     /// A small modal "please wait" box shown while the program finishes some work. It closes
     /// when CloseForm is called (from any thread) or when its time-out runs out.
     /// </summary>
-    public class PleaseWaitForm : Form
+    public class PleaseWaitForm : LocalizableForm
     {
         private readonly Form owner;
         private readonly Timer timeoutTimer = new Timer();
-        private bool closeRequested;
 
         public PleaseWaitForm(Form owner)
         {
@@ -30,11 +29,6 @@ namespace DVDVideoSoft.AppFx
             Controls.Add(label);
 
             timeoutTimer.Tick += delegate { timeoutTimer.Stop(); Close(); };
-            Shown += delegate
-            {
-                if (closeRequested)
-                    Close();
-            };
         }
 
         /// <summary>
@@ -62,13 +56,7 @@ namespace DVDVideoSoft.AppFx
         /// </summary>
         public void CloseForm()
         {
-            closeRequested = true;
-            if (IsDisposed)
-                return;
-            if (InvokeRequired)
-                BeginInvoke(new MethodInvoker(Close));
-            else if (Visible)
-                Close();
+            CloseFromAnyThread();
         }
 
         protected override void Dispose(bool disposing)

@@ -59,32 +59,20 @@ namespace DVDVideoSoft.AppFx
             useYearCheck = AddCheck("Use the current year", 300);
             attachPictureCheck = AddCheck("Attach artwork", 322);
 
-            autoTagsButton = new Button();
-            autoTagsButton.Text = "Auto tags";
+            autoTagsButton = AddButton("Auto tags", DialogResult.None, 12, 347, 90);
             autoTagsButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            autoTagsButton.SetBounds(12, 347, 90, 23);
             autoTagsButton.Click += delegate
             {
                 VoidDelegate handler = AutoTagsClicked;
                 if (handler != null)
                     handler();
             };
-            Controls.Add(autoTagsButton);
 
-            Button ok = new Button();
-            ok.Text = "OK";
-            ok.DialogResult = DialogResult.OK;
+            Button ok = AddButton("OK", DialogResult.OK, 546, 347);
             ok.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            ok.SetBounds(546, 347, 75, 23);
-            Controls.Add(ok);
             AcceptButton = ok;
-
-            Button cancel = new Button();
-            cancel.Text = "Cancel";
-            cancel.DialogResult = DialogResult.Cancel;
+            Button cancel = AddButton("Cancel", DialogResult.Cancel, 633, 347);
             cancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            cancel.SetBounds(633, 347, 75, 23);
-            Controls.Add(cancel);
             CancelButton = cancel;
         }
 

@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.Windows.Forms;
 using DVDVideoSoft.AppFx;
 
@@ -18,56 +17,19 @@ namespace DVDVideoSoft.DialogForms
         public AuthenticationForm(Form owner)
         {
             this.owner = owner;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(340, 160);
+            SetUpDialog(FormStartPosition.CenterParent, 340, 160);
             Text = "Proxy login";
 
-            serverLabel = new Label();
+            serverLabel = AddControl(new Label(), 12, 12, 316, 20);
             serverLabel.AutoEllipsis = true;
-            serverLabel.SetBounds(12, 12, 316, 20);
-            Controls.Add(serverLabel);
-
-            AddLabel("User name:", 42);
-            userNameBox = new TextBox();
-            userNameBox.SetBounds(110, 39, 218, 20);
-            Controls.Add(userNameBox);
-
-            AddLabel("Password:", 70);
-            passwordBox = new TextBox();
+            AddControl(new Label(), 12, 42, 96, 20, "User name:");
+            userNameBox = AddControl(new TextBox(), 110, 39, 218, 20);
+            AddControl(new Label(), 12, 70, 96, 20, "Password:");
+            passwordBox = AddControl(new TextBox(), 110, 67, 218, 20);
             passwordBox.UseSystemPasswordChar = true;
-            passwordBox.SetBounds(110, 67, 218, 20);
-            Controls.Add(passwordBox);
-
-            rememberCheck = new CheckBox();
-            rememberCheck.Text = "Remember password";
-            rememberCheck.SetBounds(110, 95, 218, 20);
-            Controls.Add(rememberCheck);
-
-            Button ok = new Button();
-            ok.Text = "OK";
-            ok.DialogResult = DialogResult.OK;
-            ok.SetBounds(166, 126, 75, 23);
-            Controls.Add(ok);
-            AcceptButton = ok;
-
-            Button cancel = new Button();
-            cancel.Text = "Cancel";
-            cancel.DialogResult = DialogResult.Cancel;
-            cancel.SetBounds(253, 126, 75, 23);
-            Controls.Add(cancel);
-            CancelButton = cancel;
-        }
-
-        private void AddLabel(string text, int top)
-        {
-            Label label = new Label();
-            label.Text = text;
-            label.SetBounds(12, top, 96, 20);
-            Controls.Add(label);
+            rememberCheck = AddControl(new CheckBox(), 110, 95, 218, 20, "Remember password");
+            AcceptButton = AddButton("OK", DialogResult.OK, 166, 126);
+            CancelButton = AddButton("Cancel", DialogResult.Cancel, 253, 126);
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.Windows.Forms;
 using DVDVideoSoft.AppFx;
 using DVDVideoSoft.Utils;
@@ -16,32 +15,13 @@ namespace DVDVideoSoft.DialogForms
         public DownloadCompleteForm(Form owner)
         {
             this.owner = owner;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(320, 80);
+            SetUpDialog(FormStartPosition.CenterParent, 320, 80);
+            AddControl(new Label(), 12, 12, 296, 24, "Download complete.");
 
-            Label label = new Label();
-            label.Text = "Download complete.";
-            label.SetBounds(12, 12, 296, 24);
-            Controls.Add(label);
-
-            Button open = new Button();
-            open.Text = "Open folder";
-            open.DialogResult = DialogResult.OK;
-            open.SetBounds(126, 46, 95, 23);
+            Button open = AddButton("Open folder", DialogResult.OK, 126, 46, 95);
             open.Click += delegate { FileUtils.OpenDirectory(outputFolder); };
-            Controls.Add(open);
             AcceptButton = open;
-
-            Button close = new Button();
-            close.Text = "Close";
-            close.DialogResult = DialogResult.Cancel;
-            close.SetBounds(233, 46, 75, 23);
-            Controls.Add(close);
-            CancelButton = close;
+            CancelButton = AddButton("Close", DialogResult.Cancel, 233, 46);
         }
 
         public DialogResult ShowModal(string outputFolder)

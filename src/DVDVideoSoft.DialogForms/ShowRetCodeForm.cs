@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using DVDVideoSoft.AppFx;
 using DVDVideoSoft.Utils;
 
 namespace DVDVideoSoft.DialogForms
@@ -8,7 +9,7 @@ namespace DVDVideoSoft.DialogForms
     /// Reports an error that stopped the program from starting. An internal error also shows a
     /// link to the program's page, where a fresh copy can be had.
     /// </summary>
-    public class ShowRetCodeForm : Form
+    public class ShowRetCodeForm : LocalizableForm
     {
         public enum Mode
         {
@@ -23,16 +24,11 @@ namespace DVDVideoSoft.DialogForms
         {
             this.mode = mode;
             Text = programName;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterScreen;
-            ClientSize = new Size(420, 190);
+            SetUpDialog(FormStartPosition.CenterScreen, 420, 190);
+            // Shown before any other window of the program: it keeps its taskbar button.
+            ShowInTaskbar = true;
 
-            PictureBox icon = new PictureBox();
-            icon.Image = SystemIcons.Error.ToBitmap();
-            icon.SetBounds(12, 12, 32, 32);
-            Controls.Add(icon);
+            AddControl(new PictureBox(), 12, 12, 32, 32).Image = SystemIcons.Error.ToBitmap();
 
             TextBox message = new TextBox();
             message.Multiline = true;
@@ -42,20 +38,12 @@ namespace DVDVideoSoft.DialogForms
             message.SetBounds(56, 12, 352, 110);
             Controls.Add(message);
 
-            pageLink = new LinkLabel();
+            pageLink = AddControl(new LinkLabel(), 56, 130, 352, 20);
             pageLink.AutoEllipsis = true;
-            pageLink.SetBounds(56, 130, 352, 20);
             pageLink.Visible = false;
             pageLink.LinkClicked += delegate { NetUtils.OpenUrlInBrowser(pageLink.Text); };
-            Controls.Add(pageLink);
 
-            Button ok = new Button();
-            ok.Text = "OK";
-            ok.DialogResult = DialogResult.OK;
-            ok.SetBounds(333, 157, 75, 23);
-            Controls.Add(ok);
-            AcceptButton = ok;
-            CancelButton = ok;
+            AcceptButton = CancelButton = AddButton("OK", DialogResult.OK, 333, 157);
         }
 
         /// <summary>

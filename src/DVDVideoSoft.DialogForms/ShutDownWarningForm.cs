@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using DVDVideoSoft.AppFx;
 
@@ -22,31 +21,12 @@ namespace DVDVideoSoft.DialogForms
         public ShutDownWarningForm(Form owner)
         {
             this.owner = owner;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
+            SetUpDialog(FormStartPosition.CenterScreen, 360, 90);
             TopMost = true;
-            StartPosition = FormStartPosition.CenterScreen;
-            ClientSize = new Size(360, 90);
 
-            label = new Label();
-            label.SetBounds(12, 12, 336, 36);
-            Controls.Add(label);
-
-            Button ok = new Button();
-            ok.Text = "Shut down";
-            ok.DialogResult = DialogResult.OK;
-            ok.SetBounds(186, 56, 80, 23);
-            Controls.Add(ok);
-            AcceptButton = ok;
-
-            Button cancel = new Button();
-            cancel.Text = "Cancel";
-            cancel.DialogResult = DialogResult.Cancel;
-            cancel.SetBounds(273, 56, 75, 23);
-            Controls.Add(cancel);
-            CancelButton = cancel;
+            label = AddControl(new Label(), 12, 12, 336, 36);
+            AcceptButton = AddButton("Shut down", DialogResult.OK, 186, 56, 80);
+            CancelButton = AddButton("Cancel", DialogResult.Cancel, 273, 56);
 
             timer.Interval = 1000;
             timer.Tick += delegate

@@ -22,7 +22,6 @@ namespace DVDVideoSoft.Utils
         public const string StoreUrl = CompanyRootUrl + "{lang}/store";
         public const string SupportUrl = CompanyRootUrl + "support";
         public const string DonateUrl = CompanyRootUrl + "donate";
-        public const string HelpUrl = CompanyRootUrl + "{lang}/help";
         public const string AboutCuda = CompanyRootUrl + "about-cuda";
         public const string AboutAti = CompanyRootUrl + "about-ati";
         public const string TwitterRedirectUrlTemplate = CompanyRootUrl + "{lang}/twitter";

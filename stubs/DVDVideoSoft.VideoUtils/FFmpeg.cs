@@ -28,11 +28,6 @@ namespace DVDVideoSoft.VideoUtils
             get { lock (lastErrorLines) return string.Join(Environment.NewLine, lastErrorLines.ToArray()); }
         }
 
-        internal bool WasKilled
-        {
-            get { lock (locker) return killed; }
-        }
-
         /// <summary>
         /// Runs ffmpeg with args (each one argument) and waits for it. onProgress, when given,
         /// gets the percentage done, rising, in (0, 100]. Returns ffmpeg's exit code.
