@@ -79,7 +79,6 @@ namespace FreeAllDownload
                     break;
                 case ListItemActionType.StartButtonClicked:
                     if (!DownloadItemHelper.TryGetItemInfo(e.Item, out info)) break;
-                    if (resumeHandlers == null) break;
                     resumeHandlers(currentItem, info.Id);
                     break;
                 case ListItemActionType.FormatButtonClicked:

@@ -65,9 +65,9 @@ namespace FreeAllDownload.Tests
             {
                 Main main = TestProgram.OpenMainWindow();
                 Assert.Equal(outputDir, main.GetProvider().getString(Defs.PN.OutputFolder.ToString()));
-                Assert.Equal(3, ((ComboBox)typeof(Main).GetField("presetComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).SelectedIndex);
+                Assert.Equal(3, TestProgram.Field<ComboBox>(main, "presetComboBox").SelectedIndex);
                 // Exit: the program ends when a batch of downloads is over.
-                typeof(Main).GetMethod("ProcessDownloads", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+                TestProgram.Call(main, "ProcessDownloads");
                 TestProgram.Pump(300);
                 Assert.True(main.IsDisposed);
             }

@@ -2,8 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using Core;
 using DVDVideoSoft.Controls;
@@ -29,34 +27,12 @@ namespace FreeAllDownload.Tests
             this.site = site;
         }
 
-        private static object Call(object target, string name, params object[] args)
-        {
-            return typeof(Main).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
-                .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(target, args);
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)typeof(Main).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
-
-        // The paste stops at IsValidUrl, which looks for the hidden DecryptText(10644) in the URL
-        // (Main.13.cs:60); the row is made and detected as QueueUrlsForDownload does after it.
+        // A pasted video URL, detected as QueueUrlsForDownload does with a video.
         private static DliItem Paste(Main main, Dl2View view, string url)
         {
-            DliItem item = (DliItem)Call(main, "CreateItem", url);
-            view.Items.Insert(item);
-            DliItemInfo info = (DliItemInfo)item.UserData;
-            StringBuilder buffer = new StringBuilder(4000);
-            int urlType = 0;
-            uint urlSubtype = 0, jobId = 0;
-            Assert.Equal(0, dlhpr.addJob_raw(item.Url, buffer, 4000, ref urlType, ref urlSubtype, ref jobId));
-            item.Url = buffer.ToString();
-            info.OriginalUrl = item.Url;
-            info.UrlType = urlType;
-            info.Id = jobId;
+            DliItem item = TestProgram.AddJob(main, view, url, out _);
             item.Kind = DliItem.DownloadItemKind.Video;
-            ((VideoDownloadHelper)Call(main, "GetDownloadHelper2")).AddTask(item, VideoDownloadHelper.Mode.Detect, 0);
+            ((VideoDownloadHelper)TestProgram.Call(main, "GetDownloadHelper2")).AddTask(item, VideoDownloadHelper.Mode.Detect, 0);
             return item;
         }
 
@@ -89,7 +65,7 @@ namespace FreeAllDownload.Tests
                 provider.set(DVDVideoSoft.AppFxApi.Defs.PN.DefaultComment.ToString(), "job 8");
                 // Slow enough for the progress to be seen.
                 provider.set(Main.Preferences.DownloadMaxSpeed.ToString(), 16);
-                Dl2View view = Field<Dl2View>(main, "downloadView");
+                Dl2View view = TestProgram.Field<Dl2View>(main, "downloadView");
 
                 // Text without a URL is refused with the program's message box.
                 Form refusal = null;
@@ -103,7 +79,7 @@ namespace FreeAllDownload.Tests
                     }
                 };
                 closer.Start();
-                Call(main, "QueueUrlsForDownload", "no link in here", false, false, true, false, false);
+                TestProgram.Call(main, "QueueUrlsForDownload", "no link in here", false, false, true, false, false);
                 closer.Stop();
                 Assert.NotNull(refusal);
                 Assert.Equal(0, view.Items.Count);
@@ -116,8 +92,8 @@ namespace FreeAllDownload.Tests
                 Assert.Equal(3, info.StreamDefs.Count);
 
                 // The format button opens the stream menu; the video-only stream is chosen.
-                Call(main, "OnRowAction", view, new Dl2View.RowActionEventArgs(ListItemActionType.FormatButtonClicked, item, null));
-                ContextMenuStrip menu = Field<ContextMenuStrip>(main, "contextMenu");
+                TestProgram.Call(main, "OnRowAction", view, new Dl2View.RowActionEventArgs(ListItemActionType.FormatButtonClicked, item, null));
+                ContextMenuStrip menu = TestProgram.Field<ContextMenuStrip>(main, "contextMenu");
                 ToolStripItem videoOnly = menu.Items.Cast<ToolStripItem>().Single(m => m.Tag is VssHelpers.StreamDef
                     && ((VssHelpers.StreamDef)m.Tag).VideoFormat == DVDVideoSoft.dlhpr_extern.WebMediaFormatType.MEDIA_FORMAT_TYPE_VIDEO_ONLY);
                 videoOnly.PerformClick();
@@ -132,10 +108,10 @@ namespace FreeAllDownload.Tests
 
                 // An MP3 preset is chosen in the quality combo; the original is kept.
                 provider.set(DVDVideoSoft.AppFxApi.Defs.PN.SaveOriginalFiles.ToString(), true);
-                ComboBox presets = Field<ComboBox>(main, "presetComboBox");
+                ComboBox presets = TestProgram.Field<ComboBox>(main, "presetComboBox");
                 presets.SelectedIndex = presets.Items.Cast<ComboBoxItem<DVDVideoSoft.Presets.Preset>>().ToList().FindIndex(p => p.Value != null && p.Value.Extension == "mp3");
 
-                Call(main, "OnRowAction", view, new Dl2View.RowActionEventArgs(ListItemActionType.StartButtonClicked, item, null));
+                TestProgram.Call(main, "OnRowAction", view, new Dl2View.RowActionEventArgs(ListItemActionType.StartButtonClicked, item, null));
                 float progressSeen = 0;
                 Assert.True(TestProgram.PumpUntil(() =>
                 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using DVDVideoSoft.Resources;
 using DVDVideoSoft.SubscriptionMgr2;
@@ -12,24 +11,6 @@ namespace FreeAllDownload.Tests
 {
     public class LicenceJobTests
     {
-        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-
-        private static object Field(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, Any | BindingFlags.DeclaredOnly);
-                if (f != null)
-                    return f.GetValue(o);
-            }
-            throw new MissingFieldException(name);
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethod(name, Any, null, Array.ConvertAll(args, a => a.GetType()), null).Invoke(o, args);
-        }
-
         /// <summary>
         /// Options > Premium: a typed key and Activate run the dialog's worker, which asks Main's
         /// ActivateSubscription and the subscription manager; the refusal is shown to the user and
@@ -59,20 +40,20 @@ namespace FreeAllDownload.Tests
             closer.Start();
             try
             {
-                OptionsForm options = (OptionsForm)Call(main, "GetOptionsForm");
-                ((TextBox)Field(options, "activationKeyBox")).Text = "ABCDE-12345-FGHIJ-67890";
-                Call(options, "OnActivateClick", Field(options, "activateButton"), EventArgs.Empty);
+                OptionsForm options = (OptionsForm)TestProgram.Call(main, "GetOptionsForm");
+                TestProgram.Field<TextBox>(options, "activationKeyBox").Text = "ABCDE-12345-FGHIJ-67890";
+                TestProgram.Call(options, "OnActivateClick", TestProgram.Field<Button>(options, "activateButton"), EventArgs.Empty);
 
-                Assert.True(TestProgram.PumpUntil(() => shown.Count > 0 && !(bool)Field(options, "activationFailed"), 15000), "no answer to the activation");
+                Assert.True(TestProgram.PumpUntil(() => shown.Count > 0 && !TestProgram.Field<bool>(options, "activationFailed"), 15000), "no answer to the activation");
                 Assert.Equal(new[] { CommonData.PremiumMembership }, shown);
 
-                var provider = (PropsProvider)Call(main, "GetProvider");
-                Assert.False((bool)Field(main, "m_bActivated"));
+                var provider = (PropsProvider)TestProgram.Call(main, "GetProvider");
+                Assert.False(TestProgram.Field<bool>(main, "m_bActivated"));
                 Assert.False(provider.getBool(DVDVideoSoft.AppFxApi.Defs.PN.IsActivated.ToString()));
-                Assert.Equal(1, (int)Call(main, "GetContentDownloadSlots"));
+                Assert.Equal(1, (int)TestProgram.Call(main, "GetContentDownloadSlots"));
                 Assert.False(File.Exists(Path.Combine(FileUtils.GetDvsPath(FileUtils.DvsFolderType.AppData), SubscriptionHelper.NewSubscriptionFileName)));
-                Call(main, "UpdateMenuItemStates", main, EventArgs.Empty);
-                Assert.True(((ToolStripItem)Field(main, "premiumMenuItem")).Available);
+                TestProgram.Call(main, "UpdateMenuItemStates", main, EventArgs.Empty);
+                Assert.True(TestProgram.Field<ToolStripItem>(main, "premiumMenuItem").Available);
             }
             finally
             {

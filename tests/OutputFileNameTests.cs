@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using Core;
 using DVDVideoSoft.AppFxApi;
 using DVDVideoSoft.Utils;
@@ -21,27 +20,26 @@ namespace FreeAllDownload.Tests
             var helper = new VideoDownloadHelper(props, "mp4", DVDVideoSoft.AppFx.Logger.GetLogger("test"));
             var info = new DliItemInfo { OutputFolder = Path.Combine(blocker, "sub") };
             var item = new DliItem("u") { Title = "T", UserData = info };
-            MethodInfo prepare = typeof(VideoDownloadHelper).GetMethod("PrepareOutputFileNames", BindingFlags.NonPublic | BindingFlags.Instance);
             string name = DownloadItemHelper.BuildOutputFileName(props, item, "mp4", -1, false), path = Path.Combine(dir, name);
 
             // (The name itself is the hidden format DecryptText(63588) filled with name and
             // extension, so only what is done with the name can be seen here.)
             // A folder that can't be made falls back to the configured output folder.
-            Assert.Equal(0, prepare.Invoke(helper, new object[] { item }));
+            Assert.Equal(0, TestProgram.Call(helper, "PrepareOutputFileNames", item));
             Assert.Equal(dir, info.OutputFolder);
             Assert.Equal(path, info.OutputFileNameAfterDownloading);
             // An existing file gets an index, unless existing files are to be overwritten.
             File.WriteAllText(path, "");
-            prepare.Invoke(helper, new object[] { item });
+            TestProgram.Call(helper, "PrepareOutputFileNames", item);
             Assert.Equal(Path.Combine(dir, Path.GetFileNameWithoutExtension(name) + " (1)" + Path.GetExtension(name)), info.OutputFileNameAfterDownloading);
             props.set(Main.Preferences.OverrideExistingFiles.ToString(), true);
-            prepare.Invoke(helper, new object[] { item });
+            TestProgram.Call(helper, "PrepareOutputFileNames", item);
             Assert.Equal(path, info.OutputFileNameAfterDownloading);
             // With skipping on, an existing converted file ends the item there (-1).
             string converted = Path.Combine(dir, DownloadItemHelper.BuildOutputFileName(props, item, "mp4", -1, true));
             File.WriteAllText(converted, "");
             props.set(Main.Preferences.SkipDownloading.ToString(), true);
-            Assert.Equal(-1, prepare.Invoke(helper, new object[] { item }));
+            Assert.Equal(-1, TestProgram.Call(helper, "PrepareOutputFileNames", item));
             Assert.Equal(converted, info.OutputFileNameAfterConversion);
             TestProgram.ResetState();
         }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using DVDVideoSoft.Controls;
@@ -26,38 +25,20 @@ namespace FreeAllDownload.Tests
             this.site = site;
         }
 
-        private static object Call(object target, string name, params object[] args)
-        {
-            return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
-                .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(target, args);
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
-
-        // The paste stops at IsValidUrl (hidden DecryptText(10644), Main.13.cs:60); the row is made
-        // and handed to the playlist parser as QueueUrlsForDownload does after that check.
+        // A pasted playlist URL, handed to the playlist parser as QueueUrlsForDownload does with a playlist.
         private static DliItem Paste(Main main, Dl2View view, string url)
         {
-            DliItem item = (DliItem)Call(main, "CreateItem", url);
-            view.Items.Insert(item);
+            DliItem item = TestProgram.AddJob(main, view, url, out uint urlSubtype);
             DliItemInfo info = (DliItemInfo)item.UserData;
             StringBuilder buffer = new StringBuilder(4000);
-            int urlType = 0, playlistSubtype;
-            uint urlSubtype = 0, jobId = 0;
-            Assert.Equal(0, dlhpr.addJob_raw(item.Url, buffer, 4000, ref urlType, ref urlSubtype, ref jobId));
-            info.OriginalUrl = item.Url;
-            info.Id = jobId;
-            playlistSubtype = (int)urlSubtype;
-            Assert.Equal(0, dlhpr.normalizePlaylistUrl(jobId, item.Url, ref urlType, ref playlistSubtype, buffer, 4000));
+            int urlType = info.UrlType, playlistSubtype = (int)urlSubtype;
+            Assert.Equal(0, dlhpr.normalizePlaylistUrl(info.Id, item.Url, ref urlType, ref playlistSubtype, buffer, 4000));
             item.Url = buffer.ToString();
             info.UrlType = urlType;
             info.UrlSubtype = playlistSubtype;
             item.Kind = DliItem.DownloadItemKind.Playlist;
             item.State = DliItem.ItemState.Opening;
-            ((PlaylistParser)Call(main, "GetPlaylistParser")).AddTask(info.Id, item.Url, info.UrlType, playlistSubtype);
+            ((PlaylistParser)TestProgram.Call(main, "GetPlaylistParser")).AddTask(info.Id, item.Url, info.UrlType, playlistSubtype);
             return item;
         }
 
@@ -71,9 +52,9 @@ namespace FreeAllDownload.Tests
             try
             {
                 main.GetProvider().set(DVDVideoSoft.AppFxApi.Defs.PN.OutputFolder.ToString(), outDir);
-                Dl2View view = Field<Dl2View>(main, "downloadView");
+                Dl2View view = TestProgram.Field<Dl2View>(main, "downloadView");
                 string bigUrl = site.Url("/playlist?list=PLbig");
-                Call(main, "QueueUrlsForDownload", bigUrl, true, false, true, false, false);
+                TestProgram.Call(main, "QueueUrlsForDownload", bigUrl, true, false, true, false, false);
                 Assert.Empty(view.Items);
 
                 // Cancelling a waiting playlist stops just that one: the one before and the one
@@ -81,7 +62,7 @@ namespace FreeAllDownload.Tests
                 DliItem big = Paste(main, view, bigUrl);
                 DliItem cancelled = Paste(main, view, site.Url("/playlist?list=PLnature"));
                 DliItem empty = Paste(main, view, site.Url("/playlist?list=PLempty"));
-                Call(main, "StopPlaylist", cancelled);
+                TestProgram.Call(main, "StopPlaylist", cancelled);
                 DliItemInfo info = (DliItemInfo)big.UserData;
                 Assert.True(TestProgram.PumpUntil(() => info.ItemsReadyToDownload && empty.State != DliItem.ItemState.Opening, 30000));
                 TestProgram.Pump(500);
@@ -93,7 +74,7 @@ namespace FreeAllDownload.Tests
 
                 // The quality presets come from a file whose name is hidden (DecryptText(4808),
                 // Main.7.cs:285); two of the custom presets stand in for them.
-                Field<PresetCollection>(main, "presetCollection").Presets.AddRange(Field<PresetCollection>(main, "customPresetCollection").Presets.Take(2));
+                TestProgram.Field<PresetCollection>(main, "presetCollection").Presets.AddRange(TestProgram.Field<PresetCollection>(main, "customPresetCollection").Presets.Take(2));
 
                 // A double click opens the playlist dialog: the second quality becomes the default
                 // format, two videos are kept, the second with its audio stream, and OK closes it.
@@ -101,19 +82,19 @@ namespace FreeAllDownload.Tests
                 Timer timer = new Timer { Interval = 200 };
                 timer.Tick += (s, e) =>
                 {
-                    PlaylistForm form = Field<PlaylistForm>(main, "playlistForm");
-                    Dl2View rows = form == null ? null : Field<Dl2View>(form, "downloadListView");
+                    PlaylistForm form = TestProgram.Field<PlaylistForm>(main, "playlistForm");
+                    Dl2View rows = form == null ? null : TestProgram.Field<Dl2View>(form, "downloadListView");
                     if (rows == null || !form.Visible || rows.Items.Count() < 20)
                         return;
                     timer.Stop();
                     try
                     {
-                        Field<ToolStripMenuItem>(form, "presetsMenuItem").DropDownItems[1].PerformClick();
-                        Field<ToolStripMenuItem>(form, "clearSelectionMenu").PerformClick();
+                        TestProgram.Field<ToolStripMenuItem>(form, "presetsMenuItem").DropDownItems[1].PerformClick();
+                        TestProgram.Field<ToolStripMenuItem>(form, "clearSelectionMenu").PerformClick();
                         foreach (DliItem row in new[] { rows.Items.ElementAt(0), rows.Items.ElementAt(2) })
-                            Call(form, "OnRowAction", rows, new Dl2View.RowActionEventArgs(ListItemActionType.CheckClicked, row, true));
-                        Call(form, "OnRowAction", rows, new Dl2View.RowActionEventArgs(ListItemActionType.FormatButtonClicked, rows.Items.ElementAt(2), null));
-                        ContextMenuStrip menu = Field<ContextMenuStrip>(form, "contextMenu");
+                            TestProgram.Call(form, "OnRowAction", rows, new Dl2View.RowActionEventArgs(ListItemActionType.CheckClicked, row, true));
+                        TestProgram.Call(form, "OnRowAction", rows, new Dl2View.RowActionEventArgs(ListItemActionType.FormatButtonClicked, rows.Items.ElementAt(2), null));
+                        ContextMenuStrip menu = TestProgram.Field<ContextMenuStrip>(form, "contextMenu");
                         menu.Items.Cast<ToolStripItem>().Single(m => m.Tag is VssHelpers.StreamDef && ((VssHelpers.StreamDef)m.Tag).VideoFormat
                             == DVDVideoSoft.dlhpr_extern.WebMediaFormatType.MEDIA_FORMAT_TYPE_AUDIO).PerformClick();
                         menu.Close();
@@ -122,10 +103,10 @@ namespace FreeAllDownload.Tests
                     {
                         inDialog = ex;
                     }
-                    Field<Button>(form, "closeButton").PerformClick();
+                    TestProgram.Field<Button>(form, "closeButton").PerformClick();
                 };
                 timer.Start();
-                Call(main, "OnRowAction", view, new Dl2View.RowActionEventArgs(ListItemActionType.DoubleClick, big, null));
+                TestProgram.Call(main, "OnRowAction", view, new Dl2View.RowActionEventArgs(ListItemActionType.DoubleClick, big, null));
                 Assert.Null(inDialog);
                 Assert.Equal(1, main.GetProvider().getInt(DVDVideoSoft.AppFxApi.Defs.PN.DesiredVideoQuality.ToString()));
                 DliItem[] picked = { info.SubItems[0], info.SubItems[2] };
@@ -135,7 +116,7 @@ namespace FreeAllDownload.Tests
                     ((DliItemInfo)picked[1].UserData).GetSelectedFormat().VideoFormat);
 
                 // Start on the playlist row downloads the checked videos only.
-                Call(main, "OnRowAction", view, new Dl2View.RowActionEventArgs(ListItemActionType.StartButtonClicked, big, null));
+                TestProgram.Call(main, "OnRowAction", view, new Dl2View.RowActionEventArgs(ListItemActionType.StartButtonClicked, big, null));
                 Assert.True(TestProgram.PumpUntil(() => big.State == DliItem.ItemState.Completed || big.State == DliItem.ItemState.Failed, 60000));
                 Assert.Equal(DliItem.ItemState.Completed, big.State);
                 Assert.All(picked, v => Assert.Equal(DliItem.ItemState.Completed, v.State));

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using System.Threading;
 using DVDVideoSoft.Controls;
 using DVDVideoSoft.Utils;
@@ -32,7 +31,7 @@ namespace FreeAllDownload.Tests
             for (uint id = 1; id <= 4; id++)
                 parser.AddTask(id, "http://example.invalid/list" + id, 0, 0);
             added.Set();
-            var worker = (Thread)typeof(PlaylistParser).GetField("mParseThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(parser);
+            var worker = TestProgram.Field<Thread>(parser, "mParseThread");
             Assert.True(worker.Join(10000));
             // The stop drops the task taken next (3) without a result; the rest waits for the next start.
             Assert.Equal(new uint[] { 1 }, seen);
@@ -49,9 +48,7 @@ namespace FreeAllDownload.Tests
             try
             {
                 main.GetProvider().set(Main.Preferences.AutoDownload.ToString(), false);
-                var view = (Dl2View)typeof(Main).GetField("downloadView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
-                MethodInfo completed = typeof(Main).GetMethod("HandlePlaylistCompleted", BindingFlags.NonPublic | BindingFlags.Instance,
-                    null, new[] { typeof(uint), typeof(int), typeof(string), typeof(string) }, null);
+                var view = TestProgram.Field<Dl2View>(main, "downloadView");
                 var playlist = new DliItem("p") { State = DliItem.ItemState.Opening, UserData = new DliItemInfo { Id = 77, UrlType = 7602 } };
                 var empty = new DliItem("e") { State = DliItem.ItemState.Opening, UserData = new DliItemInfo { Id = 78 } };
                 view.Items.Add(playlist);
@@ -61,7 +58,7 @@ namespace FreeAllDownload.Tests
                 // (The header lines of msg start with '$' and a hidden prefix, DecryptText(11668),
                 // 11690, 11710, so no placeholder header can be read: msg stays empty here.)
                 string sep = PayloadLoader.DecryptText(11662);
-                completed.Invoke(main, new object[] { 77u, 0, "", sep + "u1|||First|||65|||//127.0.0.1:1/a.jpg" + sep + sep + "u2|||Second|||-5" + sep + "u3" });
+                TestProgram.Call(main, "HandlePlaylistCompleted", 77u, 0, "", sep + "u1|||First|||65|||//127.0.0.1:1/a.jpg" + sep + sep + "u2|||Second|||-5" + sep + "u3");
                 List<DliItem> videos = ((DliItemInfo)playlist.UserData).SubItems;
                 Assert.True(playlist.IsMultiItem);
                 Assert.Equal(DliItem.ItemState.Ready, playlist.State);
@@ -71,7 +68,7 @@ namespace FreeAllDownload.Tests
                 Assert.Equal(new object[] { "Second", 0, "", 3 }, new object[] { videos[1].Title, videos[1].Duration, videos[2].Title, ((DliItemInfo)videos[2].UserData).VideoIndex });
                 Assert.Equal(65, playlist.Duration);
                 // Without any video the playlist fails.
-                completed.Invoke(main, new object[] { 78u, 1005, "", "" });
+                TestProgram.Call(main, "HandlePlaylistCompleted", 78u, 1005, "", "");
                 Assert.Equal(DliItem.ItemState.Failed, empty.State);
             }
             finally

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DownloadQueue;
 using DVDVideoSoft.Controls;
@@ -13,17 +12,12 @@ namespace FreeAllDownload.Tests
 {
     public class StartupJobTests
     {
-        private static object Get(object o, string field)
-        {
-            return o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         private static void AddRow(Main main, string url, DliItem.ItemState state)
         {
-            DliItem item = (DliItem)typeof(Main).GetMethod("CreateItem", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { url });
+            DliItem item = (DliItem)TestProgram.Call(main, "CreateItem", url);
             item.State = state;
             ((DliItemInfo)item.UserData).InfoDetectedSuccessfully = true;
-            ((Dl2View)Get(main, "downloadView")).Items.Insert(item);
+            TestProgram.Field<Dl2View>(main, "downloadView").Items.Insert(item);
         }
 
         [Fact]
@@ -39,7 +33,7 @@ namespace FreeAllDownload.Tests
             AddRow(first, todo, DliItem.ItemState.Ready);
             first.GetProvider().set(Main.Preferences.MinimizeToSystemTray.ToString(), true);
             first.Close();
-            string itemsFile = (string)Get(Get(first, "downloadQueue"), "itemsFilePath");
+            string itemsFile = TestProgram.Field<string>(TestProgram.Field<DownloadListStore>(first, "downloadQueue"), "itemsFilePath");
             Assert.True(TestProgram.PumpUntil(() => File.Exists(itemsFile) && File.ReadAllText(itemsFile).Contains(todo), 10000));
 
             // Second run, with a splash as the launcher shows it (its picture's resource name is
@@ -52,7 +46,7 @@ namespace FreeAllDownload.Tests
             second.Show();
             TestProgram.Pump(500);
             Assert.True(splash.IsDisposed);
-            DownloadListStore store = (DownloadListStore)Get(second, "downloadQueue");
+            DownloadListStore store = TestProgram.Field<DownloadListStore>(second, "downloadQueue");
             Assert.Contains(todo, store.GetItemIds());
             Main.UpdateItemList(store);
             Assert.Contains(done, store.PendingItems.Select(i => i.Url));
@@ -60,7 +54,7 @@ namespace FreeAllDownload.Tests
 
             // With the tray option on, closing only hides the window: the exit cleanup (which
             // stops the timers and closes the downloaders) does not run.
-            Timer updateTimer = (Timer)Get(second, "closeTimer");
+            Timer updateTimer = TestProgram.Field<Timer>(second, "closeTimer");
             second.Close();
             TestProgram.Pump(300);
             Assert.False(second.IsDisposed);
@@ -68,9 +62,9 @@ namespace FreeAllDownload.Tests
             Assert.True(updateTimer.Enabled);
 
             // A click on the tray icon brings it back; the tray menu's Exit ends the program.
-            typeof(Main).GetMethod("OnTitleMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(second, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            TestProgram.Call(second, "OnTitleMouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
             Assert.True(second.Visible);
-            ((ToolStripMenuItem)Get(second, "trayShowItem")).PerformClick();
+            TestProgram.Field<ToolStripMenuItem>(second, "trayShowItem").PerformClick();
             TestProgram.Pump(300);
             Assert.True(second.IsDisposed);
             Assert.False(updateTimer.Enabled);
