@@ -258,57 +258,16 @@ namespace DVDVideoSoft.AppFx
         }
 
         /// <summary>
-        /// Applies the current culture's resources to the window and its controls.
+        /// Applies the current culture's resources to the window's controls; a window without
+        /// resources keeps its texts.
         /// </summary>
         protected void ApplyCultureToControls()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(GetType());
-            try
+            if (GetType().Assembly.GetManifestResourceInfo(GetType().FullName + ".resources") == null)
             {
-                resources.GetResourceSet(Thread.CurrentThread.CurrentUICulture, true, true);
-            }
-            catch (System.Resources.MissingManifestResourceException)
-            {
-                // No resources for this window: its texts stay as they are.
                 return;
             }
-            ApplyResources(resources, this);
-        }
-
-        private static void ApplyResources(System.ComponentModel.ComponentResourceManager resources, Control control)
-        {
-            if (!string.IsNullOrEmpty(control.Name))
-            {
-                resources.ApplyResources(control, control.Name);
-            }
-            ToolStrip strip = control as ToolStrip;
-            if (strip != null)
-            {
-                foreach (ToolStripItem item in strip.Items)
-                {
-                    ApplyResources(resources, item);
-                }
-            }
-            foreach (Control child in control.Controls)
-            {
-                ApplyResources(resources, child);
-            }
-        }
-
-        private static void ApplyResources(System.ComponentModel.ComponentResourceManager resources, ToolStripItem item)
-        {
-            if (!string.IsNullOrEmpty(item.Name))
-            {
-                resources.ApplyResources(item, item.Name);
-            }
-            ToolStripDropDownItem dropDown = item as ToolStripDropDownItem;
-            if (dropDown != null)
-            {
-                foreach (ToolStripItem child in dropDown.DropDownItems)
-                {
-                    ApplyResources(resources, child);
-                }
-            }
+            ApplyResourcesToControls(new System.ComponentModel.ComponentResourceManager(GetType()), Thread.CurrentThread.CurrentUICulture);
         }
 
         /// <summary>

@@ -65,8 +65,17 @@ namespace DVDVideoSoft.AppFx
             CultureInfo cultureInfo = string.IsNullOrEmpty(culture) ? CultureInfo.InvariantCulture : new CultureInfo(culture);
             ComponentResourceManager resources = new ComponentResourceManager(GetType());
             resources.ApplyResources(this, "$this", cultureInfo);
+            ApplyResourcesToControls(resources, cultureInfo);
+        }
+
+        /// <summary>
+        /// Applies the resources for the culture to the window's controls and their menu items,
+        /// leaving the window's own properties as they are.
+        /// </summary>
+        protected void ApplyResourcesToControls(ComponentResourceManager resources, CultureInfo culture)
+        {
             foreach (Control control in Controls)
-                ApplyResources(resources, control, cultureInfo);
+                ApplyResources(resources, control, culture);
         }
 
         private static void ApplyResources(ComponentResourceManager resources, Control control, CultureInfo culture)
