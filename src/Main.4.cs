@@ -131,7 +131,7 @@ namespace FreeAllDownload
 			}
 			string value = propman[key];
 			// RemoveEmptyEntries drops blanks left by doubled or trailing separators.
-			System.Collections.Generic.IList<string> programs = (System.Collections.Generic.IList<string>)Core.DownloadItemHelper.SplitString(value, ConvertToCharArray(Localization.PayloadLoader.DecryptText(3110)), System.StringSplitOptions.RemoveEmptyEntries);
+			System.Collections.Generic.IList<string> programs = (System.Collections.Generic.IList<string>)Core.DownloadItemHelper.SplitString(value, Core.DownloadItemHelper.GetCharArray(Localization.PayloadLoader.DecryptText(3110)), System.StringSplitOptions.RemoveEmptyEntries);
 			System.Collections.Generic.IEnumerator<string> enumerator = programs.GetEnumerator();
 			try
 			{

@@ -871,11 +871,6 @@ namespace FreeAllDownload
             return ((System.Collections.IEnumerator)enumerator).MoveNext();
         }
 
-        internal static object ConvertToCharArray(object text)
-        {
-            return ((string)text).ToCharArray();
-        }
-
         internal static int ConvertIntPtrToInt(IntPtr handle)
         {
             return handle.ToInt32();
