@@ -1,7 +1,7 @@
-// Stand-in for the installer download of the update, which fetched the new version's installer
-// from the maker's update server. It fetches the installer that the update server stand-in on
-// this machine names for the program (see UpdateServer.cs) into the temporary folder, on a
-// worker thread, reporting the percentage done; the handlers are called on that thread.
+// The framework's installer download for an update: fetches the installer that the update server
+// names for the program (through UpdateServer, which stands in for the server:
+// stubs/DVDVideoSoft.AppFx/) into the temporary folder, on a worker thread, reporting the
+// percentage done; the handlers are called on that thread.
 using System;
 using System.IO;
 using System.Net;

@@ -1,6 +1,6 @@
-// Stand-in for the update checker, which asked the maker's update server whether a newer
-// version of the program is out. It asks the update server stand-in on this machine instead
-// (see UpdateServer.cs) and compares the newest version named there with the running one.
+// The framework's update checker: asks the update server whether a newer version of the program
+// is out (through UpdateServer, which stands in for the server: stubs/DVDVideoSoft.AppFx/),
+// compares the newest version named there with the running one and reports the result.
 using System;
 using System.Net;
 using System.Threading;
