@@ -145,24 +145,6 @@ namespace DVDVideoSoft.AppFx
         }
 
         /// <summary>
-        /// The preferences stored under the program's registry key.
-        /// </summary>
-        private sealed class RegistryPropsReader : IPropsReader
-        {
-            private readonly string regKey;
-
-            public RegistryPropsReader(string regKey)
-            {
-                this.regKey = regKey;
-            }
-
-            public object read(string name)
-            {
-                return Regedit.ReadValue(false, this.regKey, name);
-            }
-        }
-
-        /// <summary>
         /// Writes the stored preferences back under the program's registry key, and the log level
         /// to the logger (which keeps it under its own key).
         /// </summary>

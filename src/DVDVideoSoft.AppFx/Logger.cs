@@ -46,11 +46,6 @@ namespace DVDVideoSoft.AppFx
             return new LogWriter(name);
         }
 
-        public static ILogWriter GetLogger(Type type)
-        {
-            return GetLogger(type.Name);
-        }
-
         private static void Write(string levelName, string name, string message)
         {
             lock (sync)

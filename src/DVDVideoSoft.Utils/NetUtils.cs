@@ -24,29 +24,5 @@ namespace DVDVideoSoft.Utils
         {
             return address + ":" + port;
         }
-
-        /// <summary>
-        /// Sends a request for url through proxy and returns the answer's status;
-        /// ServiceUnavailable when no answer came.
-        /// </summary>
-        public static HttpStatusCode CheckProxy(IWebProxy proxy, string url)
-        {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
-            request.Proxy = proxy;
-            request.Method = "HEAD";
-            request.Timeout = 10000;
-            try
-            {
-                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
-                {
-                    return response.StatusCode;
-                }
-            }
-            catch (WebException e)
-            {
-                HttpWebResponse response = e.Response as HttpWebResponse;
-                return response != null ? response.StatusCode : HttpStatusCode.ServiceUnavailable;
-            }
-        }
     }
 }

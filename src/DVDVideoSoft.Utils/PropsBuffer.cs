@@ -1,17 +1,12 @@
-using System.Collections.Generic;
-
 namespace DVDVideoSoft.Utils
 {
     /// <summary>
-    /// A copy of the values a PropsProvider holds at the moment it is made.
+    /// Made over a PropsProvider before the options dialog opens; nothing reads from it.
     /// </summary>
     public class PropsBuffer
     {
-        private readonly Dictionary<string, object> values;
-
         public PropsBuffer(PropsProvider provider)
         {
-            values = provider.copyValues();
         }
     }
 }

@@ -120,14 +120,6 @@ namespace DVDVideoSoft.Utils
             return value is DateTime ? ((DateTime)value).ToString("o", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
-        internal Dictionary<string, object> copyValues()
-        {
-            lock (sync)
-            {
-                return new Dictionary<string, object>(values);
-            }
-        }
-
         private bool TryGetValue(string name, out object value)
         {
             lock (sync)

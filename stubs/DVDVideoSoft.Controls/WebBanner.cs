@@ -17,7 +17,6 @@ namespace DVDVideoSoft.Controls
         public event Action onBlackLinkNavigation;
 
         private readonly ILogWriter logger;
-        private readonly List<string> blackList = new List<string>();
 
         public WebBanner(ILogWriter log)
         {
@@ -27,10 +26,9 @@ namespace DVDVideoSoft.Controls
         /// <summary>Text of the buy link shown beside the banner.</summary>
         public string LinkText { get; set; }
 
+        /// <summary>Pages that the banner must not open; no page is opened here.</summary>
         public void AddRangeToBlackList(IEnumerable<string> patterns)
         {
-            if (patterns != null)
-                blackList.AddRange(patterns);
         }
 
         /// <summary>

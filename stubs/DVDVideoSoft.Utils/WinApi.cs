@@ -40,12 +40,9 @@ namespace DVDVideoSoft.Utils
             public string lpData;
         }
 
-        private const int WM_COPYDATA = 0x004A;
         private const int WM_DRAWCLIPBOARD = 0x0308;
         /// <summary>Channel request that activates the window instead of sending it a message.</summary>
         private const int ActivateRequest = -1;
-        /// <summary>Channel request that answers the window's title.</summary>
-        private const int GetTextRequest = -2;
         private const int ClipboardPollMs = 500;
 
         private static readonly object locker = new object();
@@ -68,17 +65,10 @@ namespace DVDVideoSoft.Utils
             if (hWnd == IntPtr.Zero)
                 return IntPtr.Zero;
 
+            // The program sends these to the next clipboard viewer, which is always none or a
+            // window of this process here.
             Control control = Control.FromHandle(hWnd);
-            if (control != null)
-                return Deliver(control, Message.Create(hWnd, msg, wParam, lParam));
-
-            if (msg == WM_COPYDATA && lParam != IntPtr.Zero)
-            {
-                COPYDATASTRUCT data = (COPYDATASTRUCT)Marshal.PtrToStructure(lParam, typeof(COPYDATASTRUCT));
-                return SendToOtherProcess(hWnd, msg, wParam.ToInt64(), data.dwData.ToInt64(), data.lpData);
-            }
-            // Other messages carry no data that could cross to another process.
-            return SendToOtherProcess(hWnd, msg, wParam.ToInt64(), 0, null);
+            return control != null ? Deliver(control, Message.Create(hWnd, msg, wParam, lParam)) : IntPtr.Zero;
         }
 
         public static bool SetForegroundWindow(IntPtr hWnd)
@@ -98,7 +88,8 @@ namespace DVDVideoSoft.Utils
 
         /// <summary>
         /// The first window of another process that this process can reach whose class (its
-        /// program's name) and title match; null matches any. Zero when there is none.
+        /// program's name) matches; null matches any. The program passes no title, so none is
+        /// compared. Zero when there is none.
         /// </summary>
         public static IntPtr FindWindow(string lpClassName, string lpWindowName)
         {
@@ -135,8 +126,7 @@ namespace DVDVideoSoft.Utils
                 if (lpClassName != null && !string.Equals(entry[1], lpClassName, StringComparison.OrdinalIgnoreCase))
                     continue;
 
-                string title;
-                if (!TrySend(hWnd, GetTextRequest, 0, 0, null, out title))
+                if (!IsRunning(entry))
                 {
                     // Its process has gone without removing the entry.
                     try
@@ -148,8 +138,7 @@ namespace DVDVideoSoft.Utils
                     }
                     continue;
                 }
-                if (lpWindowName == null || lpWindowName == title)
-                    return hWnd;
+                return hWnd;
             }
             return IntPtr.Zero;
         }
@@ -229,13 +218,6 @@ namespace DVDVideoSoft.Utils
             {
                 Marshal.FreeHGlobal(lParam);
             }
-        }
-
-        private static string GetText(Control control)
-        {
-            if (control.InvokeRequired)
-                return (string)control.Invoke(new Func<Control, string>(GetText), control);
-            return control.Text;
         }
 
         private static void Activate(Control control)
@@ -345,33 +327,23 @@ namespace DVDVideoSoft.Utils
                         string data = hasData ? reader.ReadString() : null;
 
                         IntPtr result;
-                        string text = null;
                         if (msg == ActivateRequest)
                         {
                             Activate(control);
                             result = (IntPtr)1;
                         }
-                        else if (msg == GetTextRequest)
+                        else
                         {
-                            text = GetText(control);
-                            result = (IntPtr)text.Length;
-                        }
-                        else if (msg == WM_COPYDATA)
-                        {
+                            // Only WM_COPYDATA crosses between processes.
                             COPYDATASTRUCT copyData = new COPYDATASTRUCT();
                             copyData.dwData = (IntPtr)dwData;
                             copyData.lpData = data;
                             copyData.cbData = data == null ? 0 : Encoding.Default.GetByteCount(data) + 1;
                             result = DeliverCopyData(control, hWnd, msg, (IntPtr)wParam, copyData);
                         }
-                        else
-                        {
-                            result = Deliver(control, Message.Create(hWnd, msg, (IntPtr)wParam, IntPtr.Zero));
-                        }
 
                         BinaryWriter writer = new BinaryWriter(stream, Encoding.UTF8);
                         writer.Write(result.ToInt64());
-                        writer.Write(text ?? "");
                         writer.Flush();
                     }
                 }
@@ -389,33 +361,18 @@ namespace DVDVideoSoft.Utils
         /// </summary>
         private static IntPtr SendToOtherProcess(IntPtr hWnd, int msg, long wParam, long dwData, string data)
         {
-            IntPtr result;
-            string text;
-            return TrySend(hWnd, msg, wParam, dwData, data, out result, out text) ? result : IntPtr.Zero;
-        }
-
-        private static bool TrySend(IntPtr hWnd, int msg, long wParam, long dwData, string data, out string text)
-        {
-            IntPtr result;
-            return TrySend(hWnd, msg, wParam, dwData, data, out result, out text);
-        }
-
-        private static bool TrySend(IntPtr hWnd, int msg, long wParam, long dwData, string data, out IntPtr result, out string text)
-        {
-            result = IntPtr.Zero;
-            text = null;
-
             int port;
             try
             {
                 string[] entry = File.ReadAllLines(ChannelFile(hWnd));
                 port = int.Parse(entry[0].Trim(), CultureInfo.InvariantCulture);
                 // The port of a process that has gone may belong to another program by now.
-                System.Diagnostics.Process.GetProcessById(int.Parse(entry[2].Trim(), CultureInfo.InvariantCulture)).Dispose();
+                if (!IsRunning(entry))
+                    return IntPtr.Zero;
             }
             catch (Exception)
             {
-                return false;   // no such window, or its process has gone
+                return IntPtr.Zero;   // no such window
             }
 
             try
@@ -434,15 +391,27 @@ namespace DVDVideoSoft.Utils
                             writer.Write(data);
                         writer.Flush();
                         BinaryReader reader = new BinaryReader(stream, Encoding.UTF8);
-                        result = (IntPtr)reader.ReadInt64();
-                        text = reader.ReadString();
-                        return true;
+                        return (IntPtr)reader.ReadInt64();
                     }
                 }
             }
             catch (Exception)
             {
-                return false;   // the window's process has gone
+                return IntPtr.Zero;   // the window's process has gone
+            }
+        }
+
+        /// <summary>Whether the process that listed the window (its entry's third line) still runs.</summary>
+        private static bool IsRunning(string[] entry)
+        {
+            try
+            {
+                System.Diagnostics.Process.GetProcessById(int.Parse(entry[2].Trim(), CultureInfo.InvariantCulture)).Dispose();
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
             }
         }
         #endregion

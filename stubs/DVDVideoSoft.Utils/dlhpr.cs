@@ -8,10 +8,10 @@
 //   /playlist?list=PLID            a playlist: k_YT_STACK_PLIST
 //   /page?id=ID                    a page with embedded players: 0x2000
 // Media info comes from the JSON block that the site's watch page holds; it is handed on in the
-// shape VideoInfoDeserializer reads: {"title","duration","author","thumbnail","uploadDate",
-// "formats":[{"url","formatType","formatId","contentLength","bitrate","averageBitrate"}]}, with
-// non-ASCII escaped as \uXXXX. Texts that the program passes through Functions.Utf8ToUnicode (playlist
-// buffers, the error message of a failed detection) are written as UTF-8, one byte a char.
+// shape VideoInfoDeserializer reads (the fields it parses, no others): {"title","formats":[{"url",
+// "formatType","formatId","contentLength","bitrate","averageBitrate"}]}, with non-ASCII escaped
+// as \uXXXX. Texts that the program passes through Functions.Utf8ToUnicode (playlist buffers, the
+// error message of a failed detection) are written as UTF-8, one byte a char.
 // Where the program splits on a hidden string, the same PayloadLoader.DecryptText(id) value is
 // written here. Error codes: HTTP status codes as they come, 12002 timeout, 12017 cancelled,
 // 12029 cannot connect, 12030 connection lost, 1000 no info, 1005 unsupported URL, 1 anything else.
@@ -182,10 +182,6 @@ namespace DVDVideoSoft.Utils
             var result = new JObject
             {
                 { "title", site["title"] },
-                { "duration", site["duration"] },
-                { "author", site["author"] },
-                { "thumbnail", site["thumbnail"] },
-                { "uploadDate", site["uploadDate"] },
                 { "formats", formats },
             };
             Put(info, maxLen, JsonConvert.SerializeObject(result, new JsonSerializerSettings { StringEscapeHandling = StringEscapeHandling.EscapeNonAscii }));

@@ -8,13 +8,13 @@
 // http://127.0.0.1:PORT/ only. The native downloader stand-in (stubs/DVDVideoSoft.Utils/dlhpr.cs)
 // reads the same variable. Generated files go to <temp>/localsite-PORT/ (made again when missing).
 //
-// URLs (GET and HEAD):
-//   /watch?v=ID[&list=PLID]   video page; holds <script type="application/json" id="media-info">
+// URLs (GET):
+//   /watch?v=ID               video page; holds <script type="application/json" id="media-info">
 //   /playlist?list=PLID       playlist page; holds <script type="application/json" id="playlist-info">
-//   /page?id=ID               a page with embedded players (<iframe src="/embed/ID">)
-//   /embed/ID                 an embedded player
+//   /page?id=ID               a page with embedded players (<iframe src="/embed/ID">, which the
+//                             downloader stand-in reads as the video ID)
 //   /thumb/ID.jpg             thumbnail (one JPEG made at start)
-//   /media/ID/FORMAT.EXT      media file; Range requests are answered with 206 (resume)
+//   /media/ID/FORMAT.EXT      media file; "Range: bytes=FROM-" is answered with 206 (resume)
 //   /timedtext?v=ID&lang=LL&name=NAME   subtitles as <transcript><text start=".." dur="..">..</text></transcript>
 //   /update/NAME              the file data/update/NAME, for the update server stand-in
 //                             (stubs/DVDVideoSoft.AppFx/UpdateServer.cs)
@@ -33,24 +33,24 @@ namespace LocalSite
 {
     class Video
     {
-        public string Id, Title, Author, Uploaded, Error;
+        public string Id, Title, Error;
         public int Seconds;
         public bool MediaError;
     }
 
     class Playlist
     {
-        public string Id, Title, Author;
+        public string Title, Author;
         public List<string> VideoIds;
     }
 
     class Format
     {
-        public int Id, Width, Height;
+        public int Id;
         public string Kind, Container, Ext, File, FfmpegArgs;
-        public Format(int id, string kind, string container, string ext, int width, int height, string file, string ffmpegArgs)
+        public Format(int id, string kind, string container, string ext, string file, string ffmpegArgs)
         {
-            Id = id; Kind = kind; Container = container; Ext = ext; Width = width; Height = height; File = file; FfmpegArgs = ffmpegArgs;
+            Id = id; Kind = kind; Container = container; Ext = ext; File = file; FfmpegArgs = ffmpegArgs;
         }
     }
 
@@ -61,11 +61,11 @@ namespace LocalSite
         // Every video offers the same three files: video with audio, video only, audio only.
         static readonly Format[] Formats =
         {
-            new Format(1, "video+audio", "mp4", "mp4", 640, 360, "av.mp4",
+            new Format(1, "video+audio", "mp4", "mp4", "av.mp4",
                 "-f lavfi -i testsrc=d=2:s=640x360:r=25 -f lavfi -i sine=d=2:f=440 -c:v libx264 -pix_fmt yuv420p -c:a aac -shortest"),
-            new Format(2, "video", "mp4", "mp4", 1280, 720, "video.mp4",
+            new Format(2, "video", "mp4", "mp4", "video.mp4",
                 "-f lavfi -i testsrc=d=2:s=1280x720:r=25 -c:v libx264 -pix_fmt yuv420p -an"),
-            new Format(3, "audio", "m4a", "m4a", 0, 0, "audio.m4a",
+            new Format(3, "audio", "m4a", "m4a", "audio.m4a",
                 "-f lavfi -i sine=d=2:f=660 -c:a aac -vn"),
         };
 
@@ -84,9 +84,9 @@ namespace LocalSite
             Directory.CreateDirectory(cacheDir);
 
             dataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
-            foreach (string[] f in ReadData(Path.Combine(dataDir, "videos.txt"), 6))
+            foreach (string[] f in ReadData(Path.Combine(dataDir, "videos.txt"), 4))
             {
-                var v = new Video { Id = f[0], Title = f[1], Seconds = int.Parse(f[2], CultureInfo.InvariantCulture), Author = f[3], Uploaded = f[4], Error = f[5] };
+                var v = new Video { Id = f[0], Title = f[1], Seconds = int.Parse(f[2], CultureInfo.InvariantCulture), Error = f[3] };
                 if (v.Error.StartsWith("media "))
                 {
                     v.MediaError = true;
@@ -95,9 +95,9 @@ namespace LocalSite
                 videos[v.Id] = v;
             }
             foreach (string[] f in ReadData(Path.Combine(dataDir, "playlists.txt"), 4))
-                playlists[f[0]] = new Playlist { Id = f[0], Title = f[1], Author = f[2], VideoIds = Ids(f[3]) };
-            foreach (string[] f in ReadData(Path.Combine(dataDir, "pages.txt"), 3))
-                pages[f[0]] = new Playlist { Id = f[0], Title = f[1], VideoIds = Ids(f[2]) };
+                playlists[f[0]] = new Playlist { Title = f[1], Author = f[2], VideoIds = Ids(f[3]) };
+            foreach (string[] f in ReadData(Path.Combine(dataDir, "pages.txt"), 2))
+                pages[f[0]] = new Playlist { VideoIds = Ids(f[1]) };
             cues = ReadData(Path.Combine(dataDir, "subtitles.txt"), 6);
 
             foreach (Format fmt in Formats)
@@ -167,13 +167,11 @@ namespace LocalSite
                 string[] seg = path.Trim('/').Split('/');
                 Video v;
                 if (path == "/watch" && Find(req.QueryString["v"], out v))
-                    SendPage(resp, v, WatchPage(v, req.QueryString["list"]));
+                    SendPage(resp, v, WatchPage(v));
                 else if (path == "/playlist" && playlists.ContainsKey(req.QueryString["list"] ?? ""))
                     Send(resp, 200, "text/html; charset=utf-8", PlaylistPage(playlists[req.QueryString["list"]]));
                 else if (path == "/page" && pages.ContainsKey(req.QueryString["id"] ?? ""))
                     Send(resp, 200, "text/html; charset=utf-8", EmbedsPage(pages[req.QueryString["id"]]));
-                else if (seg.Length == 2 && seg[0] == "embed" && Find(seg[1], out v))
-                    SendPage(resp, v, "<html><body><video src=\"" + Html(MediaUrl(v, Formats[0])) + "\" controls></video><a href=\"/watch?v=" + v.Id + "\">" + Html(v.Title) + "</a></body></html>");
                 else if (seg.Length == 2 && seg[0] == "thumb" && seg[1].EndsWith(".jpg") && Find(seg[1].Substring(0, seg[1].Length - 4), out v))
                     SendFile(req, resp, Path.Combine(cacheDir, "thumb.jpg"), "image/jpeg");
                 else if (seg.Length == 3 && seg[0] == "media" && Find(seg[1], out v))
@@ -225,60 +223,35 @@ namespace LocalSite
             return baseUrl + "/thumb/" + id + ".jpg";
         }
 
-        static string WatchPage(Video v, string listId)
+        static string WatchPage(Video v)
         {
             var fmts = new List<string>();
-            var links = new StringBuilder();
             foreach (Format f in Formats)
             {
                 long size = new FileInfo(Path.Combine(cacheDir, f.File)).Length;
                 fmts.Add("{\"id\":" + f.Id + ",\"kind\":" + Json(f.Kind) + ",\"container\":" + Json(f.Container)
-                    + ",\"width\":" + f.Width + ",\"height\":" + f.Height + ",\"bitrate\":" + (long)(size * 8 / MediaSeconds)
-                    + ",\"size\":" + size + ",\"url\":" + Json(MediaUrl(v, f)) + "}");
-                links.Append("<li><a href=\"" + Html(MediaUrl(v, f)) + "\">" + f.Kind + " " + f.Container + (f.Height > 0 ? " " + f.Height + "p" : "") + "</a></li>");
+                    + ",\"bitrate\":" + (long)(size * 8 / MediaSeconds) + ",\"size\":" + size + ",\"url\":" + Json(MediaUrl(v, f)) + "}");
             }
             var subs = new List<string>();
             foreach (var c in cues.Where(c => c[0] == v.Id).GroupBy(c => c[1]))
-            {
-                string url = baseUrl + "/timedtext?v=" + v.Id + "&lang=" + c.Key + "&name=" + Uri.EscapeDataString(c.First()[2]);
-                subs.Add("{\"lang\":" + Json(c.Key) + ",\"name\":" + Json(c.First()[2]) + ",\"url\":" + Json(url) + "}");
-            }
-            string info = "{\"id\":" + Json(v.Id) + ",\"title\":" + Json(v.Title) + ",\"duration\":" + v.Seconds
-                + ",\"author\":" + Json(v.Author) + ",\"uploadDate\":" + Json(v.Uploaded) + ",\"thumbnail\":" + Json(ThumbUrl(v.Id))
-                + ",\"formats\":[" + string.Join(",", fmts) + "],\"subtitles\":[" + string.Join(",", subs) + "]}";
-            string side = "";
-            Playlist pl;
-            if (listId != null && playlists.TryGetValue(listId, out pl))
-                side = "<h2>" + Html(pl.Title) + "</h2><ol>" + string.Concat(pl.VideoIds.Where(videos.ContainsKey).Select(id =>
-                    "<li><a href=\"/watch?v=" + id + "&amp;list=" + pl.Id + "\">" + Html(videos[id].Title) + "</a></li>")) + "</ol>";
-            return "<html><head><title>" + Html(v.Title) + "</title>"
-                + "<script type=\"application/json\" id=\"media-info\">" + info.Replace("</", "<\\/") + "</script></head><body>"
-                + "<h1>" + Html(v.Title) + "</h1><p>" + Html(v.Author) + ", " + v.Uploaded + ", " + v.Seconds + " s</p>"
-                + "<img src=\"" + Html(ThumbUrl(v.Id)) + "\"><ul>" + links + "</ul>" + side + "</body></html>";
+                subs.Add("{\"url\":" + Json(baseUrl + "/timedtext?v=" + v.Id + "&lang=" + c.Key + "&name=" + Uri.EscapeDataString(c.First()[2])) + "}");
+            string info = "{\"title\":" + Json(v.Title) + ",\"formats\":[" + string.Join(",", fmts) + "],\"subtitles\":[" + string.Join(",", subs) + "]}";
+            return "<html><head><script type=\"application/json\" id=\"media-info\">" + info.Replace("</", "<\\/") + "</script></head><body></body></html>";
         }
 
         static string PlaylistPage(Playlist pl)
         {
             var entries = new List<string>();
-            var rows = new StringBuilder();
             foreach (string id in pl.VideoIds.Where(videos.ContainsKey))
-            {
-                Video v = videos[id];
-                entries.Add("{\"id\":" + Json(id) + ",\"title\":" + Json(v.Title) + ",\"duration\":" + v.Seconds + ",\"thumbnail\":" + Json(ThumbUrl(id)) + "}");
-                rows.Append("<li><a href=\"/watch?v=" + id + "&amp;list=" + pl.Id + "\">" + Html(v.Title) + "</a></li>");
-            }
-            string info = "{\"id\":" + Json(pl.Id) + ",\"title\":" + Json(pl.Title) + ",\"author\":" + Json(pl.Author)
+                entries.Add("{\"id\":" + Json(id) + ",\"title\":" + Json(videos[id].Title) + ",\"duration\":" + videos[id].Seconds + ",\"thumbnail\":" + Json(ThumbUrl(id)) + "}");
+            string info = "{\"title\":" + Json(pl.Title) + ",\"author\":" + Json(pl.Author)
                 + ",\"thumbnail\":" + Json(pl.VideoIds.Count > 0 ? ThumbUrl(pl.VideoIds[0]) : "") + ",\"videos\":[" + string.Join(",", entries) + "]}";
-            return "<html><head><title>" + Html(pl.Title) + "</title>"
-                + "<script type=\"application/json\" id=\"playlist-info\">" + info.Replace("</", "<\\/") + "</script></head><body>"
-                + "<h1>" + Html(pl.Title) + "</h1><p>" + Html(pl.Author) + "</p><ol>" + rows + "</ol></body></html>";
+            return "<html><head><script type=\"application/json\" id=\"playlist-info\">" + info.Replace("</", "<\\/") + "</script></head><body></body></html>";
         }
 
         static string EmbedsPage(Playlist page)
         {
-            return "<html><head><title>" + Html(page.Title) + "</title></head><body><h1>" + Html(page.Title) + "</h1>"
-                + string.Concat(page.VideoIds.Select(id => "<p><iframe src=\"/embed/" + id + "\" width=\"640\" height=\"360\"></iframe></p>"))
-                + "</body></html>";
+            return "<html><body>" + string.Concat(page.VideoIds.Select(id => "<iframe src=\"/embed/" + id + "\"></iframe>")) + "</body></html>";
         }
 
         static void SendPage(HttpListenerResponse resp, Video v, string html)
@@ -306,7 +279,7 @@ namespace LocalSite
             resp.OutputStream.Write(bytes, 0, bytes.Length);
         }
 
-        // Answers "Range: bytes=FROM-[TO]" and "bytes=-LAST" with 206 and Content-Range.
+        // Answers "Range: bytes=FROM-" (the downloader's resume) with 206 and Content-Range.
         static void SendFile(HttpListenerRequest req, HttpListenerResponse resp, string path, string type)
         {
             using (var fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
@@ -315,15 +288,11 @@ namespace LocalSite
                 string range = req.Headers["Range"];
                 resp.ContentType = type;
                 resp.AddHeader("Accept-Ranges", "bytes");
-                if (range != null && range.StartsWith("bytes=") && !range.Contains(","))
+                long a;
+                if (range != null && range.StartsWith("bytes=") && range.EndsWith("-") && long.TryParse(range.Substring(6, range.Length - 7), out a))
                 {
-                    string[] r = range.Substring(6).Split('-');
-                    long a, b = 0;
-                    bool okA = long.TryParse(r[0], out a);
-                    bool okB = r.Length == 2 && long.TryParse(r[1], out b);
-                    if (okA) { from = a; if (okB) to = Math.Min(b, total - 1); }
-                    else if (okB) from = Math.Max(0, total - b);
-                    if ((!okA && !okB) || from > to || from >= total)
+                    from = a;
+                    if (from >= total)
                     {
                         resp.StatusCode = 416;
                         resp.AddHeader("Content-Range", "bytes */" + total);
@@ -336,8 +305,6 @@ namespace LocalSite
                 else
                     resp.StatusCode = 200;
                 resp.ContentLength64 = to - from + 1;
-                if (req.HttpMethod == "HEAD")
-                    return;
                 fs.Position = from;
                 byte[] buf = new byte[65536];
                 long left = to - from + 1;
