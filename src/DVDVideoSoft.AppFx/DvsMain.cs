@@ -472,12 +472,12 @@ namespace DVDVideoSoft.AppFx
 
         /// <summary>
         /// When an update is known to be available, offers it; handled tells whether the offer
-        /// took over the action the user started.
+        /// was shown, taking over the action the user started.
         /// </summary>
         protected void checkVersionAndShowDialog(out bool handled)
         {
-            handled = false;
-            if (this.updateChecker != null && this.updateChecker.Result == UpdateCheckResult.UpdateIsAvailable)
+            handled = this.updateChecker != null && this.updateChecker.Result == UpdateCheckResult.UpdateIsAvailable;
+            if (handled)
             {
                 this.OnUpdateCheckerComplete(this.updateChecker.Result, this.updateChecker.sNewVersion);
             }

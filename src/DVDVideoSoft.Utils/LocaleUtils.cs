@@ -1,20 +1,22 @@
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 
 namespace DVDVideoSoft.Utils
 {
     /// <summary>
     /// Culture names as the maker's site and dialogs use them. In a URL template "{lang}" stands
-    /// for the site language of a culture; the site has pages for CulturesSupportedOnSite.
+    /// for the site language of a culture; the site has pages for the languages of the cultures in
+    /// CulturesSupportedOnSite (culture names, as LocalizationManager.CurrentCulture gives them).
     /// </summary>
     public static class LocaleUtils
     {
-        public static readonly IList<string> CulturesSupportedOnSite = new List<string> { "en", "de", "fr", "es", "it", "pt", "ru", "ja" };
+        public static readonly IList<string> CulturesSupportedOnSite = new List<string> { "en-US", "de-DE", "fr-FR", "es-ES", "it-IT", "pt-BR", "ru-RU", "ja-JP" };
 
         /// <summary>
         /// Fills "{lang}" with the two-letter language of the culture, or with
-        /// CulturesSupportedOnSite[defaultCultureIndex] when the site lacks it; with omitEnglish,
+        /// the language of CulturesSupportedOnSite[defaultCultureIndex] when the site lacks it; with omitEnglish,
         /// English pages are at the root and "{lang}" becomes empty.
         /// </summary>
         public static string FormatDvsStringWithCultureName(string template, string cultureName, bool omitEnglish, int defaultCultureIndex)
@@ -61,7 +63,7 @@ namespace DVDVideoSoft.Utils
         public static string GetInternalLanguageCode(string cultureName)
         {
             string lang = LanguageOf(cultureName);
-            return lang == "en" || !CulturesSupportedOnSite.Contains(lang) ? "" : lang;
+            return lang == "en" || !SiteHasLanguage(lang) ? "" : lang;
         }
 
         /// <summary>The culture name as the native dialogs take it: "pt-BR" gives "pt_BR".</summary>
@@ -73,7 +75,12 @@ namespace DVDVideoSoft.Utils
         private static string SiteLanguage(string cultureName, int defaultCultureIndex)
         {
             string lang = LanguageOf(cultureName);
-            return CulturesSupportedOnSite.Contains(lang) ? lang : CulturesSupportedOnSite[defaultCultureIndex];
+            return SiteHasLanguage(lang) ? lang : LanguageOf(CulturesSupportedOnSite[defaultCultureIndex]);
+        }
+
+        private static bool SiteHasLanguage(string lang)
+        {
+            return CulturesSupportedOnSite.Any(culture => LanguageOf(culture) == lang);
         }
 
         /// <summary>The two-letter language of a culture name; "" for a name that is no culture.</summary>
