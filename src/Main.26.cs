@@ -301,8 +301,7 @@ namespace FreeAllDownload
                 return;
             }
 
-            // The path alone is given, so on .NET Framework the shell opens it with its default
-            // handler.
+            // The path alone is given, so the shell opens it with its default handler.
             ProcessStartInfo si = new ProcessStartInfo(url);
             ProcUtils.OpenWithShell(si.FileName);
         }

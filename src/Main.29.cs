@@ -139,7 +139,7 @@ namespace FreeAllDownload {
       dliItem.State = dliItem.VideoCount > 0 ? DliItem.ItemState.PreReady : DliItem.ItemState.Ready;
       dliItem.Progress = 0;
       foreach (DliItem childDliItem in dliItemInfo.CheckedSubItems) {
-        // Sub-items are skipped unless they are flagged or of the Download kind.
+        // Sub-items are skipped unless they are flagged or of the Video kind.
         if (TestHelperFlag(childDliItem) == false && childDliItem.Kind != DliItem.DownloadItemKind.Video) {
           continue;
         }

@@ -259,8 +259,8 @@ namespace FreeAllDownload
 		{
 			formatCheckBox.Enabled = ThemeComboBox.SelectedIndex > 0;
 
-			// presets must be in the same order as the combo items. Extensions not listed below
-			// get the default name.
+			// presetIndexes maps the combo item to its preset. Extensions not listed below get the
+			// default name.
 			DVDVideoSoft.dlhpr_extern.WebMediaFormatType format = MediaFormatHelper.GetFormatByExt(presets[presetIndexes[ThemeComboBox.SelectedIndex]].Extension);
 			string formatName;
 
