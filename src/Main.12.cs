@@ -233,14 +233,8 @@ namespace FreeAllDownload
 
             // The store page is handed to the browser opener, as the store menu's is
             // (OpenStorePage(sender, e)); a shell start of the bare URL has nothing to open it with
-            // here. A failure is logged, and the analytics event is sent only when the page opened.
-            if (NetUtils.OpenUrlInBrowser(storeUrl) != 0)
-            {
-                Log.Error("Store page could not be opened: " + storeUrl);
-                return;
-            }
-
-            if (betterOffer)
+            // here. The analytics event is sent only when the page opened.
+            if (NetUtils.OpenUrlInBrowser(storeUrl) == 0 && betterOffer)
             {
                 sendDvsAnalyticsEvent(new List<string>() { PayloadLoader.DecryptText(9604), PayloadLoader.DecryptText(9622), PayloadLoader.DecryptText(9634) });
             }

@@ -109,10 +109,7 @@ namespace FreeAllDownload
 
             // The program page is handed to the browser opener; a shell start of the bare URL has
             // nothing to open it with here.
-            if (NetUtils.OpenUrlInBrowser(url) != 0)
-            {
-                Log.Error("Program page could not be opened: " + url);
-            }
+            NetUtils.OpenUrlInBrowser(url);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
