@@ -15,8 +15,8 @@ namespace DVDVideoSoft.Utils
         public static readonly IList<string> CulturesSupportedOnSite = new List<string> { "en-US", "de-DE", "fr-FR", "es-ES", "it-IT", "pt-BR", "ru-RU", "ja-JP" };
 
         /// <summary>
-        /// Fills "{lang}" with the two-letter language of the culture, or with
-        /// the language of CulturesSupportedOnSite[defaultCultureIndex] when the site lacks it; with omitEnglish,
+        /// Fills "{lang}" with the two-letter language of the culture, or with the language of
+        /// CulturesSupportedOnSite[defaultCultureIndex] when the site lacks it; with omitEnglish,
         /// English pages are at the root and "{lang}" becomes empty.
         /// </summary>
         public static string FormatDvsStringWithCultureName(string template, string cultureName, bool omitEnglish, int defaultCultureIndex)

@@ -288,10 +288,8 @@ namespace LocalSite
                 string range = req.Headers["Range"];
                 resp.ContentType = type;
                 resp.AddHeader("Accept-Ranges", "bytes");
-                long a;
-                if (range != null && range.StartsWith("bytes=") && range.EndsWith("-") && long.TryParse(range.Substring(6, range.Length - 7), out a))
+                if (range != null && range.StartsWith("bytes=") && range.EndsWith("-") && long.TryParse(range.Substring(6, range.Length - 7), out from))
                 {
-                    from = a;
                     if (from >= total)
                     {
                         resp.StatusCode = 416;
