@@ -108,11 +108,13 @@ namespace Core
                 return;
             System.Net.WebClient webclient = null;
             System.Drawing.Image img = null;
+            System.IO.Stream stream = null;
             try
             {
                 System.Uri uri = new System.Uri(((DliItem)e).ThumbnailUrl);
                 webclient = new System.Net.WebClient();
-                img = (System.Drawing.Image)ImageFromStream(OpenReadStream(webclient, uri));
+                stream = (System.IO.Stream)OpenReadStream(webclient, uri);
+                img = (System.Drawing.Image)ImageFromStream(stream);
                 ((DliItem)e).Thumbnail = GraphicsUtils.AdjustYouTubeThumbnail(img, 70, 40);
                 DisposeImage(img);
                 img = null;
@@ -121,6 +123,13 @@ namespace Core
             {
                 GetExceptionMessage(ex);
                 ((DliItem)e).Thumbnail = null;
+            }
+            finally
+            {
+                if (stream != null)
+                    stream.Dispose();
+                if (webclient != null)
+                    webclient.Dispose();
             }
         }
         /// <summary>
