@@ -108,7 +108,7 @@ namespace FreeAllDownload
 
 					// A subItemId of 0 skips the child lookup. The method still returns true when
 					// no child matches, leaving dliFoundChild null.
-					if (dliFoundParent.IsMultiItem && subItemId > 0)
+					if (dliFoundParent.IsMultiItem && subItemId > 0 && dliInfo.SubItems != null)
 					{
 						foreach (DliItem dliSub in (dliFoundParent.UserData as DliItemInfo).SubItems)
 						{
