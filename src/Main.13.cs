@@ -185,6 +185,7 @@ public partial class Main : DvsMain
 						info.DownloadSpeed=0;
 						InvokeHelperWithArgs(item, info.LastError, GetDownloadingErrorMessage());
 						item.State=DliItem.ItemState.Failed;
+						downloadView.RefreshUpdateOnItemCountChanged=true;
 						downloadView.Refresh(true);
 						UpdateEmptyState();
 						return;
@@ -340,6 +341,7 @@ public partial class Main : DvsMain
 				// silent.
 				if (hasInvalidUrls&&!silent)
 				{
+					downloadView.RefreshUpdateOnItemCountChanged=true;
 					ShowInfoMessage("");
 					return;
 				}
