@@ -71,7 +71,7 @@ namespace FreeAllDownload
                         sFileName = FileUtils.AppendIndexToFileName(sFileName);
 
                     subItemInfo.OutputFileNameAfterConversion = FileUtils.MakeCorrectPathLenght(sFileName);
-                    GetMediaConverter().addTask(subItemInfo.OutputFileNameAfterDownloading, subItemInfo.OutputFileNameAfterConversion, subItemInfo, GetSelectedPreset().AudioFormat == -2, !GetProvider().getBool(Preferences.ConversionAfterDownload.ToString()));
+                    GetMediaConverter().addTask(subItemInfo.OutputFileNameAfterDownloading, subItemInfo.OutputFileNameAfterConversion, subItemInfo, GetSelectedPreset() != null && GetSelectedPreset().AudioFormat == -2, !GetProvider().getBool(Preferences.ConversionAfterDownload.ToString()));
                 }
                 else
                 {
@@ -117,7 +117,7 @@ namespace FreeAllDownload
                         sFileName = FileUtils.AppendIndexToFileName(sFileName);
 
                     itemInfo.OutputFileNameAfterConversion = FileUtils.MakeCorrectPathLenght(sFileName);
-                    GetMediaConverter().addTask(itemInfo.OutputFileNameAfterDownloading, itemInfo.OutputFileNameAfterConversion, itemInfo, GetSelectedPreset().AudioFormat == -2, !GetProvider().getBool(Preferences.ConversionAfterDownload.ToString()));
+                    GetMediaConverter().addTask(itemInfo.OutputFileNameAfterDownloading, itemInfo.OutputFileNameAfterConversion, itemInfo, GetSelectedPreset() != null && GetSelectedPreset().AudioFormat == -2, !GetProvider().getBool(Preferences.ConversionAfterDownload.ToString()));
                 }
                 else
                 {
