@@ -412,10 +412,13 @@ namespace FreeAllDownload
                     }
                                 
                     // Sub-items get their 0-based position among checked sub-items.
+                    // ReverseEnumeration flips it, so 3 sub-items get 2, 1, 0.
                     foreach (DliItem subItem in itemInfo.CheckedSubItems)
                     {
                         (subItem.UserData as DliItemInfo).IndexToAddToFileName =
-                            itemInfo.CheckedSubItems.IndexOf(subItem);
+                            GetProvider().getBool(Preferences.ReverseEnumeration.ToString()) ? 
+                                itemInfo.CheckedSubItems.Count - itemInfo.CheckedSubItems.IndexOf(subItem) - 1 : 
+                                itemInfo.CheckedSubItems.IndexOf(subItem);
                     }
                 }
                 else
