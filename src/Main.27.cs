@@ -97,12 +97,12 @@ namespace FreeAllDownload
                 siteUrl = siteUrl + PayloadLoader.DecryptText(16416);
             string faqUrl = siteUrl + DvsUrls.FaqErrDldPart;
 
-            if (info.LastError == 825u)
+            if (errorCode == 825u)
             {
                 MessageBox.Show(this, PayloadLoader.DecryptText(16422), (string)GetInformationText(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
-            if (info.LastError == 3000u)
+            if (errorCode == 3000u)
             {
                 if (MessageBox.Show(this, errorMessage, (string)GetInformationText(), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
                 {
@@ -112,7 +112,7 @@ namespace FreeAllDownload
                 }
                 return;
             }
-            if (info.LastError == 3001u)
+            if (errorCode == 3001u)
             {
                 if (ConfirmAndOpenLink())
                 {
@@ -152,7 +152,7 @@ namespace FreeAllDownload
 
             // 2005 always opens the Output settings tab. 10003 opens it only when the user pressed
             // OK.
-            if (info.LastError == 2005u || (info.LastError == 10003u && result == DialogResult.OK))
+            if (errorCode == 2005u || (errorCode == 10003u && result == DialogResult.OK))
             {
                 GetOptionsForm().SetNecessaryTab(OptionsForm.TabType.Output);
                 OnSettingsChanged(this, null);
