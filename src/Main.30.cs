@@ -33,7 +33,7 @@ namespace FreeAllDownload {
 				return;
 			}
 
-			string versionData = null;
+			string versionData = updateDirectory;
 			int separator = updateDirectory.IndexOf('#');
 			if (separator != -1)
 			{
