@@ -20,8 +20,11 @@ namespace FreeAllDownload
         private void CheckForUpdates()
         {
             RegistryKey key = Registry.CurrentUser.OpenSubKey(Localization.PayloadLoader.DecryptText(30746));
-            key.GetValue(Localization.PayloadLoader.DecryptText(30842));
-            key.Close();
+            if (key != null)
+            {
+                key.GetValue(Localization.PayloadLoader.DecryptText(30842));
+                key.Close();
+            }
 
             if (InvokeRequired)
             {
