@@ -182,7 +182,10 @@ namespace FreeAllDownload {
 		protected override void WndProc(ref Message m) {
 
 			if (m.Msg == 0x11)	// WM_QUERYENDSESSION
+			{
+				base.WndProc(ref m);
 				return;
+			}
 
 			if (m.Msg == 0x24)	// WM_GETMINMAXINFO
 			{
