@@ -277,7 +277,7 @@ namespace FreeAllDownload
 					catch
 					{
 					}
-					LoadPresets();
+					return LoadPresets();
 				}
 				loadResult = false;
 			}
