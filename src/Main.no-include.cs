@@ -197,7 +197,7 @@ namespace FreeAllDownload
         }
 
         /// <summary>
-        /// Hands out infos in order: each playlist's sub-items take consecutive entries, then the
+        /// Hands out infos in order: each playlist's checked sub-items take consecutive entries, then the
         /// next selected item continues. Items beyond infos.Count keep their current info. infos
         /// must hold at least one entry, because the first entry's AttachPicture becomes the
         /// artwork preference.
@@ -215,7 +215,7 @@ namespace FreeAllDownload
             {
                 if (dliItem.IsMultiItem)
                 {
-                    foreach (DliItem dliItem2 in (dliItem.UserData as DliItemInfo).SubItems)
+                    foreach (DliItem dliItem2 in (dliItem.UserData as DliItemInfo).CheckedSubItems)
                     {
                         if (num < infos.Count)
                         {
