@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using DVDVideoSoft.AppFx;
@@ -97,14 +98,14 @@ namespace FreeAllDownload
                 string outputFolder = appExtender.Get(Defs.PN.OutputFolder) as string;
                 if (!Core.DownloadItemHelper.IsNullOrEmptyString(outputFolder) && Core.DownloadItemHelper.DirectoryExists(outputFolder))
                 {
-                    // Every item gets the same folder, both as its output folder and as its file
-                    // name after download and after conversion.
+                    // Every item gets the same folder, both as its output folder and as the folder
+                    // of its file names after download and after conversion.
                     foreach (DliItem item in downloadView.Items)
                     {
                         DliItemInfo info = item.UserData as DliItemInfo;
                         info.OutputFolder = outputFolder;
-                        info.OutputFileNameAfterConversion = outputFolder;
-                        info.OutputFileNameAfterDownloading = outputFolder;
+                        info.OutputFileNameAfterConversion = Path.Combine(outputFolder, Path.GetFileName(info.OutputFileNameAfterConversion) ?? string.Empty);
+                        info.OutputFileNameAfterDownloading = Path.Combine(outputFolder, Path.GetFileName(info.OutputFileNameAfterDownloading) ?? string.Empty);
                     }
                 }
 
