@@ -207,22 +207,22 @@ namespace FreeAllDownload
             }
             else
             {
-                foreach (DliItem item in GetSelectedVideoItems())
+                IList<DliItem> selectedItems = GetSelectedVideoItems();
+                if (ShouldShowLargePlaylistWarning())
                 {
-                    for (i = 0; i < GetSelectedVideoItems().Count; ++i)
-                    {
-                        if (ShouldShowLargePlaylistWarning())
-                        {
-                            // Rows in itemListView are removed by the item's position in SubItems,
-                            // so the two must stay in the same order.
-                            int nRootIndex = currentItemInfo.SubItems.IndexOf(GetSelectedVideoItems()[i]);
-                            itemListView.Items.RemoveAt(nRootIndex);
-                        }
-                        else
-                        {
-                            downloadListView.Items.Remove(GetSelectedVideoItems()[i], false);
-                        }
-                    }
+                    // Rows in itemListView are removed by the item's position in SubItems,
+                    // so the two must stay in the same order.
+                    List<int> rootIndices = new List<int>();
+                    foreach (DliItem item in selectedItems)
+                        rootIndices.Add(currentItemInfo.SubItems.IndexOf(item));
+                    rootIndices.Sort();
+                    for (i = rootIndices.Count - 1; i >= 0; --i)
+                        itemListView.Items.RemoveAt(rootIndices[i]);
+                }
+                else
+                {
+                    foreach (DliItem item in selectedItems)
+                        downloadListView.Items.Remove(item, false);
                 }
             }
 
