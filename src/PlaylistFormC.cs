@@ -321,7 +321,7 @@ namespace FreeAllDownload
                 {
                     // Matching ignores case, and empty search text matches every title because
                     // IndexOf returns 0 for it.
-                    if (item.Title.ToLower().IndexOf(this.searchBox.Text.ToLower()) >= 0)
+                    if ((item.Title ?? string.Empty).ToLower().IndexOf(this.searchBox.Text.ToLower()) >= 0)
                     {
                         list.Add(item);
                         this.UpdateItemState(item);
