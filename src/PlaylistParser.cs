@@ -209,6 +209,7 @@ namespace FreeAllDownload
                 if (mTaskList.Count <= 0) break;
 
                 TaskInfo task = getCurrentTask();
+                if (task == null) break;
                 // The task is published here so that Stop and RemoveTask can cancel the parse in
                 // progress.
                 mCurrentTask = task;
@@ -236,14 +237,21 @@ namespace FreeAllDownload
             } while (true);
 
             //we are done with task list, release the buffers
-            mUrlBuffer.Length = 0;
-            mInfoBuffer.Length = 0;
-            // Capacity is cut to 1 before the reference is dropped so the large buffer is
-            // released, and GC.Collect then reclaims it.
-            mUrlBuffer.Capacity = 1;
-            mInfoBuffer.Capacity = 1;
-            mUrlBuffer = null;
-            mInfoBuffer = null;
+            lock (mTaskListSync)
+            {
+                mUrlBuffer.Length = 0;
+                mInfoBuffer.Length = 0;
+                // Capacity is cut to 1 before the reference is dropped so the large buffer is
+                // released, and GC.Collect then reclaims it.
+                mUrlBuffer.Capacity = 1;
+                mInfoBuffer.Capacity = 1;
+                mUrlBuffer = null;
+                mInfoBuffer = null;
+
+                // Tasks added while this worker was finishing get a new worker.
+                mParseThread = null;
+                if (!mAbortSignal && 0 < mTaskList.Count) Start();
+            }
 
             GC.Collect();
 
