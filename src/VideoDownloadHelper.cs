@@ -25,6 +25,7 @@ namespace FreeAllDownload
         private PropsProvider initProps;
         private string extension;
         private Thread thread;
+        private bool isWorkerExiting;
         private bool isStopped;
         private ulong childId;
         private ulong parentId;
@@ -298,13 +299,14 @@ namespace FreeAllDownload
             lock (tLocker)
             {
                 // Only one worker thread runs at a time.
-                if (thread != null && thread.IsAlive)
+                if (thread != null && thread.IsAlive && !isWorkerExiting)
                 {
                     ret = false;
                 }
                 else
                 {
                     isStopped = false;
+                    isWorkerExiting = false;
                     // Cleared so the next Detect waits for the detection slot again instead of
                     // returning at once.
                     initTaskResetEvent.Reset();
@@ -721,6 +723,18 @@ namespace FreeAllDownload
 
             currentTask = null;
             logWriter.Debug(PayloadLoader.DecryptText(66358));
+
+            lock (tasksLocker)
+            {
+                lock (tLocker)
+                {
+                    isWorkerExiting = true;
+                }
+
+                // Tasks added while this worker was finishing get a new worker.
+                if (!isStopped && Tasks.Count > 0)
+                    Start();
+            }
         }
 
         bool IsDetectMode()
@@ -1169,6 +1183,10 @@ namespace FreeAllDownload
 
             logWriter.Debug(PayloadLoader.DecryptText(68326));
 
+            // The phase is taken from this item's own ids, since the shared state may come from
+            // another item.
+            state = info.DownloadAudioId > 0 ? State.DownloadVideoSuccessful : State.DetectionSucceeded;
+
             WaitForDownload(e);
 
             // After resuming in the audio phase, the pre-merge steps are skipped. Only a resumed
@@ -1188,7 +1206,7 @@ namespace FreeAllDownload
                 if (isStopped)
                     return;
 
-                if (state == State.DownloadVideoSuccessful && isDownloadVideoOnly)
+                if (state == State.DownloadVideoSuccessful && vsDef.VideoFormat == WebMediaFormatType.MEDIA_FORMAT_TYPE_VIDEO_ONLY)
                 {
                     nRetCODE = UniteAudioAndVideo(e);
                 }
@@ -1274,6 +1292,8 @@ namespace FreeAllDownload
                 }
                 else
                 {
+                    downloadFinishedEvent.Reset();
+
                     // The RTMP id is stored as the video id, so Stop can find it through
                     // existsDownload.
                     info.DownloadVideoId = (uint)GetRtmpDownloader().startDownload(
