@@ -83,6 +83,8 @@ namespace FreeAllDownload.Tests
                 closer.Stop();
                 Assert.NotNull(refusal);
                 Assert.Equal(0, view.Items.Count);
+                // The refusal leaves the list repainting as rows come and go.
+                Assert.True(view.RefreshUpdateOnItemCountChanged);
 
                 DliItem gone = Paste(main, view, site.Url("/watch?v=vgone"));
                 DliItem item = Paste(main, view, site.Url("/watch?v=v01"));

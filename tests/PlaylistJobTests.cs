@@ -13,7 +13,7 @@ namespace FreeAllDownload.Tests
     /// <summary>
     /// Issue 9: a playlist of the local site is parsed into its first 20 videos (unpaid), another
     /// playlist is cancelled while it waits, the playlist dialog picks two videos and a format,
-    /// and only those two are downloaded.
+    /// only those two are downloaded, and their tags are edited.
     /// </summary>
     [Collection("LocalSite")]
     public class PlaylistJobTests
@@ -125,6 +125,25 @@ namespace FreeAllDownload.Tests
                 Assert.All(files, f => Assert.Equal(info.OutputFolder, Path.GetDirectoryName(f)));
                 Assert.Equal(2, files.Distinct().Count(File.Exists));
                 Assert.StartsWith(outDir, info.OutputFolder);
+
+                // Edit tags on the playlist row, closed with OK: the tags of the two downloaded
+                // videos go back to those two; a video left out keeps its own.
+                object leftOutTags = ((DliItemInfo)info.SubItems[1].UserData).ConvItem.Info;
+                Timer ok = new Timer { Interval = 200 };
+                ok.Tick += (s, e) =>
+                {
+                    foreach (Form tags in Application.OpenForms.OfType<DVDVideoSoft.AppFx.TagsFormAdvanced>().ToList())
+                    {
+                        ok.Stop();
+                        tags.DialogResult = DialogResult.OK;
+                    }
+                };
+                ok.Start();
+                view.SelectItem(big);
+                TestProgram.Call(main, "ShowConversionSettings", null, EventArgs.Empty);
+                ok.Stop();
+                TestProgram.Pump(500);
+                Assert.Same(leftOutTags, ((DliItemInfo)info.SubItems[1].UserData).ConvItem.Info);
             }
             finally
             {
