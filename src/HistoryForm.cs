@@ -482,7 +482,7 @@ namespace FreeAllDownload
 				{
 					// The title match ignores case. Empty search text matches every item, since
 					// IndexOf of an empty string returns 0.
-					if (lItem.Title.ToLower().IndexOf(tbSearchPanel.Text.ToLower()) >= 0)
+					if ((lItem.Title ?? string.Empty).ToLower().IndexOf(tbSearchPanel.Text.ToLower()) >= 0)
 					{
 						lList.Add(lItem);
 					}
