@@ -15,7 +15,8 @@ namespace FreeAllDownload.Tests
     /// video-only stream chosen in the stream menu, downloaded with progress, joined with its
     /// audio, converted with the MP3 preset chosen in the quality combo (the original kept as
     /// SaveOriginalFiles says), tagged, its subtitles saved and an M3U written; a URL the site
-    /// answers with an error fails its row with the site's text.
+    /// answers with an error fails its row with the site's text; a paused download resumes after
+    /// another one has run.
     /// </summary>
     [Collection("LocalSite")]
     public class DownloadJobTests
@@ -138,6 +139,24 @@ namespace FreeAllDownload.Tests
                 Assert.Contains("Good morning from the lake.", File.ReadAllText(srt));
                 Assert.True(TestProgram.PumpUntil(() => Directory.GetFiles(outDir, "*.m3u").Length == 1, 5000));
                 Assert.Contains(expected, File.ReadAllText(Directory.GetFiles(outDir, "*.m3u")[0]));
+
+                // Pause and resume: v02 is paused while it downloads, v03 is downloaded in the
+                // meantime, and v02 then resumes to its end.
+                presets.SelectedIndex = 0;
+                provider.set(Main.Preferences.DownloadSubtitles.ToString(), false);
+                DliItem paused = Paste(main, view, site.Url("/watch?v=v02"));
+                DliItem other = Paste(main, view, site.Url("/watch?v=v03"));
+                Assert.True(TestProgram.PumpUntil(() => paused.State == DliItem.ItemState.Ready && other.State == DliItem.ItemState.Ready, 20000));
+                TestProgram.Call(main, "OnRowAction", view, new Dl2View.RowActionEventArgs(ListItemActionType.StartButtonClicked, paused, null));
+                Assert.True(TestProgram.PumpUntil(() => paused.State == DliItem.ItemState.Downloading && paused.Progress > 0, 20000));
+                TestProgram.Call(main, "OnRowAction", view, new Dl2View.RowActionEventArgs(ListItemActionType.PauseButtonClicked, paused, null));
+                Assert.Equal(DliItem.ItemState.Paused, paused.State);
+                TestProgram.Call(main, "OnRowAction", view, new Dl2View.RowActionEventArgs(ListItemActionType.StartButtonClicked, other, null));
+                Assert.True(TestProgram.PumpUntil(() => other.State == DliItem.ItemState.Completed || other.State == DliItem.ItemState.Failed, 60000));
+                Assert.Equal(DliItem.ItemState.Completed, other.State);
+                TestProgram.Call(main, "ResumePausedItems", paused);
+                Assert.True(TestProgram.PumpUntil(() => paused.State == DliItem.ItemState.Completed || paused.State == DliItem.ItemState.Failed, 60000));
+                Assert.Equal(DliItem.ItemState.Completed, paused.State);
             }
             finally
             {
