@@ -11,7 +11,7 @@ using Xunit;
 namespace FreeAllDownload.Tests
 {
     /// <summary>
-    /// Issue 8: text without a URL is refused; a watch URL of the local site is detected, its
+    /// Text without a URL is refused; a watch URL of the local site is detected, its
     /// video-only stream chosen in the stream menu, downloaded with progress, joined with its
     /// audio, converted with the MP3 preset chosen in the quality combo (the original kept as
     /// SaveOriginalFiles says), tagged, its subtitles saved and an M3U written; a URL the site

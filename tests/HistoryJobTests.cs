@@ -11,7 +11,7 @@ using Xunit;
 namespace FreeAllDownload.Tests
 {
     /// <summary>
-    /// Issue 10: finished downloads in the history window, its removals after a restart, the
+    /// Finished downloads in the history window, its removals after a restart, the
     /// statistics, clearing the history, and the popular menu.
     /// </summary>
     public class HistoryJobTests

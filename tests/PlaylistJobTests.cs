@@ -11,7 +11,7 @@ using Xunit;
 namespace FreeAllDownload.Tests
 {
     /// <summary>
-    /// Issue 9: a playlist of the local site is parsed into its first 20 videos (unpaid), another
+    /// A playlist of the local site is parsed into its first 20 videos (unpaid), another
     /// playlist is cancelled while it waits, the playlist dialog picks two videos and a format,
     /// only those two are downloaded, and their tags are edited.
     /// </summary>
