@@ -256,7 +256,7 @@ public partial class Main : DvsMain
 				// otherwise a fallback message is used.
 				if (urlType==-3||urlType==-2||urlType==-1)
 				{
-					info.LastError=1000;
+					info.LastError=VssErrCodes.GetVideoInfoFailed;
 					if (string.IsNullOrEmpty(info.LastErrorMessage))
 					{
 						var errorMessage=(string)ResolveHelperObject(info.LastError);

@@ -52,7 +52,7 @@ namespace FreeAllDownload
                     diiSub.DownloadSpeed = 0;
                     diiSub.LastError = (uint)errorCode;
 
-                    if (diiSub.LastError == 4003u &&
+                    if (diiSub.LastError == VssErrCodes.SignatureNotFound &&
                         TrySplitUrls(diiSub.LastErrorMessage, out signatureErrors))
                     {
                         ReportSignatureError(signatureErrors);
@@ -111,7 +111,7 @@ namespace FreeAllDownload
             {
                 dii.LastError = (uint)errorCode;
 
-                if (dii.LastError == 4003u &&
+                if (dii.LastError == VssErrCodes.SignatureNotFound &&
                     TrySplitUrls(dii.LastErrorMessage, out signatureErrors))
                 {
                     ReportSignatureError(signatureErrors);

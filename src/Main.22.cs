@@ -111,14 +111,14 @@ namespace FreeAllDownload
 					{
 						// Failures with error 4003 are never retried, for sub-items and single
 						// items alike.
-						if (current.State == DliItem.ItemState.Failed && (current.UserData as DliItemInfo).LastError != 4003)
+						if (current.State == DliItem.ItemState.Failed && (current.UserData as DliItemInfo).LastError != VssErrCodes.SignatureNotFound)
 						{
 							CreateDownloadHelper().AddTask(dliItem, mode, -1);
 							break;
 						}
 					}
 				}
-				else if (dliItem.State == DliItem.ItemState.Failed && dliItemInfo.LastError != 4003)
+				else if (dliItem.State == DliItem.ItemState.Failed && dliItemInfo.LastError != VssErrCodes.SignatureNotFound)
 				{
 					CreateDownloadHelper().AddTask(dliItem, mode, -1);
 				}

@@ -36,10 +36,10 @@ namespace FreeAllDownload
                 errorCode = info.LastError;
                 // Codes 1006 and 3000 count as known. They skip the FAQ redirect and get a plain
                 // message box without the support link.
-                isKnownError = info.LastError == 1006u || info.LastError == 3000u;
+                isKnownError = info.LastError == VssErrCodes.NotAvailableInYourCountry || info.LastError == VssErrCodes.AgeRestrictedContent;
             }
 
-            if (errorCode == 4002u)
+            if (errorCode == VssErrCodes.AdobePluginMissed)
             {
                 if (MessageBox.Show((string)GetInstallFlashPlayerText(), (string)GetInformationText(), MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                 {
@@ -61,12 +61,12 @@ namespace FreeAllDownload
                 HandleProxyError(errorCode, e.Url);
                 return;
             }
-            if (errorCode == 1001u)
+            if (errorCode == VssErrCodes.MustBeLoggedInToGetVideo)
             {
                 BuildMessageLayout();
                 return;
             }
-            if (errorCode == 4001u)
+            if (errorCode == VssErrCodes.RtmpNotSupported)
             {
                 updateTimer.Tag = 1;
                 updateTimer.Start();
@@ -97,12 +97,12 @@ namespace FreeAllDownload
                 siteUrl = siteUrl + PayloadLoader.DecryptText(16416);
             string faqUrl = siteUrl + DvsUrls.FaqErrDldPart;
 
-            if (errorCode == 825u)
+            if (errorCode == VssErrCodes.ProbablyMustBeLoggedInToGetRtmpVideo)
             {
                 MessageBox.Show(this, PayloadLoader.DecryptText(16422), (string)GetInformationText(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
-            if (errorCode == 3000u)
+            if (errorCode == VssErrCodes.AgeRestrictedContent)
             {
                 if (MessageBox.Show(this, errorMessage, (string)GetInformationText(), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
                 {
@@ -112,7 +112,7 @@ namespace FreeAllDownload
                 }
                 return;
             }
-            if (errorCode == 3001u)
+            if (errorCode == VssErrCodes.EnterVerificationCode)
             {
                 if (ConfirmAndOpenLink())
                 {

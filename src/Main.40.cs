@@ -51,13 +51,13 @@ namespace FreeAllDownload
             // Codes not listed leave errorText empty, so the first label is blank.
             switch (errorCode)
             {
-                case 12002:
+                case VssErrCodes.ERROR_INTERNET_TIMEOUT:
                 case 103007:
                     errorText = GetInternetConnectionErrorText() + PayloadLoader.DecryptText(42804);
                     break;
 
-                case 12015:
-                case 12030:
+                case VssErrCodes.ERROR_INTERNET_LOGIN_FAILURE:
+                case VssErrCodes.ERROR_INTERNET_CONNECTION_ABORTED:
                 case 103006:
                     errorText = GetNetworkConnectionRefusedText() + PayloadLoader.DecryptText(42810);
                     break;

@@ -177,7 +177,7 @@ namespace FreeAllDownload
                 // For these errors the user is asked before cookies are turned on. On Yes the URL
                 // is queued again and the failed item removed, and the early return skips marking
                 // it Failed.
-                if (info.LastError == 3000u || info.LastError == 1001u)
+                if (info.LastError == VssErrCodes.AgeRestrictedContent || info.LastError == VssErrCodes.MustBeLoggedInToGetVideo)
                 {
                     if (!useCookies)
                     {
@@ -196,7 +196,7 @@ namespace FreeAllDownload
                         }
                     }
                 }
-                else if (info.LastError == 3001u)
+                else if (info.LastError == VssErrCodes.EnterVerificationCode)
                 {
                     if (!useCookies)
                     {

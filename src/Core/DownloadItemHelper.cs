@@ -604,15 +604,15 @@ namespace Core
 
             if (e >= VssErrCodes.WinInetErrorCodeBase)
             {
-                if (e == 12002)
+                if (e == VssErrCodes.ERROR_INTERNET_TIMEOUT)
                     return PayloadLoader.DecryptText(63604);
                 else if (e == 103006)
                     return PayloadLoader.DecryptText(63652);
                 else if (e == 103007)
                     return PayloadLoader.DecryptText(63720);
-                else if (e == 12015)
+                else if (e == VssErrCodes.ERROR_INTERNET_LOGIN_FAILURE)
                     return PayloadLoader.DecryptText(63782);
-                else if (e == 12030)
+                else if (e == VssErrCodes.ERROR_INTERNET_CONNECTION_ABORTED)
                     return PayloadLoader.DecryptText(63842);
             }
             m = e;
@@ -623,27 +623,27 @@ namespace Core
             {
                 switch (m)
                 {
-                    case 3001:
+                    case VssErrCodes.EnterVerificationCode:
                         return (string)GetVerificationCodeText();
-                    case 3000:
+                    case VssErrCodes.AgeRestrictedContent:
                         return (string)ReplaceText(GetVerifyAgeText(), PayloadLoader.DecryptText(64050), PayloadLoader.DecryptText(64058));
-                    case 4001:
+                    case VssErrCodes.RtmpNotSupported:
                         return (string)GetRtmpPremiumText();
-                    case 4002:
+                    case VssErrCodes.AdobePluginMissed:
                         return PayloadLoader.DecryptText(63970);
                 }
             }
             else
             {
-                if (m == 1001)
+                if (m == VssErrCodes.MustBeLoggedInToGetVideo)
                     return (string)FormatString(PayloadLoader.DecryptText(64014), GetVerificationRequiredText(), GetSignInAgainText());
                 switch (m)
                 {
-                    case 1005:
+                    case VssErrCodes.UnsupportedUrl:
                         return (string)GetUrlNotSupportedText();
-                    case 1006:
+                    case VssErrCodes.NotAvailableInYourCountry:
                         return (string)FormatString(PayloadLoader.DecryptText(64032), GetProxyHintText(), GetConfigureProxyText());
-                    case 1008:
+                    case VssErrCodes.VideoIsPrivate:
                         return (string)GetVideoPrivateText();
                 }
             }
@@ -662,14 +662,14 @@ namespace Core
             // Inside the HTTP range only 404 gets its own text. Every other HTTP code shows o.
             if (m >= VssErrCodes.HttpErrorCodeBase && m < VssErrCodes.DvsErrorCodeBase)
             {
-                if (m == 404)
+                if (m == VssErrCodes.ERROR_HTTP_NOT_FOUND)
                     message = PayloadLoader.DecryptText(64064);
             }
             else if (m >= VssErrCodes.WinInetErrorCodeBase)
             {
-                if (m == 12002 || m == 103007)
+                if (m == VssErrCodes.ERROR_INTERNET_TIMEOUT || m == 103007)
                     message = (string)GetInternetErrorText();
-                else if (m == 12015 || m == 12030 || m == 103006)
+                else if (m == VssErrCodes.ERROR_INTERNET_LOGIN_FAILURE || m == VssErrCodes.ERROR_INTERNET_CONNECTION_ABORTED || m == 103006)
                     message = (string)GetConnectionRefusedText();
             }
             else
@@ -677,43 +677,43 @@ namespace Core
                 switch (m)
                 {
                     // 1000 and 1005 keep the caller's message and are not fatal.
-                    case 1000:
-                    case 1005:
+                    case VssErrCodes.GetVideoInfoFailed:
+                    case VssErrCodes.UnsupportedUrl:
                         break;
-                    case 1001:
+                    case VssErrCodes.MustBeLoggedInToGetVideo:
                         message = (string)GetLoginRequiredText();
                         break;
-                    case 1002:
+                    case VssErrCodes.VideoIsUnavailable:
                         message = (string)GetNotAvailableText();
                         break;
-                    case 1003:
+                    case VssErrCodes.VideoIsPaid:
                         message = PayloadLoader.DecryptText(64184);
                         break;
-                    case 1006:
+                    case VssErrCodes.NotAvailableInYourCountry:
                         message = (string)GetNotInCountryText();
                         break;
-                    case 1007:
+                    case VssErrCodes.VideoRemovedByUser:
                         message = (string)GetRemovedByUserText();
                         break;
-                    case 1008:
+                    case VssErrCodes.VideoIsPrivate:
                         message = (string)GetVideoPrivateText();
                         break;
-                    case 1009:
+                    case VssErrCodes.VideoNoLongerAvailable:
                         message = (string)GetNoLongerAvailableText();
                         break;
-                    case 3000:
+                    case VssErrCodes.AgeRestrictedContent:
                         message = (string)GetAgeRestrictedText();
                         break;
-                    case 3001:
+                    case VssErrCodes.EnterVerificationCode:
                         message = (string)GetVerificationCodeText();
                         break;
-                    case 4000:
+                    case VssErrCodes.ProtocolNotSupported:
                         message = (string)GetNoVideoStreamText();
                         break;
-                    case 4001:
+                    case VssErrCodes.RtmpNotSupported:
                         message = (string)GetRtmpPremiumText();
                         break;
-                    case 4002:
+                    case VssErrCodes.AdobePluginMissed:
                         message = PayloadLoader.DecryptText(64140);
                         break;
                     default:
