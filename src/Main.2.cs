@@ -66,7 +66,7 @@ namespace FreeAllDownload
             bool bParseDMPlaylists = Regedit.ReadInt(false, Programs.GetRegKey(Programs.ID.FreeStudio), Main.Preferences.ParseDMPlaylists.ToString(), 1) != 0;
             this.GetProvider().set(Main.Preferences.ParseDMPlaylists.ToString(), bParseDMPlaylists);
 
-            this.isUpdating = this.GetProvider().getBool(Main.Preferences.MinimizeToSystemTray.ToString());
+            this.minimizeToTrayOnClose = this.GetProvider().getBool(Main.Preferences.MinimizeToSystemTray.ToString());
             this.panelHost.SetFrameHeightTieBreak(true);
             this.panelHost.SetSizeTieBreak(true);
             this.InitializeMainWindow();
@@ -297,7 +297,7 @@ namespace FreeAllDownload
                 this.languageMenu.DropDownItems.Add(LocaleUtils.GetLanguageNameNoCountry(availableLanguages[i]));
                 // Addressing items by i matches the item just added only while the menu starts
                 // empty.
-                this.languageMenu.DropDownItems[i].Click += new EventHandler(this.OnPresetItemClick);
+                this.languageMenu.DropDownItems[i].Click += new EventHandler(this.OnLanguageMenuItemClick);
                 this.languageMenu.DropDownItems[i].Tag = availableLanguages[i];
             }
 

@@ -185,7 +185,7 @@ namespace FreeAllDownload
 				}
 
 				cookiesUpdated = true;
-				isUpdating = GetProvider().getBool(Preferences.MinimizeToSystemTray.ToString());
+				minimizeToTrayOnClose = GetProvider().getBool(Preferences.MinimizeToSystemTray.ToString());
 				CheckProxy(true);
 				// If exit was requested, the remaining settings are not applied.
 				if (WaitForHandle(appExitRequestedEvent, 0))

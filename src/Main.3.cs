@@ -19,7 +19,7 @@ namespace FreeAllDownload
         /// Registers a default for each preference through the props saver and writes
         /// licence-dependent flags directly to the provider.
         /// </summary>
-        private void SaveSettings()
+        private void RegisterSettingDefaults()
         {
             GetProvider().set(Defs.PN.AppTitle.ToString(), propman[DvsMain.App_Title_PN.ToString()]);
 

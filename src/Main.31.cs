@@ -195,9 +195,9 @@ namespace FreeAllDownload
             {
                 if (OptionsForm.IsControlVisible(startupControl))
                 {
-                    // The startup control is removed through the same path used when the main
-                    // window closes.
-                    OnMainWindowClosing();
+                    // The startup control is removed through the same path used when it is
+                    // closed.
+                    OnStartupControlClosed();
                 }
             }
         }

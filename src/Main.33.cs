@@ -325,7 +325,7 @@ namespace FreeAllDownload
 		{
 			// The flag is cleared before ExitApplication runs, so the exit happens with updating
 			// already marked as stopped.
-			isUpdating = false;
+			minimizeToTrayOnClose = false;
 			ExitApplication();
 		}
 		

@@ -42,7 +42,7 @@ namespace FreeAllDownload
 			// its own check.
 			editMenuItem.Enabled = downloadView.SelectedItems.Count > 0;
 			downloadMenuItem2.Enabled = IsHostReady(downloadQueue);
-			removeMenuItem.Enabled = IsHostBusy(downloadQueue);
+			removeMenuItem.Enabled = HasCompletedItems(downloadQueue);
 		}
 		//---------------------------------------------------------------------------
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -59,10 +59,10 @@ namespace FreeAllDownload
 			downloadMenuItem.Enabled = downloadMenuItem.Visible && downloadView.SelectedItems.Count > 0;
 			convertMenuItem.Enabled = convertMenuItem.Visible
 										&& downloadQueue.Items.Count > 0
-										&& IsHostBusy(downloadQueue);
+										&& HasCompletedItems(downloadQueue);
 		}
 
-		void OnPresetItemClick(object sender, EventArgs e)
+		void OnLanguageMenuItemClick(object sender, EventArgs e)
 		{
 			string language = (sender as ToolStripMenuItem).Tag as String;
 			ChangeLanguage(language);

@@ -16,7 +16,7 @@ namespace FreeAllDownload
 	{
 		private void RestoreWindowState(bool activate)
 		{
-			MaximizedModeMaxWidth = (int)progressState.Get(1);
+			MaximizedModeMaxWidth = (int)dpiLayoutAdjuster.Get(1);
 			System.Windows.Forms.FormWindowState state = GetWindowState(this);
 			// Setting WindowState to its current value does nothing, so passing through Minimized
 			// first makes the saved state be applied again with the new MaximizedModeMaxWidth.
@@ -35,7 +35,7 @@ namespace FreeAllDownload
 			{
 				DVDVideoSoft.AppFx.DvsMain.Log.Debug(Localization.PayloadLoader.DecryptText(1984));
 			}
-			MaximizedModeMaxWidth = (int)progressState.Get(1);
+			MaximizedModeMaxWidth = (int)dpiLayoutAdjuster.Get(1);
 			System.Drawing.Rectangle screenBounds = GetScreenBounds(GetPrimaryScreen());
 			// Centres the window horizontally on the primary screen, e.g. a 1920-wide screen and
 			// an 800-wide window give 960 - 400 = 560.
@@ -46,7 +46,7 @@ namespace FreeAllDownload
 			startupControl = new DVDVideoSoft.Controls.StartupControl(DVDVideoSoft.Controls.StartupControl.ViewMode.OnlyPremium);
 			SetControlParent(startupControl, downloadView);
 			// Closing the startup control brings the banner back and lays the window out again.
-			startupControl.onClose += new DVDVideoSoft.AppFxApi.VoidDelegate(OnMainWindowClosing);
+			startupControl.onClose += new DVDVideoSoft.AppFxApi.VoidDelegate(OnStartupControlClosed);
 			OptionsForm.SetControlVisible(startupControl, false);
 			LayoutControls();
 			DpiLayoutAdjuster.SetControlText(this, propman[DVDVideoSoft.AppFx.DvsMain.App_Title_PN]);
@@ -57,7 +57,7 @@ namespace FreeAllDownload
 			// SetClipboardViewer adds this window to the clipboard viewer chain and returns the
 			// next window in the chain. That handle is kept here and is zero when no other viewer
 			// was registered.
-			copyDataWindowHandle = ConvertIntToIntPtr(DVDVideoSoft.Utils.WinApi.SetClipboardViewer(ConvertIntPtrToInt(GetControlHandle(this))));
+			nextClipboardViewer = ConvertIntToIntPtr(DVDVideoSoft.Utils.WinApi.SetClipboardViewer(ConvertIntPtrToInt(GetControlHandle(this))));
 			removeButton.ImageNorm = (System.Drawing.Image)Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2010));
 			startButton.ImageNorm = (System.Drawing.Image)Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2030));
 			addButton.ImageNorm = (System.Drawing.Image)Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2046));
@@ -71,7 +71,7 @@ namespace FreeAllDownload
 			}
 			UpdateMenuItems();
 			BuildProgramMenu();
-			ApplyLocalizedLabels();
+			ApplyMenuItemImages();
 			LayoutControls2();
 			SetOptionsEnabled(true);
 			if (DVDVideoSoft.AppFx.DvsMain.Log.IsDebugEnabled)
@@ -80,7 +80,7 @@ namespace FreeAllDownload
 			}
 		}
 
-		private void OnMainWindowClosing()
+		private void OnStartupControlClosed()
 		{
 			OptionsForm.SetControlVisible(startupControl, false);
 			OptionsForm.SetControlVisible(bannerPanel, true);
@@ -88,7 +88,7 @@ namespace FreeAllDownload
 			LayoutControls();
 		}
 
-		private void ApplyLocalizedLabels()
+		private void ApplyMenuItemImages()
 		{
 			SetToolStripItemImage(viewStatsItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2126)));
 			SetToolStripItemImage(viewHistoryItem, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2150)));
@@ -187,7 +187,7 @@ namespace FreeAllDownload
 			OptionsForm.StartProcessByPath(PlaylistForm.GetToolStripItemTag(menuItem) as string);
 		}
 
-		private void LoadPresetList()
+		private void LoadDetectModeList()
 		{
 			// The selection is read before clearing, because clearing the items resets it to -1.
 			int index = OptionsForm.GetSelectedIndex(presetComboBox);

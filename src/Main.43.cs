@@ -363,7 +363,7 @@ namespace FreeAllDownload
         /// The result comes from AnyItemCompleted, so this is true as soon as any item in the list
         /// has completed.
         /// </summary>
-        internal static bool IsHostBusy(object store)
+        internal static bool HasCompletedItems(object store)
         {
             return ((DownloadListStore)store).AnyItemCompleted();
         }

@@ -30,10 +30,10 @@ namespace FreeAllDownload
             if (Log.IsTraceEnabled)
                 Log.Trace(PayloadLoader.DecryptText(3118));
 
-            // This program builds its list through LoadPresetList and skips everything below.
+            // This program builds its list through LoadDetectModeList and skips everything below.
             if (Programs.ID.FreeInstagramDownload == Programs.GetProgramID(this.Id))
             {
-                LoadPresetList();
+                LoadDetectModeList();
                 return;
             }
 

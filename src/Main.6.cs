@@ -224,7 +224,7 @@ namespace FreeAllDownload {
 
 				// Pass the notice on to the next clipboard viewer in the chain so later viewers
 				// still get clipboard changes.
-				DVDVideoSoft.Utils.WinApi.SendMessage(copyDataWindowHandle, m.Msg, m.WParam, m.LParam);
+				DVDVideoSoft.Utils.WinApi.SendMessage(nextClipboardViewer, m.Msg, m.WParam, m.LParam);
 
 				return;
 			}
@@ -233,10 +233,10 @@ namespace FreeAllDownload {
 			{
 				// If the viewer leaving the chain is our next one, its successor becomes our new
 				// next viewer. Otherwise the notice goes on down the chain.
-				if (m.WParam == copyDataWindowHandle)
-					copyDataWindowHandle = m.LParam;
+				if (m.WParam == nextClipboardViewer)
+					nextClipboardViewer = m.LParam;
 				else
-					DVDVideoSoft.Utils.WinApi.SendMessage(copyDataWindowHandle, m.Msg, m.WParam, m.LParam);
+					DVDVideoSoft.Utils.WinApi.SendMessage(nextClipboardViewer, m.Msg, m.WParam, m.LParam);
 
 				return;
 			}

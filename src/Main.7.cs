@@ -29,7 +29,7 @@ namespace FreeAllDownload
 			if (Log.IsDebugEnabled)
 				Log.Debug(PayloadLoader.DecryptText(4216));
 
-			e.Cancel = isUpdating;
+			e.Cancel = minimizeToTrayOnClose;
 
 			// Declining keeps the window open, but the window height has already been stored by
 			// then.
@@ -41,7 +41,7 @@ namespace FreeAllDownload
 
 			// With minimise to tray on, the close stays cancelled and the window is only hidden;
 			// the program runs on, so nothing below runs.
-			if (isUpdating)
+			if (minimizeToTrayOnClose)
 			{
 				e.Cancel = true;
 				Hide();
@@ -96,10 +96,10 @@ namespace FreeAllDownload
 			RefreshLayout(GetDownloadHelper().IsRunning);
 			UpdateProgramUi();
 
-			if (!progressState.Initialized)
-				progressState.Init(this);
-			if (progressState.Initialized)
-				progressState.Adjust(themeLoader.IsBorderless, true);
+			if (!dpiLayoutAdjuster.Initialized)
+				dpiLayoutAdjuster.Init(this);
+			if (dpiLayoutAdjuster.Initialized)
+				dpiLayoutAdjuster.Adjust(themeLoader.IsBorderless, true);
 
 			if (webBanner != null && webBanner.Visible)
 			{
@@ -150,10 +150,10 @@ namespace FreeAllDownload
 
 			if (isClassic || Programs.GetProgramID(Id) == Programs.ID.FreeYouTubeToDVDConverter)
 			{
-				if (!progressState.Initialized)
-					progressState.Init(this);
-				if (progressState.Initialized)
-					progressState.AdjustOnDpiChange(Id);
+				if (!dpiLayoutAdjuster.Initialized)
+					dpiLayoutAdjuster.Init(this);
+				if (dpiLayoutAdjuster.Initialized)
+					dpiLayoutAdjuster.AdjustOnDpiChange(Id);
 			}
 
 			if (Log.IsInfoEnabled)

@@ -38,7 +38,7 @@ namespace FreeAllDownload
 			// Settings are loaded and their defaults registered before the extender lookup,
 			// InitProperties and LoadConverterSettings, which read them.
 			LoadSettings();
-			SaveSettings();
+			RegisterSettingDefaults();
 
 			appExtender = propman.GetCodeObject("MainExtenderClass") as IAppExtender;
 			if (appExtender != null)

@@ -46,7 +46,7 @@ namespace FreeAllDownload
         private GettingTagsForm         tagsForm;
         private PleaseWaitForm          pleaseWaitForm;
         private ConfigurePopularListForm configurePopularListForm;
-        private DpiLayoutAdjuster       progressState;
+        private DpiLayoutAdjuster       dpiLayoutAdjuster;
 
         private Thread                  workerThread;
         private WebProxy                proxySettings;
@@ -71,9 +71,9 @@ namespace FreeAllDownload
 
         private ManualResetEvent        pauseEvent;
         private ManualResetEvent        stopEvent;
-        private IntPtr                  copyDataWindowHandle;
+        private IntPtr                  nextClipboardViewer;
         private bool                    isConnected;
-        private bool                    isUpdating;
+        private bool                    minimizeToTrayOnClose;
         private PresetCollection        m_presetCollectionVideo;
         private PresetCollection        presetCollection;
         private DownloadQueue.DownloadListStore downloadQueue;

@@ -26,7 +26,7 @@ namespace FreeAllDownload
             pendingState2 = new object();
             sharedState = new object();
             stopEvent = new System.Threading.ManualResetEvent(false);
-            progressState = new DpiLayoutAdjuster(this);
+            dpiLayoutAdjuster = new DpiLayoutAdjuster(this);
             panelHost = new StreamSorting.StreamComparer();
 
             Init(true);
