@@ -39,7 +39,7 @@ namespace FreeAllDownload
                 SleepThread(1000);
                 foreach (DliItem listItem in downloadView.Items)
                 {
-                    if (!TestHelperFlag(listItem))
+                    if (!IsItemActive(listItem))
                         continue;
                     if (!listItem.IsMultiItem)
                     {
@@ -63,11 +63,11 @@ namespace FreeAllDownload
                     else
                     {
                         DliItemInfo info = listItem.UserData as DliItemInfo;
-                        // Only checked sub-items that pass TestHelperFlag lose their files; the
+                        // Only checked sub-items that pass IsItemActive lose their files; the
                         // log files in the item's own output folder go afterwards.
                         foreach (DliItem subItem in info.CheckedSubItems)
                         {
-                            if (!TestHelperFlag(subItem))
+                            if (!IsItemActive(subItem))
                                 continue;
                             try
                             {
@@ -200,7 +200,7 @@ namespace FreeAllDownload
             }
             // The helper object is released only when covers are not being saved.
             if (!GetProvider().getBool(Preferences.SaveCover.ToString()))
-                ReleaseHelperObject(item);
+                DeleteItemArtworks(item);
             RunHelperAction(item);
 
             if (!keepTasks)
@@ -243,7 +243,7 @@ namespace FreeAllDownload
             if (!downloadView.Items.Contains((DliItem)GetDownloadItems(downloadQueue)))
                 AddDownloadItem(downloadQueue, null);
             // Dropped from every tracking list so no later pass picks up the removed item.
-            pendingItems2.Remove(item);
+            currentRunItems.Remove(item);
             completedItems.Remove(item);
             pendingItems.Remove(item);
 

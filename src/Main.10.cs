@@ -107,19 +107,19 @@ namespace FreeAllDownload
 			ulong key = itemId + streamId;
 			// The cast truncates, so 42.9 becomes 42.
 			int percent = (int)progress;
-			if (!attemptCounts.ContainsKey(key))
+			if (!lastLoggedPercent.ContainsKey(key))
 			{
-				attemptCounts.Add(key, 0);
+				lastLoggedPercent.Add(key, 0);
 			}
-			if (attemptCounts[key] > percent)
+			if (lastLoggedPercent[key] > percent)
 			{
-				attemptCounts[key] = 0;
+				lastLoggedPercent[key] = 0;
 			}
-			if (percent - attemptCounts[key] > 10)
+			if (percent - lastLoggedPercent[key] > 10)
 			{
 				BuildLogLine(string.Concat(new object[] { PayloadLoader.DecryptText(8376), streamId, PayloadLoader.DecryptText(8456), itemId.ToString(), PayloadLoader.DecryptText(8462) }), PayloadLoader.DecryptText(8470), "", (float)progress);
 			}
-			attemptCounts[key] = 0;
+			lastLoggedPercent[key] = 0;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -182,18 +182,18 @@ namespace FreeAllDownload
 			{
 			}
 			// Runs even if the block above threw, so tags are still written.
-			SaveConversionInfo((item.UserData as DliItemInfo).ConvItem);
+			WriteMediaTags((item.UserData as DliItemInfo).ConvItem);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void SaveConversionInfo(ConversionItem conversionItem)
+		private void WriteMediaTags(ConversionItem conversionItem)
 		{
 			Log.Debug(PayloadLoader.DecryptText(8618));
 			ConversionInfo conversionInfo = conversionItem.Info as ConversionInfo;
 			if (GetProvider().getBool(Convert.ToString(Defs.PN.AutoCompleteTags)))
 			{
 				// The lock lets only one item be analyzed at a time.
-				lock (sharedState)
+				lock (tagAnalysisLock)
 				{
 					AnalyzeConvertedFile(conversionItem);
 				}

@@ -251,7 +251,7 @@ namespace FreeAllDownload
 			foreach (DliItem dli in downloadView.Items)
 			{
 				// Only items with the helper flag or still pending are counted.
-				if (!TestHelperFlag(dli) && !pendingItems2.Contains(dli))
+				if (!IsItemActive(dli) && !currentRunItems.Contains(dli))
 					continue;
 
 				// A multi item contributes only the duration of its selected videos.

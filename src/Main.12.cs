@@ -45,9 +45,9 @@ namespace FreeAllDownload
 
                     float itemProgress = 0.0f;
 
-                    // Only items with the helper flag or still in pendingItems2 count; every other
+                    // Only items with the helper flag or still in currentRunItems count; every other
                     // item adds nothing.
-                    if (!TestHelperFlag(item) && !pendingItems2.Contains(item))
+                    if (!IsItemActive(item) && !currentRunItems.Contains(item))
                     {
                         continue;
                     }
@@ -62,8 +62,8 @@ namespace FreeAllDownload
                     }
                     itemDuration /= totalTime;
 
-                    // An item without the flag that is still in pendingItems2 counts as complete.
-                    if (!TestHelperFlag(item))
+                    // An item without the flag that is still in currentRunItems counts as complete.
+                    if (!IsItemActive(item))
                     {
                         itemProgress = 100.0f;
                     }
@@ -302,8 +302,8 @@ namespace FreeAllDownload
             }
             else
             {
-                updateTimer.Tag = 0;
-                updateTimer.Start();
+                storeOfferTimer.Tag = 0;
+                storeOfferTimer.Start();
             }
         }
         #endregion

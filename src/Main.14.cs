@@ -168,7 +168,7 @@ namespace FreeAllDownload
 				// command line with AutoDownload, or when the extender is initialized.
 				if (GetProvider().getBool(Preferences.AutoDownload.ToString())
 					|| ((!String.IsNullOrEmpty(CommandLineHelper.Urls) || !String.IsNullOrEmpty(CommandLineHelper.UrlsFilePath)) && CommandLineHelper.AutoDownload)
-					|| extenderInitialized)
+					|| downloadRunStarted)
 				{
 					AssignOutputFileIndex(item);
 					AddItems(item);

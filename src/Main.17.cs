@@ -329,7 +329,7 @@ namespace FreeAllDownload
                     ((!String.IsNullOrEmpty(CommandLineHelper.Urls) ||
                     !String.IsNullOrEmpty(CommandLineHelper.UrlsFilePath)) &&
                     CommandLineHelper.AutoDownload) ||
-                    extenderInitialized)
+                    downloadRunStarted)
                 {
                     AssignOutputFileIndex(dliItem);
                     AddItems(dliItem);

@@ -253,7 +253,7 @@ namespace FreeAllDownload
             {
                 bool hasItemsToStart = false;
 
-                // Items are enqueued and added to pendingItems2 during this loop, before the disk
+                // Items are enqueued and added to currentRunItems during this loop, before the disk
                 // space check below.
                 foreach (DliItem listItem in downloadView.Items)
                 {
@@ -264,7 +264,7 @@ namespace FreeAllDownload
 
                     EnqueueItem(listItem);
                     hasItemsToStart = true;
-                    pendingItems2.Add(listItem);
+                    currentRunItems.Add(listItem);
                     UpdateConversionProgress(listItem);
                     itemsToDownload.Add(listItem);
                 }

@@ -560,7 +560,7 @@ namespace FreeAllDownload
         {
             foreach (DliItem removeCandidate in downloadView.Items)
             {
-                if (!TestHelperFlag(removeCandidate))
+                if (!IsItemActive(removeCandidate))
                 {
                     continue;
                 }

@@ -224,11 +224,11 @@ namespace FreeAllDownload
 		private bool CanApplyPreset()
 		{
 			bool fCanUse = false;
-			// Any selected item that TestHelperFlag flags disables presets for the whole
+			// Any selected item that IsItemActive flags disables presets for the whole
 			// selection. Otherwise at least one selected item must be outside the active queue.
 			foreach (DliItem item in this.downloadView.SelectedItems)
 			{
-				if (TestHelperFlag(item))
+				if (IsItemActive(item))
 					return false;
 				else
 				{

@@ -108,7 +108,7 @@ namespace FreeAllDownload
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnRefreshRequested(object e, EventArgs m)
+		private void OnClearHistoryRequested(object e, EventArgs m)
 		{
 			ClearHistory();
 		}
@@ -123,10 +123,10 @@ namespace FreeAllDownload
 				// are released and dropped from the view and both tracking lists.
 				if (downloadView.Items.IndexOf(current) >= 0)
 				{
-					ReleaseHelperObject(current);
+					DeleteItemArtworks(current);
 					downloadView.Items.Remove(current, false);
 					completedItems.Remove(current);
-					pendingItems2.Remove(current);
+					currentRunItems.Remove(current);
 				}
 			}
 			UpdateItemList(downloadQueue);

@@ -305,7 +305,7 @@ namespace FreeAllDownload
 			if (handled)
 				return;
 
-			extenderInitialized = true;
+			downloadRunStarted = true;
 			getBannerParamsAndShowBannerInThread(100);
 			AddItems(null);
 		}

@@ -32,8 +32,8 @@ namespace FreeAllDownload
 			{
 				Log.Debug(PayloadLoader.DecryptText(14148));
 			}
-			// Clears the extender flag so the next run starts it again.
-			extenderInitialized = false;
+			// Clears the run-started flag so the next run sets it again.
+			downloadRunStarted = false;
 			changeProgressState(UIProgressState.NoProgress);
 			CleanupCompletedItems(null);
 		}
@@ -57,7 +57,7 @@ namespace FreeAllDownload
 			ulong audioSize = audioStream != null ? (ulong)audioStream.Size : 0UL;
 
 			// When this flag is set, the item keeps its current format and size.
-			if (TestHelperFlag(item))
+			if (IsItemActive(item))
 			{
 				return;
 			}

@@ -34,9 +34,9 @@ namespace FreeAllDownload
 			}
 		}
 
-		private void InitializePresetSelection(object sender, EventArgs e)
+		private void OnPresetSelectionChanged(object sender, EventArgs e)
 		{
-			if (this.isLoggedIn)
+			if (this.isChangingCulture)
 			{
 				return;
 			}
@@ -84,7 +84,7 @@ namespace FreeAllDownload
 							ConversionItem conversionItem = ((DliItemInfo)dliItem2.UserData).ConvItem;
 							if (conversionItem != null)
 							{
-								this.SaveConversionInfo(conversionItem);
+								this.WriteMediaTags(conversionItem);
 							}
 						}
 						continue;
@@ -93,7 +93,7 @@ namespace FreeAllDownload
 				ConversionItem conversionItem2 = ((DliItemInfo)dliItem.UserData).ConvItem;
 				if (conversionItem2 != null)
 				{
-					this.SaveConversionInfo(conversionItem2);
+					this.WriteMediaTags(conversionItem2);
 				}
 			}
 			Main.Log.Debug("Conversion Thread exited");
@@ -245,7 +245,7 @@ namespace FreeAllDownload
 				DliItem dliItem = (DliItem)obj;
 				// Multi-items count their checked sub-items; failed items count as finished, so 3
 				// of 4 done or failed shows 3/4.
-				if (TestHelperFlag(dliItem) || this.pendingItems2.Contains(dliItem))
+				if (IsItemActive(dliItem) || this.currentRunItems.Contains(dliItem))
 				{
 					if (dliItem.IsMultiItem)
 					{

@@ -116,7 +116,7 @@ namespace FreeAllDownload
             // Scanning stops at the first flagged item, so one running download is enough to ask.
             foreach (DliItem item in downloadView.Items)
             {
-                if (TestHelperFlag(item))
+                if (IsItemActive(item))
                 {
                     hasActive = true;
                     break;

@@ -68,8 +68,8 @@ namespace FreeAllDownload
             }
             if (errorCode == VssErrCodes.RtmpNotSupported)
             {
-                updateTimer.Tag = 1;
-                updateTimer.Start();
+                storeOfferTimer.Tag = 1;
+                storeOfferTimer.Start();
                 sendDvsAnalyticsEvent(new List<string>
                 {
                     PayloadLoader.DecryptText(16302),
@@ -299,12 +299,12 @@ namespace FreeAllDownload
             updateChecker.checkForUpdate(true, true);
         }
 
-        private void OnRefreshRequested()
+        private void OnClearHistoryRequested()
         {
             ClearHistory();
         }
 
-        private void ConvertSelectedItem()
+        private void LookUpTagsForSelectedItem()
         {
             // Takes the first selected video of the playlist form when it is visible, otherwise
             // the first selected row. At least one selection is required. GetPlaylistForm creates

@@ -81,7 +81,7 @@ namespace FreeAllDownload {
           if (o.State == DliItem.ItemState.Converting) {
             GetMediaConverter().removeTask(o.UserData);
           }
-          if (TestHelperFlag(o)) {
+          if (IsItemActive(o)) {
             // A failed delete is ignored so that the rest of the cleanup still runs.
             try {
               File.Delete((o.UserData as DliItemInfo).OutputFileNameAfterDownloading);
@@ -140,7 +140,7 @@ namespace FreeAllDownload {
       dliItem.Progress = 0;
       foreach (DliItem childDliItem in dliItemInfo.CheckedSubItems) {
         // Sub-items are skipped unless they are flagged or of the Video kind.
-        if (TestHelperFlag(childDliItem) == false && childDliItem.Kind != DliItem.DownloadItemKind.Video) {
+        if (IsItemActive(childDliItem) == false && childDliItem.Kind != DliItem.DownloadItemKind.Video) {
           continue;
         }
         childDliItem.State = DliItem.ItemState.Ready;

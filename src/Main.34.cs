@@ -76,7 +76,7 @@ namespace FreeAllDownload
 			}
 
 			// Subscribes to FormClosing every time the history is shown.
-			GetHistoryForm().FormClosing += new FormClosingEventHandler(OnFormClosing2);
+			GetHistoryForm().FormClosing += new FormClosingEventHandler(OnHistoryFormClosing);
 			GetHistoryForm().ShowHistory(historyItems, GetProvider());
 		}
 		//---------------------------------------------------------------------------

@@ -176,12 +176,12 @@ namespace FreeAllDownload
 
         #endregion
 
-        #region OnUpdateTimerTick
+        #region OnStoreOfferTimerTick
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnUpdateTimerTick(object sender, System.EventArgs e)
+        private void OnStoreOfferTimerTick(object sender, System.EventArgs e)
         {
-            updateTimer.Stop();
+            storeOfferTimer.Stop();
             bool fromTag = (int)(sender as System.Windows.Forms.Timer).Tag == 1;
             OpenStorePage(fromTag);
         }

@@ -192,7 +192,7 @@ namespace FreeAllDownload
 			this.statusLabel = new System.Windows.Forms.Label();
 			this.progressBar = new DVDVideoSoft.Controls.AdvancedProgressBar();
 			this.versionLabel = new System.Windows.Forms.Label();
-			this.updateTimer = new System.Windows.Forms.Timer(this.components);
+			this.storeOfferTimer = new System.Windows.Forms.Timer(this.components);
 			this.rowContextMenu.SuspendLayout();
 			this.bannerPanel.SuspendLayout();
 			this.mainMenuStrip.SuspendLayout();
@@ -815,7 +815,7 @@ namespace FreeAllDownload
 			// 
 			this.downloadMenuItem2.Name = PayloadLoader.DecryptText(36442);
 			resources.ApplyResources(this.downloadMenuItem2, PayloadLoader.DecryptText(36478));
-			this.downloadMenuItem2.Click += new System.EventHandler(this.OnRefreshRequested);
+			this.downloadMenuItem2.Click += new System.EventHandler(this.OnClearHistoryRequested);
 			// 
 			// toolsSeparator
 			// 
@@ -1287,7 +1287,7 @@ namespace FreeAllDownload
 			this.presetComboBox.Name = PayloadLoader.DecryptText(42004);
 			this.presetComboBox.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.DrawPresetItem);
 			this.presetComboBox.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.MeasureItemHeight);
-			this.presetComboBox.SelectedIndexChanged += new System.EventHandler(this.InitializePresetSelection);
+			this.presetComboBox.SelectedIndexChanged += new System.EventHandler(this.OnPresetSelectionChanged);
 			// 
 			// browseButton
 			// 
@@ -1420,9 +1420,9 @@ namespace FreeAllDownload
 			resources.ApplyResources(this.versionLabel, PayloadLoader.DecryptText(42706));
 			this.versionLabel.Name = PayloadLoader.DecryptText(42742);
 			// 
-			// updateTimer
+			// storeOfferTimer
 			// 
-			this.updateTimer.Tick += new System.EventHandler(this.OnUpdateTimerTick);
+			this.storeOfferTimer.Tick += new System.EventHandler(this.OnStoreOfferTimerTick);
 			// 
 			// Main
 			// 

@@ -56,7 +56,7 @@ namespace FreeAllDownload
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool TestHelperFlag(object e)
+        internal static bool IsItemActive(object e)
         {
             return Core.DownloadItemHelper.IsItemActive(e);
         }
@@ -122,7 +122,7 @@ namespace FreeAllDownload
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ApplyBusyState(object e, bool m)
+        internal static void SetStoreDirtyFlag(object e, bool m)
         {
             ((DownloadQueue.DownloadListStore)e).SetDirtyFlag(m);
         }
@@ -232,7 +232,7 @@ namespace FreeAllDownload
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ReleaseHelperObject(object e)
+        internal static void DeleteItemArtworks(object e)
         {
             Core.DownloadItemHelper.DeleteItemArtworks(e);
         }

@@ -54,7 +54,7 @@ namespace FreeAllDownload
                 presetComboBox.Items.Add(new ComboBoxItem<Preset>(null, actionDescr));
             }
 
-            SetActionComboItems(customPresetCollection.Presets);
+            AddPresetComboItems(customPresetCollection.Presets);
 
             if (index == -1)
             {
@@ -99,14 +99,14 @@ namespace FreeAllDownload
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void SetActionComboItems(IList<Preset> presets)
+        public void AddPresetComboItems(IList<Preset> presets)
         {
             if (Log.IsTraceEnabled)
                 Log.Trace("setActionComboItems(): Entered");
 
             // Detached while items are added so filling the list does not raise
-            // InitializePresetSelection for each item; reattached after the loop.
-            presetComboBox.SelectedIndexChanged -= InitializePresetSelection;
+            // OnPresetSelectionChanged for each item; reattached after the loop.
+            presetComboBox.SelectedIndexChanged -= OnPresetSelectionChanged;
             ResourceManager strResource = new ResourceManager("DVDVideoSoft.Resources.CommonData", typeof(DVDVideoSoft.Resources.CommonData).Assembly);
             foreach (Preset preset in presets)
             {
@@ -120,7 +120,7 @@ namespace FreeAllDownload
                 string descr = strResource.GetString(stringId);
                 presetComboBox.Items.Add(new ComboBoxItem<Preset>(preset, string.IsNullOrEmpty(descr) ? defaultString : descr));
             }
-            presetComboBox.SelectedIndexChanged += InitializePresetSelection;
+            presetComboBox.SelectedIndexChanged += OnPresetSelectionChanged;
             if (Log.IsTraceEnabled)
                 Log.Trace("setActionComboItems(): Exited");
         }
@@ -151,7 +151,7 @@ namespace FreeAllDownload
                     if (CanStartItem(item, false))
                         canStart = true;
 
-                    if (TestHelperFlag(item))
+                    if (IsItemActive(item))
                         processing = true;
 
                     if (item.State == DliItem.ItemState.Opening)
@@ -163,8 +163,8 @@ namespace FreeAllDownload
                 }
 
                 // && binds tighter than ||, so this is processing || (opening &&
-                // extenderInitialized).
-                bool showAction = processing || opening && extenderInitialized;
+                // downloadRunStarted).
+                bool showAction = processing || opening && downloadRunStarted;
                 if (showAction)
                 {
                     actionButton.Visible = true;
@@ -178,15 +178,15 @@ namespace FreeAllDownload
 
                 browseButton.Enabled = canStart;
 
-                // Once the browse button is back, the extender flag and pending items are reset
-                // for the next run.
+                // Once the browse button is back, the run-started flag and the run's items are
+                // reset for the next run.
                 if (browseButton.Visible)
                 {
-                    extenderInitialized = false;
+                    downloadRunStarted = false;
                 }
 
                 if (browseButton.Visible)
-                    pendingItems2.Clear();
+                    currentRunItems.Clear();
 
                 // Options stay disabled while the action button is shown.
                 SetOptionsEnabled(!actionButton.Visible);

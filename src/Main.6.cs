@@ -36,7 +36,7 @@ namespace FreeAllDownload {
 				optionsForm.Icon = Icon;
 				optionsForm.PerformRegistration += ActivateSubscription;
 				optionsForm.InstallToolbar += OnPremiumMembershipClick;
-				optionsForm.ClearHistoryClicked += OnRefreshRequested;
+				optionsForm.ClearHistoryClicked += OnClearHistoryRequested;
 				optionsForm.CultureChanged += ChangeLanguage;
 				optionsForm.CheckUpdatesClicked += OnCheckForUpdateClick;
 
@@ -56,7 +56,7 @@ namespace FreeAllDownload {
 
 				locMgr.Add(advancedTagsDialog);
 
-				advancedTagsDialog.AutoTagsClicked += ConvertSelectedItem;
+				advancedTagsDialog.AutoTagsClicked += LookUpTagsForSelectedItem;
 			}
 
 			return (advancedTagsDialog);
@@ -97,17 +97,17 @@ namespace FreeAllDownload {
 		#endregion
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnRedownloadAction(string urd) {
+		private void OnRedownloadAction(string url) {
 			if (Log.IsDebugEnabled)
 				Log.Debug("OnRedownloadClick(..)");
 
-			QueueUrlsForDownload(urd, false, false, false, false, false);
+			QueueUrlsForDownload(url, false, false, false, false, false);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnFormClosing2(object sender, FormClosingEventArgs e) {
+		private void OnHistoryFormClosing(object sender, FormClosingEventArgs e) {
 			// Unsubscribes itself, so each subscription cleans up only once.
-			GetHistoryForm().FormClosing -= new FormClosingEventHandler(OnFormClosing2);
+			GetHistoryForm().FormClosing -= new FormClosingEventHandler(OnHistoryFormClosing);
 
 			foreach (Utils.DliItem itemToRemove in GetHistoryForm().ItemsToRemove)
 			{
@@ -118,7 +118,7 @@ namespace FreeAllDownload {
 			RemoveItems(GetHistoryForm().ItemsToRemove);
 
 			if (downloadQueue.PendingItems.Count == 0)
-				ApplyBusyState(downloadQueue, false);
+				SetStoreDirtyFlag(downloadQueue, false);
 
 			// Saved before the pending list is cleared.
 			downloadQueue.SaveItems(true);
@@ -133,13 +133,13 @@ namespace FreeAllDownload {
 
 			// Runs on a worker thread, so lastUrl and lastCheckTime are only read and set under
 			// this lock.
-			lock (cachedState)
+			lock (clipboardLock)
 			{
-				string URD = state as string;
+				string clipboardText = state as string;
 
 				// The same text seen again within one second is a repeat and is ignored. The time
 				// is not reset on a repeat, so the window counts from the last accepted copy.
-				if (lastUrl == URD)
+				if (lastUrl == clipboardText)
 				{
 					if ((DateTime.Now - lastCheckTime).TotalSeconds < 1)
 						repeated = true;
@@ -147,7 +147,7 @@ namespace FreeAllDownload {
 
 				if (!repeated)
 				{
-					lastUrl = URD;
+					lastUrl = clipboardText;
 					lastCheckTime = DateTime.Now;
 				}
 			}
@@ -158,7 +158,7 @@ namespace FreeAllDownload {
 				if (GetProvider().getBool(Defs.PN.AutoPasteUrl.ToString()))
 				{
 					if (!string.IsNullOrEmpty(state as string))
-						pasteAndSearch(state as string);
+						QueueClipboardUrls(state as string);
 				}
 			}
 
@@ -166,16 +166,16 @@ namespace FreeAllDownload {
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void pasteAndSearch(string URD) {
+		private void QueueClipboardUrls(string clipboardText) {
 			// Called from the clipboard worker thread. Queuing has to run on the window thread.
 			if (InvokeRequired)
 			{
-				Invoke(new VoidStringDelegate(pasteAndSearch), new object[]{ URD });
+				Invoke(new VoidStringDelegate(QueueClipboardUrls), new object[]{ clipboardText });
 
 				return;
 			}
 
-			QueueUrlsForDownload(URD, true, false, true, false, false);
+			QueueUrlsForDownload(clipboardText, true, false, true, false, false);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -55,7 +55,7 @@ namespace FreeAllDownload
 			{
 				/* don't save the cover */
 				if (!GetProvider().getBool(Preferences.SaveCover.ToString()))
-					ReleaseHelperObject(item);
+					DeleteItemArtworks(item);
 			}
 
 			// Unless the password is to be remembered, the stored proxy password is blanked on
@@ -74,11 +74,11 @@ namespace FreeAllDownload
 
 		public override void BeforeSetCulture()
 		{
-			// Layout in SetCulture starts from normal state and the default height. isLoggedIn
+			// Layout in SetCulture starts from normal state and the default height. isChangingCulture
 			// stays true until SetCulture ends.
 			WindowState = FormWindowState.Normal;
 			Height = DefaultHeight;
-			isLoggedIn = true;
+			isChangingCulture = true;
 		}
 
 		public override void SetCulture(string culture)
@@ -129,7 +129,7 @@ namespace FreeAllDownload
 
 			ApplySubItemFormats();
 			downloadView.OnCultureChanged(Thread.CurrentThread.CurrentUICulture.Name);
-			isLoggedIn = false;
+			isChangingCulture = false;
 
 			// The Classic program shows only select-all and invert. Other programs get the full
 			// context and tray menus.
@@ -262,12 +262,12 @@ namespace FreeAllDownload
 			}
 			catch
 			{
-				// isConnected acts as a one-shot guard. The first load failure moves the
+				// presetReloadAttempted acts as a one-shot guard. The first load failure moves the
 				// unreadable file to an indexed backup name and reruns LoadPresets, which copies
 				// the defaults again. Later failures do not retry.
-				if (!isConnected)
+				if (!presetReloadAttempted)
 				{
-					isConnected = true;
+					presetReloadAttempted = true;
 					string backupFileName = Path.GetDirectoryName(customPresetsFileFullName) + PayloadLoader.DecryptText(4770) + Path.GetFileNameWithoutExtension(customPresetsFileFullName) + PayloadLoader.DecryptText(4776) + Path.GetExtension(customPresetsFileFullName);
 					backupFileName = FileUtils.AppendIndexToFileName(backupFileName);
 					try

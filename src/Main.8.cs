@@ -306,10 +306,10 @@ namespace FreeAllDownload
 							nFileSize = (ulong)selFormat.Size;
 						}
 
-						// activeConnectionCount rises once per line written here. A 5242880-byte
+						// debugLineCounter rises once per line written here. A 5242880-byte
 						// file gives kb5120.
 						string s = String.Format("[debugvalues #{0}]iy{1}#sec{2}#sec{3}#{4}#kb{5}#kb{6}#{7}{8}{9}", 
-							++activeConnectionCount, 
+							++debugLineCounter, 
 							dii.StartDownloadTime,
 							(int) dii.DownloadTime.TotalSeconds, 
 							(int) dii.ConversionTime.TotalSeconds, 

@@ -35,11 +35,11 @@ namespace FreeAllDownload
             {
                 // Rebuilt only after the export above, so the current batch is exported first and
                 // later passes skip items already handled.
-                addedItems.Clear();
+                exportedItems.Clear();
                 foreach (DVDVideoSoft.Utils.DliItem i in downloadView.Items)
                 {
                     if (i.State == DVDVideoSoft.Utils.DliItem.ItemState.Completed || i.State == DVDVideoSoft.Utils.DliItem.ItemState.Cancelled || i.State == DVDVideoSoft.Utils.DliItem.ItemState.Failed)
-                        addedItems.Add(i);
+                        exportedItems.Add(i);
                 }
             }
         }
@@ -54,7 +54,7 @@ namespace FreeAllDownload
             foreach (DVDVideoSoft.Utils.DliItem item in downloadView.Items)
             {
                 // Skips items from an earlier finished batch so they are not listed again.
-                if (addedItems.Contains(item))
+                if (exportedItems.Contains(item))
                     continue;
                 if (item.State != DVDVideoSoft.Utils.DliItem.ItemState.Completed)
                     continue;
@@ -165,7 +165,7 @@ namespace FreeAllDownload
             foreach (DVDVideoSoft.Utils.DliItem item in downloadView.Items)
             {
                 // Skips items from an earlier finished batch so they are not exported again.
-                if (addedItems.Contains(item))
+                if (exportedItems.Contains(item))
                     continue;
                 if (item.State != DVDVideoSoft.Utils.DliItem.ItemState.Completed)
                     continue;

@@ -61,24 +61,24 @@ namespace FreeAllDownload
         private string                  cachedPropertyValueTwo;
 
         private AppModels.DownloadState Strategy;
-        private bool                    extenderInitialized;
+        private bool                    downloadRunStarted;
 
         private bool                    ignoreFailures;
 
         private object                  pendingState2;
         private object                  m_addValidUrlLocker;
-        private object                  sharedState;
+        private object                  tagAnalysisLock;
 
         private ManualResetEvent        pauseEvent;
         private ManualResetEvent        stopEvent;
         private IntPtr                  nextClipboardViewer;
-        private bool                    isConnected;
+        private bool                    presetReloadAttempted;
         private bool                    minimizeToTrayOnClose;
         private PresetCollection        m_presetCollectionVideo;
         private PresetCollection        presetCollection;
         private DownloadQueue.DownloadListStore downloadQueue;
         private HistoryForm             historyForm;
-        private IList<DliItem>          pendingItems2;
+        private IList<DliItem>          currentRunItems;
         private IList<DliItem>          completedItems;
         private StreamSorting.StreamComparer panelHost;
         private Random                  random;
@@ -95,11 +95,11 @@ namespace FreeAllDownload
         public static int MaximizedModeMaxWidth;
         public static int MaximizedModeLeft;
         public static int DefaultHeight;
-        private List<DliItem>             addedItems;
+        private List<DliItem>             exportedItems;
         private List<DliItem>             pendingItems;
         private Object                    lastUpdated;
         private Object                    iTunesLock;
-        private bool                      isLoggedIn = false;
+        private bool                      isChangingCulture = false;
         private bool                      cookiesUpdated   = false;
         private System.Windows.Forms.Timer refreshTimer;
         private DVDVideoSoft.Controls.WebBanner webBanner;
@@ -120,7 +120,7 @@ namespace FreeAllDownload
         private DVDVideoSoft.SlibPinv.StatMgr statManager;
         private String lastUrl;
         private DateTime lastCheckTime;
-        private object cachedState;
+        private object clipboardLock;
         private static System.Diagnostics.PerformanceCounter cpuCounter;
         private int pendingCount;
         private String expectedPageUrl;
@@ -146,7 +146,7 @@ namespace FreeAllDownload
         private System.Windows.Forms.ToolStripSeparator helpTopSeparator;
         private System.Windows.Forms.ToolStripSeparator supportSeparator;
         private System.Windows.Forms.ToolStripMenuItem supportPageMenuItem;
-        private System.Windows.Forms.Timer updateTimer;
+        private System.Windows.Forms.Timer storeOfferTimer;
         private System.Windows.Forms.ToolStripMenuItem menuPause;
         private System.Windows.Forms.ToolStripMenuItem menuRemoveFailed;
         private System.Windows.Forms.ToolStripSeparator rowSeparator;

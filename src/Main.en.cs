@@ -60,8 +60,8 @@ namespace FreeAllDownload
         public static string s_sExtraDebugFileName = "";
         public static string s_sTestLogFileName = "";
 
-        private static Dictionary<ulong, int> attemptCounts = new Dictionary<ulong, int>();
-        private static int activeConnectionCount = 0;
+        private static Dictionary<ulong, int> lastLoggedPercent = new Dictionary<ulong, int>();
+        private static int debugLineCounter = 0;
 
         private static string dailymotionTitle = Localization.PayloadLoader.DecryptText(43940);
         private static string defaultTitle = Localization.PayloadLoader.DecryptText(43966);

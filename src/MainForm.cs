@@ -54,7 +54,7 @@ namespace FreeAllDownload
                     ExportToItunes();
                     // The list is cleared and refilled, so it holds exactly the items that are
                     // Completed, Cancelled or Failed on this pass.
-                    ClearDliList(addedItems);
+                    ClearDliList(exportedItems);
 
                     foreach (DliItem item in downloadView.Items)
                     {
@@ -72,7 +72,7 @@ namespace FreeAllDownload
                             finished = true;
                         }
 
-                        if (finished) addedItems.Add(item);
+                        if (finished) exportedItems.Add(item);
                     }
                 }
             }

@@ -15,16 +15,16 @@ namespace FreeAllDownload
             this_ = this;
             InitializeComponent();
 
-            pendingItems2 = new System.Collections.Generic.List<DliItem>();
+            currentRunItems = new System.Collections.Generic.List<DliItem>();
             completedItems = new System.Collections.Generic.List<DliItem>();
-            addedItems = new System.Collections.Generic.List<DliItem>();
+            exportedItems = new System.Collections.Generic.List<DliItem>();
             pendingItems = new System.Collections.Generic.List<DliItem>();
             lastUpdated = new object();
             iTunesLock = new object();
-            cachedState = new object();
+            clipboardLock = new object();
             pendingState = new object();
             pendingState2 = new object();
-            sharedState = new object();
+            tagAnalysisLock = new object();
             stopEvent = new System.Threading.ManualResetEvent(false);
             dpiLayoutAdjuster = new DpiLayoutAdjuster(this);
             panelHost = new StreamSorting.StreamComparer();
@@ -112,7 +112,7 @@ namespace FreeAllDownload
                     GetInformationText(),
                     MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 // If there is not enough space, the item is neither queued nor added to
-                // pendingItems2.
+                // currentRunItems.
                 CleanupCompletedItems(null);
                 return;
             }
@@ -128,7 +128,7 @@ namespace FreeAllDownload
             }
 
             // The item is added here whatever its state, once the space check has passed.
-            pendingItems2.Add(item);
+            currentRunItems.Add(item);
             UpdateConversionProgress(item);
         }
 
