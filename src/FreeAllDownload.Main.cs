@@ -159,7 +159,7 @@ namespace FreeAllDownload
         /// Only items in the Downloading state are passed to PauseDownload; a null item applies
         /// this to the whole list.
         /// </summary>
-        private void CancelDownloadingItems(DliItem item)
+        private void PauseDownloadingItems(DliItem item)
         {
             if (Log.IsDebugEnabled)
                 Log.Debug(PayloadLoader.DecryptText(12560));

@@ -87,7 +87,7 @@ public partial class Main : DvsMain
 		return eligible;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private DialogResult ShowInfoMessage(string message)
+	private DialogResult ShowNoValidUrlsMessage(string message)
 	{
 		string text=(string)GetNoValidUrlsMessage();
 		return MessageBoxEx.Show(this, text, (string)GetConfirmText(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
@@ -329,7 +329,7 @@ public partial class Main : DvsMain
 				if (Log!=null)
 				{
 					UpdateEmptyState();
-					StartDownloadThread();
+					SaveListInBackground();
 				}
 				else 
 					Close();
@@ -342,7 +342,7 @@ public partial class Main : DvsMain
 				if (hasInvalidUrls&&!silent)
 				{
 					downloadView.RefreshUpdateOnItemCountChanged=true;
-					ShowInfoMessage("");
+					ShowNoValidUrlsMessage("");
 					return;
 				}
 			}

@@ -131,7 +131,7 @@ namespace FreeAllDownload
 
 
             UpdateEmptyState();
-            StartDownloadThread();
+            SaveListInBackground();
 
             if (downloadView.Items.Count == 0)
             {
@@ -556,7 +556,7 @@ namespace FreeAllDownload
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void ResumePausedItems()
+        void ShowPausedStateIfAllPaused()
         {
             foreach (DliItem removeCandidate in downloadView.Items)
             {

@@ -72,7 +72,7 @@ namespace FreeAllDownload
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void AddUrlToQueue(string e, bool m = false, bool o = false)
+		private void QueueUrlsFromFile(string e, bool m = false, bool o = false)
 		{
 			DvsMain.Log.Debug(PayloadLoader.DecryptText(13374) + e);
 			string text = (string)ReadFileText(e);

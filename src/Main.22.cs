@@ -14,20 +14,20 @@ namespace FreeAllDownload
 {
 	public partial class Main : DvsMain
 	{
-		private void HandleSelectionMenu(object e, EventArgs m)
+		private void OnPauseClick(object e, EventArgs m)
 		{
 			if (downloadView.SelectedItems.Count == 0)
 			{
-				CancelDownloadingItems(null);
-				ResumePausedItems();
+				PauseDownloadingItems(null);
+				ShowPausedStateIfAllPaused();
 			}
 			else
 			{
-				ProcessSelectedItems(e, m);
+				PauseSelectedItems(e, m);
 			}
 		}
 
-		private void OnPopupOpening(object e, EventArgs m)
+		private void OnResumeClick(object e, EventArgs m)
 		{
 			if (downloadView.SelectedItems.Count == 0)
 			{
@@ -35,7 +35,7 @@ namespace FreeAllDownload
 			}
 			else
 			{
-				RemoveSelectedItems(e, m);
+				ResumeSelectedItems(e, m);
 			}
 		}
 
@@ -63,18 +63,18 @@ namespace FreeAllDownload
 		{
 			if (openFileDialog.ShowDialog(this) == DialogResult.OK)
 			{
-				AddUrlToQueue(openFileDialog.FileName, false, false);
+				QueueUrlsFromFile(openFileDialog.FileName, false, false);
 			}
 		}
 
 		private void ShowSettingsDialog(object e, EventArgs m)
 		{
-			OnSettingsChanged(e, m);
+			ShowOptionsDialog(e, m);
 		}
 
 		private void OnClearListClicked(object e, EventArgs m)
 		{
-			StartDownloadThread();
+			SaveListInBackground();
 		}
 
 		private void OnDownloadFirstItem(object e, EventArgs m)
@@ -130,7 +130,7 @@ namespace FreeAllDownload
 			RetryFailedItems(false);
 		}
 
-		private void OnMainFormLoad2(object e, EventArgs m)
+		private void OnFormLoad(object e, EventArgs m)
 		{
 			ReadProxySettingsFromRegistry();
 			// The update check runs on its own thread so loading is not held up by it.
@@ -223,7 +223,7 @@ namespace FreeAllDownload
 			{
 				MessageBox.Show((string)GetLoginNicoVideoText(), (string)GetInformationText(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				GetOptionsForm().SetNecessaryTab(OptionsForm.TabType.Accounts);
-				OnSettingsChanged(this, null);
+				ShowOptionsDialog(this, null);
 			}
 			CheckBrowserCookies();
 			ShowPrerequisiteForm();

@@ -38,7 +38,7 @@ namespace FreeAllDownload
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnParentResize(object sender, EventArgs e)
+		private void OnFormResize(object sender, EventArgs e)
 		{
 			if (WindowState != FormWindowState.Minimized)
 			{
@@ -69,7 +69,7 @@ namespace FreeAllDownload
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnFormSizeChanged(object sender, EventArgs e)
+		private void OnFormLocationChanged(object sender, EventArgs e)
 		{
 			if (WindowState != FormWindowState.Minimized)
 			{
@@ -183,7 +183,7 @@ namespace FreeAllDownload
 					break;
 
 				case ListItemActionType.PauseButtonClicked:
-					CancelDownloadingItems(e.Item);
+					PauseDownloadingItems(e.Item);
 					break;
 
 				case ListItemActionType.RemoveButtonClicked:
@@ -201,7 +201,7 @@ namespace FreeAllDownload
 						// check, which adds items with null, instead of adding the clicked item.
 						if (Programs.GetProgramID(this.Id) == Programs.ID.FreeYouTubeToDVDConverter && !actionButton.Visible)
 						{
-							OnStartupCheck(sender, null);
+							OnStartAllClick(sender, null);
 							break;
 						}
 
@@ -293,7 +293,7 @@ namespace FreeAllDownload
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnStartupCheck(object sender, EventArgs e)
+		private void OnStartAllClick(object sender, EventArgs e)
 		{
 			if (Log.IsDebugEnabled)
 				Log.Debug("StartButton_Click");

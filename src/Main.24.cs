@@ -16,7 +16,7 @@ namespace FreeAllDownload
 		/// Starts downloads from the clipboard text, but only when the action button is enabled and
 		/// the clipboard holds text.
 		/// </summary>
-		private void OnDownloadClicked(object sender, EventArgs e)
+		private void OnPasteClick(object sender, EventArgs e)
 		{
 			if (!IsControlEnabled(ActionButton) || !ClipboardHasText())
 			{
@@ -26,7 +26,7 @@ namespace FreeAllDownload
 			QueueUrlsForDownload(clipboardText, false, false, true, false, false);
 		}
 
-		private void OnProgressFinished(object sender, EventArgs e)
+		private void OnStopAllClick(object sender, EventArgs e)
 		{
 			if (Log.IsDebugEnabled)
 			{
@@ -94,7 +94,7 @@ namespace FreeAllDownload
 			return result;
 		}
 
-		private void OnSettingsChanged(object sender, EventArgs e)
+		private void ShowOptionsDialog(object sender, EventArgs e)
 		{
 			if (Log.IsDebugEnabled)
 			{

@@ -269,11 +269,11 @@ namespace FreeAllDownload
         private void OnProxyLinkClicked(
             object e, LinkLabelLinkClickedEventArgs m)
         {
-            // The tab and focus are set before OnSettingsChanged runs, so they are already in
+            // The tab and focus are set before ShowOptionsDialog runs, so they are already in
             // place.
             GetOptionsForm().SetNecessaryTab(OptionsForm.TabType.Proxy);
             GetOptionsForm().SetFocusToProxyOptions();
-            OnSettingsChanged(this, null);
+            ShowOptionsDialog(this, null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -155,7 +155,7 @@ namespace FreeAllDownload
             if (errorCode == 2005u || (errorCode == 10003u && result == DialogResult.OK))
             {
                 GetOptionsForm().SetNecessaryTab(OptionsForm.TabType.Output);
-                OnSettingsChanged(this, null);
+                ShowOptionsDialog(this, null);
             }
         }
 

@@ -259,7 +259,7 @@ namespace FreeAllDownload {
 			}
 			if (!string.IsNullOrEmpty(CommandLineHelper.UrlsFilePath))
 			{
-				AddUrlToQueue(CommandLineHelper.UrlsFilePath, true, false);
+				QueueUrlsFromFile(CommandLineHelper.UrlsFilePath, true, false);
 			}
 			GetProvider().set(Preferences.AskToPastePlaylist.ToString(), askToPastePlaylist);
 

@@ -291,7 +291,7 @@ namespace FreeAllDownload
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void StartDownloadThread()
+        private void SaveListInBackground()
         {
             if (Log.IsDebugEnabled)
                 Log.Debug("thread start");

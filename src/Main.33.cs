@@ -321,7 +321,7 @@ namespace FreeAllDownload
         /// Stops updating and exits the application
         /// </summary>
 		//***********************************************************************
-		void CancelUpdateCheck(object sender, EventArgs e)
+		void OnExitClick(object sender, EventArgs e)
 		{
 			// The flag is cleared before ExitApplication runs, so the exit happens with updating
 			// already marked as stopped.
@@ -349,15 +349,15 @@ namespace FreeAllDownload
         	clearListMenuItem.Enabled = downloadView.Items.Count > 0;
 		}
 
-        private void ProcessSelectedItems(object sender, EventArgs e)
+        private void PauseSelectedItems(object sender, EventArgs e)
         {
             foreach (DliItem item in downloadView.SelectedItems)
             {
-                CancelDownloadingItems(item);
+                PauseDownloadingItems(item);
             }
         }
 
-        private void RemoveSelectedItems(object sender, EventArgs e)
+        private void ResumeSelectedItems(object sender, EventArgs e)
         {
             foreach (DliItem item in downloadView.SelectedItems)
             {

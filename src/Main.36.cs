@@ -21,7 +21,7 @@ namespace FreeAllDownload
 		/// Only one update check runs at a time: a live worker makes this a no-op, and the thread
 		/// is replaced only after it has finished.
 		/// </summary>
-		private void StartWorkerThread(object sender, EventArgs e)
+		private void OnUpdateCheckTimerTick(object sender, EventArgs e)
 		{
 			if (workerThread.IsAlive)
 				return;
@@ -85,7 +85,7 @@ namespace FreeAllDownload
 			else
 			{
 				foreach (var t in s)
-					AddUrlToQueue(t, true, false);
+					QueueUrlsFromFile(t, true, false);
 			}
 		}
 
@@ -96,12 +96,12 @@ namespace FreeAllDownload
 			e.Effect = DragDropEffects.Copy;
 		}
 
-		private void OnDragOver(object sender, DragEventArgs e)
+		private void OnBannerDragEnter(object sender, DragEventArgs e)
 		{
 			e.Effect = DragDropEffects.Copy;
 		}
 
-		private void OnDragDrop(object sender, DragEventArgs e)
+		private void OnBannerDragDrop(object sender, DragEventArgs e)
 		{
 			HandleFileDrop(sender, e);
 		}
@@ -186,16 +186,16 @@ namespace FreeAllDownload
 			downloadView.Height = height - webBanner.Height;
 		}
 
-		private void webBanner_Update(object aSender, EventArgs E)
+		private void OnBannerTimerTick(object aSender, EventArgs E)
 		{
 			UpdateBannerAd(false, false);
 		}
 
 		#endregion
 
-		private void OnMainFormLoad(object sender, EventArgs e)
+		private void OnTrayExitClick(object sender, EventArgs e)
 		{
-			CancelUpdateCheck(sender, e);
+			OnExitClick(sender, e);
 		}
 
 		private void OnTitleMouseClick(object sender, MouseEventArgs e)

@@ -275,7 +275,7 @@ namespace FreeAllDownload
             versionLabel.Visible = false;
             progressBar.Visible = false;
             LayoutControls();
-            GetDownloadHelper().Stop();
+            GetUpdateInstaller().Stop();
         }
 
         /// <summary>
@@ -338,7 +338,7 @@ namespace FreeAllDownload
             {
                 // While the installer download is running, neither the prompt nor the banner is
                 // shown.
-                if (GetDownloadHelper().IsRunning)
+                if (GetUpdateInstaller().IsRunning)
                     return;
 
                 // If the dialog throws, updateAnswer stays 0 and the banner path below runs.
@@ -388,16 +388,16 @@ namespace FreeAllDownload
         /// The helper is created lazily, once, and its three handlers are wired only at creation.
         /// Later calls return the same instance.
         /// </summary>
-        private DownloadInstallHelper GetDownloadHelper()
+        private DownloadInstallHelper GetUpdateInstaller()
         {
-            if (downloadHelper2 == null)
+            if (updateInstaller == null)
             {
-                downloadHelper2 = new DownloadInstallHelper(Log, legacyDvsProgId);
-                downloadHelper2.progressEventHandler = new DownloadInstallHelper.OnProgressEventHandler(OnDownloadProgressChanged);
-                downloadHelper2.completedEventHandler = new DownloadInstallHelper.OnCompletedEventHandler(CheckForUpdates);
-                downloadHelper2.errorEventHandler = new DownloadInstallHelper.OnErrorEventHandler(UpdateProgress);
+                updateInstaller = new DownloadInstallHelper(Log, legacyDvsProgId);
+                updateInstaller.progressEventHandler = new DownloadInstallHelper.OnProgressEventHandler(OnDownloadProgressChanged);
+                updateInstaller.completedEventHandler = new DownloadInstallHelper.OnCompletedEventHandler(CheckForUpdates);
+                updateInstaller.errorEventHandler = new DownloadInstallHelper.OnErrorEventHandler(UpdateProgress);
             }
-            return downloadHelper2;
+            return updateInstaller;
         }
 
         // worker thread

@@ -38,7 +38,7 @@ namespace FreeAllDownload
             progressBar.Visible = false;
 
             int attempt = 0;
-            string installerPath = GetDownloadHelper().OutputFilename;
+            string installerPath = GetUpdateInstaller().OutputFilename;
             string cultureName = Thread.CurrentThread.CurrentUICulture.Name;
             string title = getAppTitleWithShortVersion();
             int dvsUpdateChoise = dlforms.showUpdateSelectionForm((uint)Handle.ToInt32(), LocaleUtils.csharpLangToQtLang(cultureName), title);
@@ -137,10 +137,10 @@ namespace FreeAllDownload
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void StartDownloadIfIdle(object sender, System.EventArgs e)
         {
-            if (!GetDownloadHelper().IsRunning)
+            if (!GetUpdateInstaller().IsRunning)
             {
                 RefreshLayout(true);
-                GetDownloadHelper().Start();
+                GetUpdateInstaller().Start();
             }
         }
 
@@ -210,10 +210,10 @@ namespace FreeAllDownload
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnLinkLabelClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
         {
-            if (!GetDownloadHelper().IsRunning)
+            if (!GetUpdateInstaller().IsRunning)
             {
                 RefreshLayout(true);
-                GetDownloadHelper().Start();
+                GetUpdateInstaller().Start();
             }
         }
 
@@ -225,7 +225,7 @@ namespace FreeAllDownload
         private void OnPremiumLinkClicked(object sender, System.EventArgs e)
         {
             GetOptionsForm().SetNecessaryTab(OptionsForm.TabType.Premium);
-            OnSettingsChanged(sender, e);
+            ShowOptionsDialog(sender, e);
         }
 
         #endregion

@@ -16,8 +16,8 @@ namespace FreeAllDownload
 	public partial class Main : DvsMain
 	{
 		/// <summary>
-		/// Handlers are shared: OnDownloadClicked serves three items, and OnPopupOpening handles a
-		/// menu's Opening and two Click events, so changing one affects all of them.
+		/// Handlers are shared: OnPasteClick serves three items, OnPauseClick and OnResumeClick
+		/// two each, so changing one affects all of them.
 		/// </summary>
 		private void InitializeComponent()
 		{
@@ -246,7 +246,7 @@ namespace FreeAllDownload
 			// 
 			this.menuOpenFile.Name = PayloadLoader.DecryptText(31076);
 			resources.ApplyResources(this.menuOpenFile, PayloadLoader.DecryptText(31102));
-			this.menuOpenFile.Click += new System.EventHandler(this.OnDownloadClicked);
+			this.menuOpenFile.Click += new System.EventHandler(this.OnPasteClick);
 			// 
 			// aboutSeparator
 			// 
@@ -269,13 +269,13 @@ namespace FreeAllDownload
 			// 
 			this.rowPauseItem.Name = PayloadLoader.DecryptText(31348);
 			resources.ApplyResources(this.rowPauseItem, PayloadLoader.DecryptText(31374));
-			this.rowPauseItem.Click += new System.EventHandler(this.HandleSelectionMenu);
+			this.rowPauseItem.Click += new System.EventHandler(this.OnPauseClick);
 			// 
 			// clearMenuItem
 			// 
 			this.clearMenuItem.Name = PayloadLoader.DecryptText(31400);
 			resources.ApplyResources(this.clearMenuItem, PayloadLoader.DecryptText(31428));
-			this.clearMenuItem.Click += new System.EventHandler(this.OnPopupOpening);
+			this.clearMenuItem.Click += new System.EventHandler(this.OnResumeClick);
 			// 
 			// rowSeparator
 			// 
@@ -505,7 +505,7 @@ namespace FreeAllDownload
 			// closeTimer
 			// 
 			this.closeTimer.Interval = UpdateIntervalMs;
-			this.closeTimer.Tick += new System.EventHandler(this.StartWorkerThread);
+			this.closeTimer.Tick += new System.EventHandler(this.OnUpdateCheckTimerTick);
 			// 
 			// refreshTimer
 			// 
@@ -562,8 +562,8 @@ namespace FreeAllDownload
 			this.bannerPanel.Controls.Add(this.actionButton2);
 			resources.ApplyResources(this.bannerPanel, PayloadLoader.DecryptText(34334));
 			this.bannerPanel.Name = PayloadLoader.DecryptText(34356);
-			this.bannerPanel.DragDrop += new System.Windows.Forms.DragEventHandler(this.OnDragDrop);
-			this.bannerPanel.DragEnter += new System.Windows.Forms.DragEventHandler(this.OnDragOver);
+			this.bannerPanel.DragDrop += new System.Windows.Forms.DragEventHandler(this.OnBannerDragDrop);
+			this.bannerPanel.DragEnter += new System.Windows.Forms.DragEventHandler(this.OnBannerDragEnter);
 			// 
 			// defaultLink
 			// 
@@ -630,7 +630,7 @@ namespace FreeAllDownload
 			resources.ApplyResources(this.ActionButton, PayloadLoader.DecryptText(34826));
 			this.ActionButton.Name = PayloadLoader.DecryptText(34846);
 			this.ActionButton.UseVisualStyleBackColor = true;
-			this.ActionButton.Click += new System.EventHandler(this.OnDownloadClicked);
+			this.ActionButton.Click += new System.EventHandler(this.OnPasteClick);
 			// 
 			// mainMenuStrip
 			// 
@@ -667,7 +667,7 @@ namespace FreeAllDownload
 			// 
 			this.openMenuItem.Name = PayloadLoader.DecryptText(34942);
 			resources.ApplyResources(this.openMenuItem, PayloadLoader.DecryptText(34970));
-			this.openMenuItem.Click += new System.EventHandler(this.OnDownloadClicked);
+			this.openMenuItem.Click += new System.EventHandler(this.OnPasteClick);
 			// 
 			// trayPauseItem
 			// 
@@ -729,7 +729,7 @@ namespace FreeAllDownload
 			// 
 			this.printMenuItem.Name = PayloadLoader.DecryptText(35742);
 			resources.ApplyResources(this.printMenuItem, PayloadLoader.DecryptText(35760));
-			this.printMenuItem.Click += new System.EventHandler(this.CancelUpdateCheck);
+			this.printMenuItem.Click += new System.EventHandler(this.OnExitClick);
 			// 
 			// restoreMenuItem
 			// 
@@ -758,13 +758,13 @@ namespace FreeAllDownload
 			// 
 			this.bannerMenuItem.Name = PayloadLoader.DecryptText(35834);
 			resources.ApplyResources(this.bannerMenuItem, PayloadLoader.DecryptText(35854));
-			this.bannerMenuItem.Click += new System.EventHandler(this.ProcessSelectedItems);
+			this.bannerMenuItem.Click += new System.EventHandler(this.PauseSelectedItems);
 			// 
 			// cancelMenuItem
 			// 
 			this.cancelMenuItem.Name = PayloadLoader.DecryptText(35874);
 			resources.ApplyResources(this.cancelMenuItem, PayloadLoader.DecryptText(35896));
-			this.cancelMenuItem.Click += new System.EventHandler(this.RemoveSelectedItems);
+			this.cancelMenuItem.Click += new System.EventHandler(this.ResumeSelectedItems);
 			// 
 			// queueSeparator
 			// 
@@ -775,13 +775,13 @@ namespace FreeAllDownload
 			// 
 			this.retryMenuItem.Name = PayloadLoader.DecryptText(36002);
 			resources.ApplyResources(this.retryMenuItem, PayloadLoader.DecryptText(36030));
-			this.retryMenuItem.Click += new System.EventHandler(this.HandleSelectionMenu);
+			this.retryMenuItem.Click += new System.EventHandler(this.OnPauseClick);
 			// 
 			// removeMenuItem2
 			// 
 			this.removeMenuItem2.Name = PayloadLoader.DecryptText(36058);
 			resources.ApplyResources(this.removeMenuItem2, PayloadLoader.DecryptText(36088));
-			this.removeMenuItem2.Click += new System.EventHandler(this.OnPopupOpening);
+			this.removeMenuItem2.Click += new System.EventHandler(this.OnResumeClick);
 			// 
 			// schedulerSeparator
 			// 
@@ -1114,7 +1114,7 @@ namespace FreeAllDownload
 			// 
 			this.minimizeMenuItem.Name = PayloadLoader.DecryptText(39854);
 			resources.ApplyResources(this.minimizeMenuItem, PayloadLoader.DecryptText(39878));
-			this.minimizeMenuItem.Click += new System.EventHandler(this.OnSettingsChanged);
+			this.minimizeMenuItem.Click += new System.EventHandler(this.ShowOptionsDialog);
 			// 
 			// refreshSeparator
 			// 
@@ -1295,7 +1295,7 @@ namespace FreeAllDownload
 			this.browseButton.BackColor = System.Drawing.Color.Transparent;
 			this.browseButton.Name = PayloadLoader.DecryptText(42058);
 			this.browseButton.UseVisualStyleBackColor = false;
-			this.browseButton.Click += new System.EventHandler(this.OnStartupCheck);
+			this.browseButton.Click += new System.EventHandler(this.OnStartAllClick);
 			// 
 			// actionButton
 			// 
@@ -1303,7 +1303,7 @@ namespace FreeAllDownload
 			this.actionButton.BackColor = System.Drawing.Color.Transparent;
 			this.actionButton.Name = PayloadLoader.DecryptText(42114);
 			this.actionButton.UseVisualStyleBackColor = false;
-			this.actionButton.Click += new System.EventHandler(this.OnProgressFinished);
+			this.actionButton.Click += new System.EventHandler(this.OnStopAllClick);
 			// 
 			// downloadView
 			// 
@@ -1327,7 +1327,7 @@ namespace FreeAllDownload
 			// 
 			// bannerTimer
 			// 
-			this.bannerTimer.Tick += new System.EventHandler(this.webBanner_Update);
+			this.bannerTimer.Tick += new System.EventHandler(this.OnBannerTimerTick);
 			// 
 			// trayIcon
 			// 
@@ -1345,7 +1345,7 @@ namespace FreeAllDownload
 			// 
 			this.trayShowItem.Name = PayloadLoader.DecryptText(42242);
 			resources.ApplyResources(this.trayShowItem, PayloadLoader.DecryptText(42262));
-			this.trayShowItem.Click += new System.EventHandler(this.OnMainFormLoad);
+			this.trayShowItem.Click += new System.EventHandler(this.OnTrayExitClick);
 			// 
 			// contentPanel
 			// 
@@ -1447,11 +1447,11 @@ namespace FreeAllDownload
 			this.ForeColor = System.Drawing.SystemColors.ControlText;
 			this.Name = PayloadLoader.DecryptText(42792);
 			this.Activated += new System.EventHandler(this.OnFormActivated);
-			this.Load += new System.EventHandler(this.OnMainFormLoad2);
+			this.Load += new System.EventHandler(this.OnFormLoad);
 			this.Shown += new System.EventHandler(this.OnMainFormShown);
-			this.LocationChanged += new System.EventHandler(this.OnFormSizeChanged);
+			this.LocationChanged += new System.EventHandler(this.OnFormLocationChanged);
 			this.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.OnHelpRequest);
-			this.Resize += new System.EventHandler(this.OnParentResize);
+			this.Resize += new System.EventHandler(this.OnFormResize);
 			this.rowContextMenu.ResumeLayout(false);
 			this.bannerPanel.ResumeLayout(false);
 			this.bannerPanel.PerformLayout();

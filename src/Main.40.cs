@@ -31,7 +31,7 @@ namespace FreeAllDownload
                 // controls on the tab now shown.
                 GetOptionsForm().SetNecessaryTab(OptionsForm.TabType.Proxy);
                 GetOptionsForm().SetFocusToProxyOptions();
-                OnSettingsChanged(this, null);
+                ShowOptionsDialog(this, null);
             }
             else if (returnCode == 8)
             {

@@ -268,7 +268,7 @@ namespace FreeAllDownload {
 				if (string.Compare(arg, LangID.IDC_Redownload_this, true) == 0 ||
 				string.Compare(arg, LangID.IDC_RedownloadSeveral, true) == 0)
 				{
-					AddUrlToQueue(args[i], false, false);
+					QueueUrlsFromFile(args[i], false, false);
 					continue;
 				}
 

@@ -93,7 +93,7 @@ namespace FreeAllDownload
 			BuildPresetsMenu();
 			CreateConfigureMenuItem();
 			appExtender.DoAction(Defs.ACT.OnCultureChanged, this, null, null, null);
-			RefreshLayout(GetDownloadHelper().IsRunning);
+			RefreshLayout(GetUpdateInstaller().IsRunning);
 			UpdateProgramUi();
 
 			if (!dpiLayoutAdjuster.Initialized)

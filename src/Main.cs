@@ -105,7 +105,7 @@ namespace FreeAllDownload
         private DVDVideoSoft.Controls.WebBanner webBanner;
         private DVDVideoSoft.Controls.StartupControl startupControl;
 
-        private DVDVideoSoft.AppFx.DownloadInstallHelper downloadHelper2;
+        private DVDVideoSoft.AppFx.DownloadInstallHelper updateInstaller;
         public String m_sUrlFromTheCommandLine;
         private String lastError;
         private bool isSilentMode;

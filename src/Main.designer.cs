@@ -91,7 +91,7 @@ namespace FreeAllDownload
 
 			downloadView.Refresh(true);
 			UpdateEmptyState();
-			StartDownloadThread();
+			SaveListInBackground();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -49,7 +49,7 @@ namespace FreeAllDownload
                 }
             }
             UpdateItemList(downloadQueue);
-            StartDownloadThread();
+            SaveListInBackground();
             ClearHostState(downloadQueue);
             // Log and temp files are removed from the configured output folder at exit.
             DownloadItemHelper.DeleteLogFiles(GetProvider().getString(Defs.PN.OutputFolder.ToString()), true);
