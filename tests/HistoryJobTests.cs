@@ -16,7 +16,7 @@ namespace FreeAllDownload.Tests
     /// </summary>
     public class HistoryJobTests
     {
-        /// <summary>A download that finished, put through the completion path (Main.15.cs:128-133).</summary>
+        /// <summary>A download that finished, put through the completion path (Main.DownloadCompletion.cs:128-133).</summary>
         private static void Finish(Main main, string title, int daysAgo, string folder)
         {
             DliItem item = (DliItem)TestProgram.Call(main, "CreateItem", "http://127.0.0.1/watch?v=" + title);

@@ -73,7 +73,7 @@ namespace FreeAllDownload.Tests
                 Assert.Equal(site.Url("/watch?v=v20"), info.SubItems[19].Url);
 
                 // The quality presets come from a file whose name is hidden (DecryptText(4808),
-                // Main.7.cs:285); two of the custom presets stand in for them.
+                // Main.DvsMainOverrides.cs:285); two of the custom presets stand in for them.
                 TestProgram.Field<PresetCollection>(main, "presetCollection").Presets.AddRange(TestProgram.Field<PresetCollection>(main, "customPresetCollection").Presets.Take(2));
 
                 // A double click opens the playlist dialog: the second quality becomes the default

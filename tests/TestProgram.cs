@@ -72,7 +72,7 @@ namespace FreeAllDownload.Tests
 
         /// <summary>
         /// A pasted URL's row, made and registered with the downloader as QueueUrlsForDownload does
-        /// after its URL check (IsValidUrl looks for the hidden DecryptText(10644), Main.13.cs:60),
+        /// after its URL check (IsValidUrl looks for the hidden DecryptText(10644), Main.UrlPasting.cs:60),
         /// up to where it goes on as a video or a playlist; addJob's subtype is given back.
         /// </summary>
         public static DliItem AddJob(Main main, Dl2View view, string url, out uint urlSubtype)

@@ -2,7 +2,7 @@
 // from the maker's ads server. No ad is fetched or shown here: the settings stay at their
 // defaults (no black list, no VPN offer) and no banner link is ever handed out, so the banner
 // stays hidden. The rotation period keeps a non-zero default because the caller turns it into
-// a timer interval (Main.2.cs:168), which must be positive.
+// a timer interval (Main.Initialization.cs:168), which must be positive.
 using System;
 using System.Collections.Generic;
 

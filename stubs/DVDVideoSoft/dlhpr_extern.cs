@@ -2,8 +2,8 @@
 // addJob_raw and the stream formats it reports in its media info JSON). The numbers are this
 // stand-in's own; they are chosen so that the plain numbers the program tests mean something:
 // 7600/7601 (never converted; 7601 also left out of the audio export) are the Instagram video and
-// photo, and 7602/7701/7110 (playlists whose entries are full URLs, Main.19.cs) are the Instagram,
-// Dailymotion and Coub playlists. The YouTube kinds are 70xx. Other numbers the program uses without
+// photo, and 7602/7701/7110 (playlists whose entries are full URLs, Main.PlaylistItems.cs) are
+// the Instagram, Dailymotion and Coub playlists. The YouTube kinds are 70xx. Other numbers the program uses without
 // a name (70 RTMP, 0x2000 page with embedded players, -1..-3 unsupported, -5, -7) are plain ints.
 namespace DVDVideoSoft
 {
