@@ -98,7 +98,7 @@ namespace FreeAllDownload
             {
                 // An empty or null extra falls back to the no-video message. The state is set to
                 // Failed only after the helper call returns.
-                InvokeHelperWithArgs(item, (item.UserData as DliItemInfo).LastError, string.IsNullOrEmpty(extra) ? GetNoVideoToDownloadMessage() : extra);
+                SetItemErrorStatus(item, (item.UserData as DliItemInfo).LastError, string.IsNullOrEmpty(extra) ? GetNoVideoToDownloadMessage() : extra);
                 item.State = DliItem.ItemState.Failed;
                 return;
             }

@@ -230,7 +230,7 @@ namespace FreeAllDownload
                     HandleProxyError(103007u, item.Url);
                 }
 
-                string message = (string)ResolveHelperObject(info.LastError);
+                string message = (string)GetErrorMessage(info.LastError);
                 if (Core.DownloadItemHelper.IsNullOrEmptyString(message))
                 {
                     message = (string)GetNoVideoToDownloadMessage();
@@ -264,7 +264,7 @@ namespace FreeAllDownload
 
             if (info != null)
             {
-                InvokeHelperWithArgs(item, info.LastError, GetNoVideoToDownloadMessage());
+                SetItemErrorStatus(item, info.LastError, GetNoVideoToDownloadMessage());
             }
 
             // The state is set last, after the message and date are stored.

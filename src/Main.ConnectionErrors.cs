@@ -20,7 +20,7 @@ namespace FreeAllDownload
             string text;
 
             // The helper text may be null or empty, so the numeric code is shown instead.
-            text = (string)ResolveHelperObject(errorCode);
+            text = (string)GetErrorMessage(errorCode);
             if (string.IsNullOrEmpty(text))
                 text = errorCode.ToString();
 
@@ -46,7 +46,7 @@ namespace FreeAllDownload
             string errorText = "";
             // There is no fallback here. Concatenation treats a null helper text as empty, so the
             // description line simply ends after its separator.
-            string helperText = (string)ResolveHelperObject(errorCode);
+            string helperText = (string)GetErrorMessage(errorCode);
 
             // Codes not listed leave errorText empty, so the first label is blank.
             switch (errorCode)

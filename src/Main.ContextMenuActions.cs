@@ -91,7 +91,7 @@ namespace FreeAllDownload
 			{
 				DvsMain.Log.Info(PayloadLoader.DecryptText(13438));
 			}
-			RefreshItems(downloadQueue);
+			LoadStoreItemIds(downloadQueue);
 			// Count-change refreshes stay off while pending downloads are processed, and are
 			// turned back on before the single full refresh below, so the view redraws once.
 			downloadView.RefreshUpdateOnItemCountChanged = false;
@@ -118,7 +118,7 @@ namespace FreeAllDownload
 		{
 			foreach (DliItem current in downloadQueue.ExpiredItems)
 			{
-				RunHelperAction(current);
+				DeleteSubItemImages(current);
 				// Every expired item goes through the helper action, but only items still shown
 				// are released and dropped from the view and both tracking lists.
 				if (downloadView.Items.IndexOf(current) >= 0)
@@ -129,10 +129,10 @@ namespace FreeAllDownload
 					currentRunItems.Remove(current);
 				}
 			}
-			UpdateItemList(downloadQueue);
+			LoadDownloadList(downloadQueue);
 			foreach (DliItem item in downloadQueue.PendingItems)
 			{
-				RunHelperAction(item);
+				DeleteSubItemImages(item);
 			}
 			// The clear time is stored as ticks before the next cleanup is scheduled.
 			GetProvider().@set(Preferences.LastClearHistoryTme.ToString(), OptionsForm.GetCurrentTime().Ticks);

@@ -25,7 +25,7 @@ namespace FreeAllDownload
         /// frame.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool IsSupportedUrl(dlhpr_extern.UrlType e)
+        internal static bool IsYouTubeUrl(dlhpr_extern.UrlType e)
             => DownloadItemHelper.IsYouTubeUrl(e);
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CloseForm(object e)
@@ -67,7 +67,7 @@ namespace FreeAllDownload
         /// Forwards to DownloadItemHelper.CalculateProgress and converts nothing itself.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static float ToFloat(object e, bool m)
+        internal static float CalculateProgress(object e, bool m)
             => DownloadItemHelper.CalculateProgress(e, m);
         /// <summary>
         /// "song.webm" with "mp3" or ".mp3" gives "song.mp3". A null extension removes the
@@ -131,10 +131,10 @@ namespace FreeAllDownload
         internal static bool WaitForHandle(object e, int m)
             => ((System.Threading.WaitHandle)e).WaitOne(m);
         /// <summary>
-        /// Despite its name, this only forwards to DownloadItemHelper.LoadThumbnail.
+        /// Forwards to DownloadItemHelper.LoadThumbnail.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ReleaseHandle(object e)
+        internal static void LoadThumbnail(object e)
             => DownloadItemHelper.LoadThumbnail(e);
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetPlaylistText()
@@ -176,20 +176,20 @@ namespace FreeAllDownload
         /// Forwards to DownloadItemHelper.DeleteSubItemImages.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RunHelperAction(object e)
+        internal static void DeleteSubItemImages(object e)
             => DownloadItemHelper.DeleteSubItemImages(e);
         /// <summary>
         /// Forwards to SetSelectedItem, so the argument must be a DliItem and becomes the store's
         /// selected item.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AddDownloadItem(object e, object m)
+        internal static void SetStoreSelectedItem(object e, object m)
             => ((DownloadListStore)e).SetSelectedItem((DVDVideoSoft.Utils.DliItem)m);
         /// <summary>
         /// Returns the store's single selected item from GetSelectedItem.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetDownloadItems(object e)
+        internal static object GetStoreSelectedItem(object e)
             => ((DownloadListStore)e).GetSelectedItem();
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetTimerEnabled(object e, bool m)
@@ -232,13 +232,13 @@ namespace FreeAllDownload
         /// Calls LoadItemIds on the store.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RefreshItems(object e)
+        internal static void LoadStoreItemIds(object e)
             => ((DownloadListStore)e).LoadItemIds();
         /// <summary>
         /// Calls LoadDownloadList, so the store reloads its list rather than changing it in memory.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void UpdateItemList(object e)
+        internal static void LoadDownloadList(object e)
             => ((DownloadListStore)e).LoadDownloadList();
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SaveItemList(object e)
@@ -302,10 +302,10 @@ namespace FreeAllDownload
         internal static int GetControlLeft2(object e)
             => ((Control)e).Left;
         /// <summary>
-        /// Despite its name, this only forwards to DownloadItemHelper.OpenFileOrUrl.
+        /// Forwards to DownloadItemHelper.OpenFileOrUrl.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CleanUpObject(object e)
+        internal static void OpenFileOrUrl(object e)
             => DownloadItemHelper.OpenFileOrUrl(e);
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetControlTag(object e, object m)

@@ -115,7 +115,7 @@ namespace FreeAllDownload
 
             // A playlist's progress is recomputed from all its sub-items on every tick, not taken
             // from the single reported value.
-            float fprogress = ToFloat(mainitem, GetProvider().getBool(Preferences.ConversionNeeded.ToString()));
+            float fprogress = CalculateProgress(mainitem, GetProvider().getBool(Preferences.ConversionNeeded.ToString()));
             // Only the stored progress is clamped at 0; the status text below uses fprogress as
             // computed.
             mainitem.Progress = (fprogress > 0 ? fprogress : 0);
@@ -272,14 +272,14 @@ namespace FreeAllDownload
 
                 // Falls back to the generic conversion error text when the code has no specific
                 // message.
-                string error_message = ResolveHelperObject(playlist_item_info.LastError) as string;
+                string error_message = GetErrorMessage(playlist_item_info.LastError) as string;
                 if (string.IsNullOrEmpty(error_message))
                 {
                     error_message = GetConversionErrorText() as string;
                 }
                 playlist_item_info.LastErrorMessage = error_message;
 
-                InvokeHelperWithArgs(item, playlist_item_info.LastError, GetConversionErrorText());
+                SetItemErrorStatus(item, playlist_item_info.LastError, GetConversionErrorText());
                 item.State = DliItem.ItemState.Failed;
                 WriteTestLog(item, TestResult.ConversionFailed, true);
 
@@ -292,14 +292,14 @@ namespace FreeAllDownload
             {
                 info.LastError = (uint)iError;
 
-                string error_message = ResolveHelperObject(info.LastError) as string;
+                string error_message = GetErrorMessage(info.LastError) as string;
                 if (string.IsNullOrEmpty(error_message))
                 {
                     error_message = GetConversionErrorText() as string;
                 }
                 info.LastErrorMessage = error_message;
 
-                InvokeHelperWithArgs(mainitem, info.LastError, GetConversionErrorText());
+                SetItemErrorStatus(mainitem, info.LastError, GetConversionErrorText());
 
                 // Downloading failed
                 mainitem.State = DliItem.ItemState.Failed;

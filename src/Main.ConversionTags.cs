@@ -48,9 +48,9 @@ namespace FreeAllDownload
                     workerThread.Abort();
                 }
             }
-            UpdateItemList(downloadQueue);
+            LoadDownloadList(downloadQueue);
             SaveListInBackground();
-            ClearHostState(downloadQueue);
+            DeleteStoreTempFile(downloadQueue);
             // Log and temp files are removed from the configured output folder at exit.
             DownloadItemHelper.DeleteLogFiles(GetProvider().getString(Defs.PN.OutputFolder.ToString()), true);
             DownloadItemHelper.DeleteTempFiles(GetProvider().getString(Defs.PN.OutputFolder.ToString()), true);

@@ -118,13 +118,13 @@ namespace FreeAllDownload
         }
 
 
-        internal static void BeginHostWork(object store)
+        internal static void LoadPopularItems(object store)
         {
             ((DownloadListStore)store).LoadPopularItems();
         }
 
 
-        internal static object GetHostValue(object store)
+        internal static object GetItemsFilePath(object store)
         {
             return ((DownloadListStore)store).GetItemsFilePath();
         }
@@ -140,7 +140,7 @@ namespace FreeAllDownload
         }
 
 
-        internal static void ForwardToBridge(object target, object value)
+        internal static void ShowActivationResult(object target, object value)
         {
             Core.DownloadItemHelper.ShowActivationResult(target, value);
         }
@@ -162,7 +162,7 @@ namespace FreeAllDownload
         }
 
 
-        internal static void ClearHostState(object store)
+        internal static void DeleteStoreTempFile(object store)
         {
             ((DownloadListStore)store).DeleteTempFile();
         }
@@ -283,16 +283,16 @@ namespace FreeAllDownload
         /// <summary>
         /// The result is the joined item ids from the store.
         /// </summary>
-        internal static object GetHostStatus(object store)
+        internal static object JoinItemIds(object store)
         {
             return ((DownloadListStore)store).JoinItemIds();
         }
 
 
         /// <summary>
-        /// The view is not redrawn here; the store's items folder is emptied.
+        /// The store's items folder is emptied.
         /// </summary>
-        internal static void RefreshHostView(object store)
+        internal static void EmptyItemsFolder(object store)
         {
             ((DownloadListStore)store).EmptyItemsFolder();
         }
@@ -353,7 +353,7 @@ namespace FreeAllDownload
         /// <summary>
         /// The result comes from IsReady on the store.
         /// </summary>
-        internal static bool IsHostReady(object store)
+        internal static bool IsStoreDirty(object store)
         {
             return ((DownloadListStore)store).IsReady();
         }
@@ -432,7 +432,7 @@ namespace FreeAllDownload
         /// <summary>
         /// This saves the popular items list of the store.
         /// </summary>
-        internal static void ActivateHost(object store)
+        internal static void SavePopularItems(object store)
         {
             ((DownloadListStore)store).SavePopularItems();
         }

@@ -294,7 +294,7 @@ namespace FreeAllDownload
 						(subItem.UserData as DliItemInfo).DownloadSpeed = speed;
 					}
 
-					totalProgress = ToFloat(item, GetProvider().getBool(Preferences.ConversionNeeded.ToString()));
+					totalProgress = CalculateProgress(item, GetProvider().getBool(Preferences.ConversionNeeded.ToString()));
 					item.Progress = totalProgress;
 					item.Status = String.Format(Localization.PayloadLoader.DecryptText(10790), totalProgress);
 					item.State = DliItem.ItemState.Processing;

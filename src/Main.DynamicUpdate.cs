@@ -209,8 +209,8 @@ namespace FreeAllDownload {
 			adsThread.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
 			adsThread.Start();
 
-			BeginHostWork(downloadQueue);
-			if (!Core.DownloadItemHelper.FileExists(GetHostValue(downloadQueue)))
+			LoadPopularItems(downloadQueue);
+			if (!Core.DownloadItemHelper.FileExists(GetItemsFilePath(downloadQueue)))
 			{
 				downloadQueue.PopularItems = BuildPopularItems();
 			}

@@ -62,14 +62,14 @@ namespace FreeAllDownload
                     // error-code lookup and then from the generic downloading message.
                     if (String.IsNullOrEmpty(diiSub.LastErrorMessage))
                     {
-                        errs = (string)ResolveHelperObject(diiSub.LastError);
+                        errs = (string)GetErrorMessage(diiSub.LastError);
                         if (String.IsNullOrEmpty(errs))
                             errs = (string)GetDownloadingErrorMessage();
 
                         diiSub.LastErrorMessage = errs;
                     }
 
-                    InvokeHelperWithArgs(subDliItem, diiSub.LastError,
+                    SetItemErrorStatus(subDliItem, diiSub.LastError,
                         GetDownloadingErrorMessage());
 
                     subDliItem.State = DliItem.ItemState.Failed;
@@ -121,14 +121,14 @@ namespace FreeAllDownload
 
                 if (String.IsNullOrEmpty(dii.LastErrorMessage))
                 {
-                    errs = (string)ResolveHelperObject(dii.LastError);
+                    errs = (string)GetErrorMessage(dii.LastError);
                     if (String.IsNullOrEmpty(errs))
                         errs = (string)GetDownloadingErrorMessage();
 
                     dii.LastErrorMessage = errs;
                 }
 
-                InvokeHelperWithArgs(dliItem, dii.LastError, GetDownloadingErrorMessage());
+                SetItemErrorStatus(dliItem, dii.LastError, GetDownloadingErrorMessage());
 
                 dliItem.State = DliItem.ItemState.Failed;
 
@@ -292,7 +292,7 @@ namespace FreeAllDownload
             if (appExitRequestedEvent.WaitOne(0))
                 return;
 
-            ReleaseHandle(dliItem);
+            LoadThumbnail(dliItem);
 
             if (messageErrElement.Length > 0)
             {
@@ -350,14 +350,14 @@ namespace FreeAllDownload
 
                 if (String.IsNullOrEmpty(dii.LastErrorMessage))
                 {
-                    string errs = (string)ResolveHelperObject(dii.LastError);
+                    string errs = (string)GetErrorMessage(dii.LastError);
                     if (String.IsNullOrEmpty(errs))
                         errs = (string)GetNoVideoToDownloadMessage();
 
                     dii.LastErrorMessage = errs;
                 }
 
-                InvokeHelperWithArgs(dliItem, dii.LastError, GetNoVideoToDownloadMessage());
+                SetItemErrorStatus(dliItem, dii.LastError, GetNoVideoToDownloadMessage());
 
                 // This test log is written only when EnableTestLogs equals 1.
                 if (GetProvider().get<int>(Preferences.EnableTestLogs.ToString(), 0) == 1)

@@ -189,7 +189,7 @@ namespace FreeAllDownload
 			nl = configurePopularListForm.ShowModal(nl);
 			FillPopularMenu(nl);
 			downloadQueue.PopularItems = (List<MediaFormatHelper.PopularListItem>)nl;
-			ActivateHost(downloadQueue);
+			SavePopularItems(downloadQueue);
 		}
 
 		void ScheduleHistoryCleanup()

@@ -201,7 +201,7 @@ namespace FreeAllDownload
             // The helper object is released only when covers are not being saved.
             if (!GetProvider().getBool(Preferences.SaveCover.ToString()))
                 DeleteItemArtworks(item);
-            RunHelperAction(item);
+            DeleteSubItemImages(item);
 
             if (!keepTasks)
             {
@@ -239,9 +239,9 @@ namespace FreeAllDownload
             downloadQueue.PendingItems.Remove(item);
             // Passes the last queued item, or null when the queue is empty; if the result is no
             // longer in the view, it is reset to null.
-            AddDownloadItem(downloadQueue, GetDliItemCount(downloadQueue.QueuedItems) == 0 ? null : downloadQueue.QueuedItems[GetDliItemCount(downloadQueue.QueuedItems) - 1]);
-            if (!downloadView.Items.Contains((DliItem)GetDownloadItems(downloadQueue)))
-                AddDownloadItem(downloadQueue, null);
+            SetStoreSelectedItem(downloadQueue, GetDliItemCount(downloadQueue.QueuedItems) == 0 ? null : downloadQueue.QueuedItems[GetDliItemCount(downloadQueue.QueuedItems) - 1]);
+            if (!downloadView.Items.Contains((DliItem)GetStoreSelectedItem(downloadQueue)))
+                SetStoreSelectedItem(downloadQueue, null);
             // Dropped from every tracking list so no later pass picks up the removed item.
             currentRunItems.Remove(item);
             completedItems.Remove(item);

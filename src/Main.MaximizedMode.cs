@@ -254,7 +254,7 @@ namespace FreeAllDownload
             // An empty queue skips the call.
             if (downloadQueue.GetItemIds().Count > 0)
             {
-                string urls = (string)GetHostStatus(downloadQueue);
+                string urls = (string)JoinItemIds(downloadQueue);
 
                 QueueUrlsForDownload(urls, true, false, true, true, false);
             }
@@ -306,7 +306,7 @@ namespace FreeAllDownload
             }
             else
             {
-                RefreshHostView(downloadQueue);
+                EmptyItemsFolder(downloadQueue);
             }
         }
 
@@ -330,8 +330,8 @@ namespace FreeAllDownload
 
                     int indexNow;
 
-                    if (GetDownloadItems(downloadQueue) != null)
-                        indexNow = downloadView.Items.IndexOf((DVDVideoSoft.Utils.DliItem)GetDownloadItems(downloadQueue));
+                    if (GetStoreSelectedItem(downloadQueue) != null)
+                        indexNow = downloadView.Items.IndexOf((DVDVideoSoft.Utils.DliItem)GetStoreSelectedItem(downloadQueue));
                     else
                         indexNow = downloadView.Items.Count;
 
@@ -346,7 +346,7 @@ namespace FreeAllDownload
                         downloadView.Items.Move(theItem, (indexNow - indexWas - 1));
                     }
 
-                    AddDownloadItem(downloadQueue, theItem);
+                    SetStoreSelectedItem(downloadQueue, theItem);
                 }
             }
             catch (Exception x)

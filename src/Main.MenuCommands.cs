@@ -21,11 +21,11 @@ namespace FreeAllDownload
 		{
 			foreach (DliItem dli in downloadQueue.QueuedItems) {
 				// Items are taken out of the view one by one; the queue itself is then passed to
-				// AddDownloadItem.
+				// SetStoreSelectedItem.
 				downloadView.Items.Remove(dli, false);
 			}
 			
-			AddDownloadItem(downloadQueue, null);
+			SetStoreSelectedItem(downloadQueue, null);
 		}
     	
 		//***********************************************************************

@@ -383,7 +383,7 @@ namespace FreeAllDownload
                             break;
                         }
 
-                        ReleaseHandle(subItem);
+                        LoadThumbnail(subItem);
                     }
                 }
             }
@@ -548,7 +548,7 @@ namespace FreeAllDownload
 
             // Negative results are clamped to 0. The status shows the whole-number percent, so
             // 42.7 is shown as "42%".
-            float progress = ToFloat(item, GetProvider().getBool(Preferences.ConversionNeeded.ToString()));
+            float progress = CalculateProgress(item, GetProvider().getBool(Preferences.ConversionNeeded.ToString()));
 
             item.Progress = progress > 0 ? progress : 0;
             item.Status = ((string)GetProvider().getDefaultProvider().returnValue(ProviderDefaults.IntId.Proc, item.State == DliItem.ItemState.Completed, false)) + " " + (int)progress + "%";

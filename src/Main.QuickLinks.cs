@@ -41,7 +41,7 @@ namespace FreeAllDownload
 			// Editing needs at least one selected item; EditFirstItemTitle reads index 0 without
 			// its own check.
 			editMenuItem.Enabled = downloadView.SelectedItems.Count > 0;
-			downloadMenuItem2.Enabled = IsHostReady(downloadQueue);
+			downloadMenuItem2.Enabled = IsStoreDirty(downloadQueue);
 			removeMenuItem.Enabled = HasCompletedItems(downloadQueue);
 		}
 		//---------------------------------------------------------------------------
@@ -59,7 +59,7 @@ namespace FreeAllDownload
 		{
 			// Runs before the lists below are read, so the history is built from the queue as it
 			// is now.
-			UpdateItemList(downloadQueue);
+			LoadDownloadList(downloadQueue);
 
 			// A new list is built for each call: completed items come first, then pending ones, in
 			// the order each source enumerates them.

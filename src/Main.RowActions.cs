@@ -178,7 +178,7 @@ namespace FreeAllDownload
 						string filename = (e.Item.UserData as DliItemInfo).OutputFileNameAfterConversion;
 						if (!File.Exists(filename))
 							filename = (e.Item.UserData as DliItemInfo).OutputFileNameAfterDownloading;
-						CleanUpObject(filename);
+						OpenFileOrUrl(filename);
 					}
 					break;
 

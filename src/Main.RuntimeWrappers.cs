@@ -512,7 +512,7 @@ namespace FreeAllDownload
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ResolveHelperObject(uint e)
+        internal static object GetErrorMessage(uint e)
         {
             return Core.DownloadItemHelper.GetErrorMessage(e);
         }
@@ -531,7 +531,7 @@ namespace FreeAllDownload
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void InvokeHelperWithArgs(object e, ulong m, object o)
+        internal static void SetItemErrorStatus(object e, ulong m, object o)
         {
             Core.DownloadItemHelper.SetItemErrorStatus(e, m, o);
         }
@@ -705,7 +705,7 @@ namespace FreeAllDownload
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool IsHelperCheckPassed(object e)
+        internal static bool ContainsAnyKeyword(object e)
         {
             return Core.DownloadItemHelper.ContainsAnyKeyword(e);
         }

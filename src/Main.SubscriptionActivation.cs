@@ -282,7 +282,7 @@ namespace FreeAllDownload
             // The result is forwarded only while the options form is not shown.
             if (!OptionsForm.IsControlVisible(GetOptionsForm()))
             {
-                ForwardToBridge(ar, this);
+                ShowActivationResult(ar, this);
             }
 
             Log.Info((string)FormatStringWithArray(Localization.PayloadLoader.DecryptText(20046), new object[] { ar.ErrorCode, ar.ExtendedErrorCode,

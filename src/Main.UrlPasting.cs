@@ -123,7 +123,7 @@ public partial class Main : DvsMain
 			for (int i=0; i<urls.Count; i++)
 			{
 				string url=urls[i];
-				if (!IsHelperCheckPassed(url))
+				if (!ContainsAnyKeyword(url))
 				{
 					// Long URLs are cut for the message. For example, a 100-character URL shows
 					// its first 70 characters followed by "...".
@@ -183,7 +183,7 @@ public partial class Main : DvsMain
 						Log.Error("Failed to add, error code="+result);
 						info.LastError=(uint)result;
 						info.DownloadSpeed=0;
-						InvokeHelperWithArgs(item, info.LastError, GetDownloadingErrorMessage());
+						SetItemErrorStatus(item, info.LastError, GetDownloadingErrorMessage());
 						item.State=DliItem.ItemState.Failed;
 						downloadView.RefreshUpdateOnItemCountChanged=true;
 						downloadView.Refresh(true);
@@ -259,12 +259,12 @@ public partial class Main : DvsMain
 					info.LastError=VssErrCodes.GetVideoInfoFailed;
 					if (string.IsNullOrEmpty(info.LastErrorMessage))
 					{
-						var errorMessage=(string)ResolveHelperObject(info.LastError);
+						var errorMessage=(string)GetErrorMessage(info.LastError);
 						if (string.IsNullOrEmpty(errorMessage))
 							errorMessage=(string)GetNoVideoToDownloadMessage();
 						info.LastErrorMessage=errorMessage;
 					}
-					InvokeHelperWithArgs(item, info.LastError, GetUrlNotSupportedMessage());
+					SetItemErrorStatus(item, info.LastError, GetUrlNotSupportedMessage());
 					item.State=DliItem.ItemState.Failed;
 				}
 				else 
@@ -272,7 +272,7 @@ public partial class Main : DvsMain
 					bool addAsVideo=asSingleVideo;
 					if (!addAsVideo)
 					{
-						bool supported=IsSupportedUrl((DVDVideoSoft.dlhpr_extern.UrlType)info.UrlType);
+						bool supported=IsYouTubeUrl((DVDVideoSoft.dlhpr_extern.UrlType)info.UrlType);
 						// A supported URL with subtype 1 may be a playlist. The user can be asked
 						// first, and the stored PasteVideoAsPlaylist preference decides: true adds
 						// it as a playlist, false adds it as a single video.

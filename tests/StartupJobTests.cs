@@ -48,7 +48,7 @@ namespace FreeAllDownload.Tests
             Assert.True(splash.IsDisposed);
             DownloadListStore store = TestProgram.Field<DownloadListStore>(second, "downloadQueue");
             Assert.Contains(todo, store.GetItemIds());
-            Main.UpdateItemList(store);
+            Main.LoadDownloadList(store);
             Assert.Contains(done, store.PendingItems.Select(i => i.Url));
             store.PendingItems.Clear();
 
