@@ -12,45 +12,45 @@ namespace FreeAllDownload
         private static void BuildSeparatorItems()
         {
             // Clearing first lets a repeat call add the same keys again.
-            localizedStrings.Clear();
+            separators.Clear();
 
-            localizedStrings.Add(StringResourcesBase.Underline, StringResources.Underline);
-            localizedStrings.Add(StringResourcesBase.Dot, StringResources.Dot);
-            localizedStrings.Add(StringResourcesBase.Comma, StringResources.Comma);
-            localizedStrings.Add(StringResourcesBase.Dash, StringResources.Dash);
-            localizedStrings.Add(StringResourcesBase.Space, StringResources.Space);
-            localizedStrings.Add(StringResourcesBase.None, StringResources.None);
+            separators.Add(StringResourcesBase.Underline, StringResources.Underline);
+            separators.Add(StringResourcesBase.Dot, StringResources.Dot);
+            separators.Add(StringResourcesBase.Comma, StringResources.Comma);
+            separators.Add(StringResourcesBase.Dash, StringResources.Dash);
+            separators.Add(StringResourcesBase.Space, StringResources.Space);
+            separators.Add(StringResourcesBase.None, StringResources.None);
         }
 
         private void LoadVideoSiteSettings()
         {
-            localeCombo.Items.Clear();
-            localeCombo.Items.Add(VideoSite.NicoVideo.ToString());
+            videoSiteCombo.Items.Clear();
+            videoSiteCombo.Items.Add(VideoSite.NicoVideo.ToString());
 
-            localeCombo.SelectedIndex = 0;
+            videoSiteCombo.SelectedIndex = 0;
         }
 
         private void LoadUpdateSettings()
         {
             // SelectedIndex is read before Clear, which resets it to -1; -1 means the first load,
             // so the stored value is used instead.
-            int index = sizeCombo.SelectedIndex;
+            int index = updateCheckCombo.SelectedIndex;
 
             if(index == -1)
             {
                 index = provider.get(DVDVideoSoft.AppFxApi.Defs.PN.CheckForUpdatesIndex.ToString(), 0);
             }
 
-            sizeCombo.Items.Clear();
-            sizeCombo.Items.Add(GetCheckForUpdatesAutomatically());
-            sizeCombo.Items.Add(GetCheckForUpdatesOnceAMonth());
+            updateCheckCombo.Items.Clear();
+            updateCheckCombo.Items.Add(GetCheckForUpdatesAutomatically());
+            updateCheckCombo.Items.Add(GetCheckForUpdatesOnceAMonth());
 
             // An out-of-range index falls back to the first item.
-            sizeCombo.SelectedIndex = (index >= 0 && index < sizeCombo.Items.Count ? index : 0);
+            updateCheckCombo.SelectedIndex = (index >= 0 && index < updateCheckCombo.Items.Count ? index : 0);
 
             // Update choice can only be changed once the product is activated; the default is not
             // activated.
-            sizeCombo.Enabled = provider.get(DVDVideoSoft.AppFxApi.Defs.PN.IsActivated.ToString(), false);
+            updateCheckCombo.Enabled = provider.get(DVDVideoSoft.AppFxApi.Defs.PN.IsActivated.ToString(), false);
         }
 
         /// <summary>
@@ -79,46 +79,46 @@ namespace FreeAllDownload
             }
         }
 
-        private void LoadServerOptions()
+        private void LoadCookiePolicies()
         {
-            int index = fontCombo.SelectedIndex;
+            int index = cookiePolicyCombo.SelectedIndex;
 
             if(index == -1)
             {
                 index = MapCookiePolicy(provider.get(DVDVideoSoft.AppFxApi.Defs.CommonPN.CookiePolicy.ToString(), 0));
             }
 
-            fontCombo.Items.Clear();
-            fontCombo.Items.Add(Localization.PayloadLoader.DecryptText(48264));
-            fontCombo.Items.Add(Localization.PayloadLoader.DecryptText(48298));
-            fontCombo.Items.Add(Localization.PayloadLoader.DecryptText(48340));
-            fontCombo.Items.Add(Localization.PayloadLoader.DecryptText(48358));
-            fontCombo.Items.Add(Localization.PayloadLoader.DecryptText(48374));
-            fontCombo.Items.Add(Localization.PayloadLoader.DecryptText(48382));
+            cookiePolicyCombo.Items.Clear();
+            cookiePolicyCombo.Items.Add(Localization.PayloadLoader.DecryptText(48264));
+            cookiePolicyCombo.Items.Add(Localization.PayloadLoader.DecryptText(48298));
+            cookiePolicyCombo.Items.Add(Localization.PayloadLoader.DecryptText(48340));
+            cookiePolicyCombo.Items.Add(Localization.PayloadLoader.DecryptText(48358));
+            cookiePolicyCombo.Items.Add(Localization.PayloadLoader.DecryptText(48374));
+            cookiePolicyCombo.Items.Add(Localization.PayloadLoader.DecryptText(48382));
 
-            fontCombo.SelectedIndex = (index >= 0 && index < fontCombo.Items.Count ? index : 0);
+            cookiePolicyCombo.SelectedIndex = (index >= 0 && index < cookiePolicyCombo.Items.Count ? index : 0);
         }
 
         private void LoadProxyOptions()
         {
-            int index = languageCombo.SelectedIndex;
+            int index = proxyModeCombo.SelectedIndex;
 
             if(index == -1)
             {
                 index = provider.get(DVDVideoSoft.AppFxApi.Defs.CommonPN.UseProxy.ToString(), 0);
             }
 
-            languageCombo.Items.Clear();
-            languageCombo.Items.Add(GetNoProxyOption());
-            languageCombo.Items.Add(GetSystemProxyOption());
-            languageCombo.Items.Add(GetManualProxyOption());
+            proxyModeCombo.Items.Clear();
+            proxyModeCombo.Items.Add(GetNoProxyOption());
+            proxyModeCombo.Items.Add(GetSystemProxyOption());
+            proxyModeCombo.Items.Add(GetManualProxyOption());
 
-            languageCombo.SelectedIndex = (index >= 0 && index < languageCombo.Items.Count ? index : 0);
+            proxyModeCombo.SelectedIndex = (index >= 0 && index < proxyModeCombo.Items.Count ? index : 0);
         }
 
         private void LoadHistoryOptions()
         {
-            int index = downloadsCombo.SelectedIndex;
+            int index = clearHistoryCombo.SelectedIndex;
 
             if(index == -1)
             {
@@ -126,12 +126,12 @@ namespace FreeAllDownload
                 index = provider.get(Main.Preferences.ClearHistoryIndex.ToString(), 1);
             }
 
-            downloadsCombo.Items.Clear();
-            downloadsCombo.Items.Add(GetDailyText());
-            downloadsCombo.Items.Add(GetWeeklyText());
-            downloadsCombo.Items.Add(GetMonthlyText());
+            clearHistoryCombo.Items.Clear();
+            clearHistoryCombo.Items.Add(GetDailyText());
+            clearHistoryCombo.Items.Add(GetWeeklyText());
+            clearHistoryCombo.Items.Add(GetMonthlyText());
 
-            downloadsCombo.SelectedIndex = (index >= 0 && index < downloadsCombo.Items.Count ? index : 0);
+            clearHistoryCombo.SelectedIndex = (index >= 0 && index < clearHistoryCombo.Items.Count ? index : 0);
         }
 
         private void OnActivationWork(object reg, DoWorkEventArgs e)
@@ -212,7 +212,7 @@ namespace FreeAllDownload
             // Success needs both a zero code and a web activation state of 1.
             if(acceleration == 0 && res.WebServerActivationState == 1)
             {
-                sizeCombo.Enabled = true;
+                updateCheckCombo.Enabled = true;
 
                 // Maximum is raised before Value is set, because NumericUpDown rejects a Value
                 // above the current Maximum.
@@ -221,8 +221,8 @@ namespace FreeAllDownload
 
                 provider.set(Main.Preferences.NumberOfConnections.ToString(), Main.DEFAULT_NR_OF_CONNECTIONS_WITH_ACCELERATION);
 
-                connectionsBox.Maximum = Main.MAX_NR_OF_CONNECTIONS_WITH_ACCELERATION;
-                connectionsBox.Value = Main.DEFAULT_NR_OF_CONNECTIONS_THROUGH_PROXY;
+                proxyConnectionsBox.Maximum = Main.MAX_NR_OF_CONNECTIONS_WITH_ACCELERATION;
+                proxyConnectionsBox.Value = Main.DEFAULT_NR_OF_CONNECTIONS_THROUGH_PROXY;
             }
 
             // The activation controls come back whatever the outcome, so the user can try again.

@@ -119,15 +119,15 @@ namespace FreeAllDownload
 			outputFolderTextBox.Text = (parent as Main).GetDefaultOutputFolder();
 		}
 
-		private void OnLimitCheckChanged(object sender, EventArgs e)
+		private void OnAcceleratedDownloadChanged(object sender, EventArgs e)
 		{
-			accelerationConnectionsBox.Enabled = emailCheck.Checked;
-			accelerationInfoLabel.Enabled = emailCheck.Checked;
+			accelerationConnectionsBox.Enabled = acceleratedDownloadCheck.Checked;
+			accelerationInfoLabel.Enabled = acceleratedDownloadCheck.Checked;
 		}
 
-		private void OnLicenseStatusChanged(object sender, EventArgs e)
+		private void OnProxyModeChanged(object sender, EventArgs e)
 		{
-			ApplyLicenseFeatureStates();
+			UpdateProxyControls();
 		}
 
 		private void OnAboutGpuLinkClick(object sender, EventArgs e)
@@ -160,17 +160,17 @@ namespace FreeAllDownload
 			}
 		}
 
-		private void OnOptionsGroupCheckedChanged(object sender, EventArgs e)
+		private void OnBrowserMenuClick(object sender, EventArgs e)
 		{
-			keepOpenCheckBox.Checked = hideCheck.Checked;
-			autoUpdateCheckBox.Checked = hideCheck.Checked;
+			ieMenuCheck.Checked = browserMenuCheck.Checked;
+			firefoxMenuCheck.Checked = browserMenuCheck.Checked;
 		}
 
-		private void OnOptionChildChanged(object sender, EventArgs e)
+		private void OnBrowserSubmenuClick(object sender, EventArgs e)
 		{
 			// The group box stays checked while any child is checked; checking the group checks
 			// both children.
-			hideCheck.Checked = keepOpenCheckBox.Checked || autoUpdateCheckBox.Checked;
+			browserMenuCheck.Checked = ieMenuCheck.Checked || firefoxMenuCheck.Checked;
 		}
 
 		private void OnBrowseOutputFolderClick(object sender, EventArgs e)
@@ -186,34 +186,34 @@ namespace FreeAllDownload
 		/// Moves each selected item one place toward the top. The first selected index must be at
 		/// least 1; otherwise nothing moves.
 		/// </summary>
-		private void OnMoveItemsDownClick(object sender, EventArgs e)
+		private void OnMoveItemsUpClick(object sender, EventArgs e)
 		{
-			if (fileList.SelectedIndices.Count != 0 && fileList.SelectedIndices[0] < 1)
+			if (namePartList.SelectedIndices.Count != 0 && namePartList.SelectedIndices[0] < 1)
 			{
-				fileList.Focus();
+				namePartList.Focus();
 				return;
 			}
 
-			fileList.BeginUpdate();
+			namePartList.BeginUpdate();
 
 			// Ascending order keeps a selected block together: with C and D selected in A,B,C,D,
 			// the swaps give A,C,B,D and then A,C,D,B.
-			foreach (int index in fileList.SelectedIndices)
+			foreach (int index in namePartList.SelectedIndices)
 			{
 				// Clones are stored because a ListViewItem already in the list cannot be assigned
 				// to another slot.
-				ListViewItem movedItem = fileList.Items[index].Clone() as ListViewItem;
-				fileList.Items[index] = fileList.Items[index - 1].Clone() as ListViewItem;
-				fileList.Items[index - 1] = movedItem;
+				ListViewItem movedItem = namePartList.Items[index].Clone() as ListViewItem;
+				namePartList.Items[index] = namePartList.Items[index - 1].Clone() as ListViewItem;
+				namePartList.Items[index - 1] = movedItem;
 
-				fileList.Focus();
-				fileList.Items[index].Selected = false;
-				fileList.Items[index - 1].Focused = true;
-				fileList.Items[index - 1].Selected = true;
-				fileList.Items[index - 1].EnsureVisible();
+				namePartList.Focus();
+				namePartList.Items[index].Selected = false;
+				namePartList.Items[index - 1].Focused = true;
+				namePartList.Items[index - 1].Selected = true;
+				namePartList.Items[index - 1].EnsureVisible();
 			}
 
-			fileList.EndUpdate();
+			namePartList.EndUpdate();
 
 			OnSettingsChanged(sender, e);
 		}
@@ -222,46 +222,46 @@ namespace FreeAllDownload
 		/// Moves each selected item one place toward the bottom. The last selected index must be at
 		/// most Count - 2.
 		/// </summary>
-		private void OnMoveItemsUpClick(object sender, EventArgs e)
+		private void OnMoveItemsDownClick(object sender, EventArgs e)
 		{
-			int selectedCount = fileList.SelectedIndices.Count;
+			int selectedCount = namePartList.SelectedIndices.Count;
 
-			if (selectedCount != 0 && fileList.SelectedIndices[selectedCount - 1] > fileList.Items.Count - 2)
+			if (selectedCount != 0 && namePartList.SelectedIndices[selectedCount - 1] > namePartList.Items.Count - 2)
 			{
-				fileList.Focus();
+				namePartList.Focus();
 				return;
 			}
 
-			fileList.BeginUpdate();
+			namePartList.BeginUpdate();
 
 			// Runs from last to first so that a selected block moves down together without items
 			// passing each other.
 			for (int i = selectedCount - 1; i >= 0; i--)
 			{
-				int index = fileList.SelectedIndices[i];
-				ListViewItem movedItem = fileList.Items[index].Clone() as ListViewItem;
-				fileList.Items[index] = fileList.Items[index + 1].Clone() as ListViewItem;
-				fileList.Items[index + 1] = movedItem;
+				int index = namePartList.SelectedIndices[i];
+				ListViewItem movedItem = namePartList.Items[index].Clone() as ListViewItem;
+				namePartList.Items[index] = namePartList.Items[index + 1].Clone() as ListViewItem;
+				namePartList.Items[index + 1] = movedItem;
 
-				fileList.Focus();
-				fileList.Items[index].Selected = false;
-				fileList.Items[index + 1].Focused = true;
-				fileList.Items[index + 1].Selected = true;
-				fileList.Items[index + 1].EnsureVisible();
+				namePartList.Focus();
+				namePartList.Items[index].Selected = false;
+				namePartList.Items[index + 1].Focused = true;
+				namePartList.Items[index + 1].Selected = true;
+				namePartList.Items[index + 1].EnsureVisible();
 			}
 
-			fileList.EndUpdate();
+			namePartList.EndUpdate();
 
 			OnSettingsChanged(sender, e);
 		}
 
 		private void OnFormatSelectionChanged(object sender, EventArgs e)
 		{
-			formatCheckBox.Enabled = ThemeComboBox.SelectedIndex > 0;
+			formatCheckBox.Enabled = presetCombo.SelectedIndex > 0;
 
 			// presetIndexes maps the combo item to its preset. Extensions not listed below get the
 			// default name.
-			DVDVideoSoft.dlhpr_extern.WebMediaFormatType format = MediaFormatHelper.GetFormatByExt(presets[presetIndexes[ThemeComboBox.SelectedIndex]].Extension);
+			DVDVideoSoft.dlhpr_extern.WebMediaFormatType format = MediaFormatHelper.GetFormatByExt(presets[presetIndexes[presetCombo.SelectedIndex]].Extension);
 			string formatName;
 
 			switch (format)

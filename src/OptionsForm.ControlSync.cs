@@ -15,8 +15,8 @@ namespace FreeAllDownload
             switch ((int)e.Item.Tag)
             {
                 case 0:
-                    this.TrayCheckBox.Enabled = e.Item.Checked;
-                    this.StartupCheckBox.Enabled = e.Item.Checked;
+                    this.separateEnumerationCheck.Enabled = e.Item.Checked;
+                    this.reverseEnumerationCheck.Enabled = e.Item.Checked;
                     this.ListItemStartup.Checked = e.Item.Checked;
                     break;
                 case 1:
@@ -45,7 +45,7 @@ namespace FreeAllDownload
             object sender,
             EventArgs e)
         {
-            ApplyLicenseFeatureStates();
+            UpdateProxyControls();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -70,12 +70,12 @@ namespace FreeAllDownload
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SyncThreadCountEnabled(
+        private void SyncTitleLengthEnabled(
             object sender,
             EventArgs e)
         {
-            this.ThreadCountUpDown.Enabled =
-                this.ThreadLimitCheckBox.Checked;
+            this.maxTitleLengthUpDown.Enabled =
+                this.limitTitleCheck.Checked;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -83,37 +83,37 @@ namespace FreeAllDownload
             object sender,
             EventArgs e)
         {
-            UpdateLanguageLabel();
+            UpdateNamePreview();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnLanguageIndexChanged(
+        private void OnQualityChanged(
             object sender,
             EventArgs e)
         {
-            this.ThemeComboBox.Enabled =
-                this.LanguageComboBox.SelectedIndex ==
-                this.LanguageComboBox.Items.Count - 1;
+            this.presetCombo.Enabled =
+                this.qualityCombo.SelectedIndex ==
+                this.qualityCombo.Items.Count - 1;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnProxyAuthToggled(
+        private void OnOverwriteExistingChanged(
             object sender,
             EventArgs e)
         {
-            if (this.ProxyCheckBox.Checked)
-                if (this.ProxyAuthCheckBox.Checked)
-                    this.ProxyAuthCheckBox.Checked = false;
+            if (this.overwriteExistingCheck.Checked)
+                if (this.skipExistingCheck.Checked)
+                    this.skipExistingCheck.Checked = false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnProxyToggled(
+        private void OnSkipExistingChanged(
             object sender,
             EventArgs e)
         {
-            if (this.ProxyAuthCheckBox.Checked)
-                if (this.ProxyCheckBox.Checked)
-                    this.ProxyCheckBox.Checked = false;
+            if (this.skipExistingCheck.Checked)
+                if (this.overwriteExistingCheck.Checked)
+                    this.overwriteExistingCheck.Checked = false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -209,7 +209,7 @@ namespace FreeAllDownload
             ((NumericUpDown)numeric).Value = value;
         }
 
-        internal static object TransformHelperValue(object value)
+        internal static object GetResourceImage(object value)
         {
             return Core.DownloadItemHelper.GetResourceImage(value);
         }

@@ -24,17 +24,17 @@ namespace FreeAllDownload
         {
             base.SetCulture(culture);
             BuildSeparatorItems();
-            FillNamedValues();
+            FillSeparators();
             LoadProxyOptions();
             LoadDateFormat();
             LoadHistoryOptions();
-            LoadServerOptions();
+            LoadCookiePolicies();
             LoadUpdateSettings();
             if (provider != null)
                 SetupPurchaseLinks();
             this.infoLabel.Text = parent.Text;
 
-            this.addFolderButton.AdjustSize();
+            this.updateButton.AdjustSize();
             // Init runs only once. The second check is not an else, so a form initialized by this
             // call gets its DPI adjustment right away.
             if (!formHandler.Initialized)
@@ -46,17 +46,17 @@ namespace FreeAllDownload
 
             // Detached while the list is rebuilt so that restoring Checked states below does not
             // raise OnItemChecked; it is reattached at the end.
-            fileList.ItemChecked -= new ItemCheckedEventHandler(OnItemChecked);
+            namePartList.ItemChecked -= new ItemCheckedEventHandler(OnItemChecked);
             // Records the current part order as space-separated NamePart numbers, e.g. tags
             // 0,1,4,5,2,3 give "0 1 4 5 2 3", so the rebuild keeps the order the user set.
             string order = "";
-            foreach (ListViewItem item in fileList.Items)
+            foreach (ListViewItem item in namePartList.Items)
                 if (item.Tag != null)
                     order += (!string.IsNullOrEmpty(order) ? " " : "") + (int)item.Tag;
             // Recreates every item so each one gets a title in the new language.
-            ApplyColumnOrder(order);
+            ApplyNamePartOrder(order);
             // The rebuilt items take their Checked state from the template item of each part.
-            foreach (ListViewItem item in fileList.Items)
+            foreach (ListViewItem item in namePartList.Items)
                 switch ((NamePart)item.Tag)
                 {
                     case NamePart.Numbering:
@@ -72,7 +72,7 @@ namespace FreeAllDownload
                     case NamePart.Author:
                         item.Checked = AuthorItem.Checked; break;
                 }
-            fileList.ItemChecked += new ItemCheckedEventHandler(OnItemChecked);
+            namePartList.ItemChecked += new ItemCheckedEventHandler(OnItemChecked);
         }
         #endregion
 
@@ -82,26 +82,26 @@ namespace FreeAllDownload
         public override void BeforeSetControlValues()
         {
             logger.Debug("BeforeSetControlValues: begin");
-            FillNamedValues();
+            FillSeparators();
             LoadProxyOptions();
             LoadHistoryOptions();
             LoadVideoSiteSettings();
-            LoadServerOptions();
+            LoadCookiePolicies();
             LoadUpdateSettings();
             logger.Debug("BeforeSetControlValues: end");
         }
         #endregion
 
-        #region ApplyColumnOrder
+        #region ApplyNamePartOrder
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        void ApplyColumnOrder(string value)
+        void ApplyNamePartOrder(string value)
         {
             string[] parts = null;
 
-            fileList.BeginUpdate();
-            fileList.Items.Clear();
+            namePartList.BeginUpdate();
+            namePartList.Items.Clear();
 
             // RememberControlValues stores the order joined by ';', SetCulture passes it joined by ' '.
             parts = value.Split(new char[] { ' ', ';' }, StringSplitOptions.RemoveEmptyEntries);
@@ -127,27 +127,27 @@ namespace FreeAllDownload
                             // The template's text is set before cloning so that the added copy
                             // carries the localized title.
                             ListItemStartup.Text = (string)GetNumberingColumnTitle();
-                            fileList.Items.Add(ListItemStartup.Clone() as ListViewItem);
+                            namePartList.Items.Add(ListItemStartup.Clone() as ListViewItem);
                             break;
                         case NamePart.ResolutionStandard:
                             ListItemOther.Text = (string)GetResolutionColumnTitle();
-                            fileList.Items.Add(ListItemOther.Clone() as ListViewItem);
+                            namePartList.Items.Add(ListItemOther.Clone() as ListViewItem);
                             break;
                         case NamePart.DownloadDate:
                             DownloadDateItem.Text = (string)GetDownloadDateColumnTitle();
-                            fileList.Items.Add(DownloadDateItem.Clone() as ListViewItem);
+                            namePartList.Items.Add(DownloadDateItem.Clone() as ListViewItem);
                             break;
                         case NamePart.UploadDate:
                             ListItemProxy.Text = (string)GetUploadDateColumnTitle();
-                            fileList.Items.Add(ListItemProxy.Clone() as ListViewItem);
+                            namePartList.Items.Add(ListItemProxy.Clone() as ListViewItem);
                             break;
                         case NamePart.Title:
                             ListItemDownloads.Text = (string)GetOriginalTitleColumnTitle();
-                            fileList.Items.Add(ListItemDownloads.Clone() as ListViewItem);
+                            namePartList.Items.Add(ListItemDownloads.Clone() as ListViewItem);
                             break;
                         case NamePart.Author:
                             AuthorItem.Text = (string)GetAuthorColumnTitle();
-                            fileList.Items.Add(AuthorItem.Clone() as ListViewItem);
+                            namePartList.Items.Add(AuthorItem.Clone() as ListViewItem);
                             break;
                     }
                 }
@@ -156,10 +156,10 @@ namespace FreeAllDownload
                 }
             }
 
-            fileList.EndUpdate();
+            namePartList.EndUpdate();
 		}
 
-        #endregion ApplyColumnOrder
+        #endregion ApplyNamePartOrder
 	}
 
 }

@@ -14,127 +14,127 @@ namespace FreeAllDownload
             Components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OptionsForm));
             toolTip = new System.Windows.Forms.ToolTip(Components);
-            itemContextMenu = new System.Windows.Forms.ContextMenuStrip(Components);
-            removeMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            folderMenu = new System.Windows.Forms.ContextMenuStrip(Components);
+            defaultFolderMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            okButton = new System.Windows.Forms.Button();
             cancelButton = new System.Windows.Forms.Button();
-            closeButton = new System.Windows.Forms.Button();
             helpLink = new System.Windows.Forms.LinkLabel();
             infoLabel = new System.Windows.Forms.Label();
-            addFolderButton = new DVDVideoSoft.Controls.IconButton();
-            generalTab = new System.Windows.Forms.TabPage();
+            updateButton = new DVDVideoSoft.Controls.IconButton();
+            proxyTab = new System.Windows.Forms.TabPage();
             browseButton = new System.Windows.Forms.Button();
-            connectionsBox = new System.Windows.Forms.NumericUpDown();
-            delayLabel = new System.Windows.Forms.Label();
-            downloadFolderBox = new System.Windows.Forms.TextBox();
-            tempFolderBox = new System.Windows.Forms.TextBox();
+            proxyConnectionsBox = new System.Windows.Forms.NumericUpDown();
+            proxyConnectionsLabel = new System.Windows.Forms.Label();
+            proxyPasswordBox = new System.Windows.Forms.TextBox();
+            proxyUserBox = new System.Windows.Forms.TextBox();
             proxyHostBox = new System.Windows.Forms.TextBox();
             proxyPortBox = new System.Windows.Forms.TextBox();
-            languageCombo = new System.Windows.Forms.ComboBox();
+            proxyModeCombo = new System.Windows.Forms.ComboBox();
             websiteLink = new System.Windows.Forms.LinkLabel();
-            generalInfoLabel = new System.Windows.Forms.Label();
-            tempFolderLabel = new System.Windows.Forms.Label();
+            proxyPasswordLabel = new System.Windows.Forms.Label();
+            proxyUserLabel = new System.Windows.Forms.Label();
             proxyHostLabel = new System.Windows.Forms.Label();
             proxyPortLabel = new System.Windows.Forms.Label();
-            downloadsTab = new System.Windows.Forms.TabPage();
-            checkUpdatesCheck = new System.Windows.Forms.CheckBox();
+            advancedTab = new System.Windows.Forms.TabPage();
+            autoRedownloadCheck = new System.Windows.Forms.CheckBox();
             beepCheck = new System.Windows.Forms.CheckBox();
-            downloadsCombo = new System.Windows.Forms.ComboBox();
-            outputFormatLabel = new System.Windows.Forms.Label();
-            dnsCheck = new System.Windows.Forms.CheckBox();
-            startupCheck = new System.Windows.Forms.CheckBox();
-            autoStartCheck = new System.Windows.Forms.CheckBox();
-            languageCombo2 = new System.Windows.Forms.ComboBox();
+            clearHistoryCombo = new System.Windows.Forms.ComboBox();
+            clearHistoryLabel = new System.Windows.Forms.Label();
+            fifoCheck = new System.Windows.Forms.CheckBox();
+            simplifiedPlaylistCheck = new System.Windows.Forms.CheckBox();
+            show3DFormatsCheck = new System.Windows.Forms.CheckBox();
+            languageCombo = new System.Windows.Forms.ComboBox();
             qualityLabel = new System.Windows.Forms.Label();
             formatLabel = new System.Windows.Forms.Label();
-            resetButton = new System.Windows.Forms.Button();
-            keepOriginalCheck = new System.Windows.Forms.CheckBox();
-            editButton = new System.Windows.Forms.Button();
+            clearHistoryButton = new System.Windows.Forms.Button();
+            saveHistoryCheck = new System.Windows.Forms.CheckBox();
+            reportLogButton = new System.Windows.Forms.Button();
             bottomButton = new System.Windows.Forms.Button();
-            overwriteCheck = new System.Windows.Forms.CheckBox();
-            testButton = new System.Windows.Forms.Button();
+            accessibilityCheck = new System.Windows.Forms.CheckBox();
+            openLogsButton = new System.Windows.Forms.Button();
             bitrateLabel = new System.Windows.Forms.Label();
             threadsLabel = new System.Windows.Forms.Label();
             logLevelCombo = new System.Windows.Forms.ComboBox();
             logLevelLabel = new System.Windows.Forms.Label();
             enableLoggingCheckBox = new System.Windows.Forms.CheckBox();
             notifyCheck = new System.Windows.Forms.CheckBox();
-            soundCheck = new System.Windows.Forms.CheckBox();
-            minimizeCheck = new System.Windows.Forms.CheckBox();
-            advancedTab = new System.Windows.Forms.TabPage();
-            userAgentBox = new System.Windows.Forms.TextBox();
+            autoDownloadCheck = new System.Windows.Forms.CheckBox();
+            autoPasteCheck = new System.Windows.Forms.CheckBox();
+            tagsTab = new System.Windows.Forms.TabPage();
+            defaultCommentBox = new System.Windows.Forms.TextBox();
             userAgentLabel = new System.Windows.Forms.Label();
-            cookiesCheck = new System.Windows.Forms.CheckBox();
-            certificateCheck = new System.Windows.Forms.CheckBox();
-            redirectCheck = new System.Windows.Forms.CheckBox();
-            compressCheck = new System.Windows.Forms.CheckBox();
-            http2Check = new System.Windows.Forms.CheckBox();
-            toolsTab = new System.Windows.Forms.TabPage();
+            addArtworkCheck = new System.Windows.Forms.CheckBox();
+            writeYearCheck = new System.Windows.Forms.CheckBox();
+            autoCompleteTagsCheck = new System.Windows.Forms.CheckBox();
+            useSiteTitleCheck = new System.Windows.Forms.CheckBox();
+            autoNumberTracksCheck = new System.Windows.Forms.CheckBox();
+            filenameTab = new System.Windows.Forms.TabPage();
             dateFormatCombo = new System.Windows.Forms.ComboBox();
             toolsInfoLabel = new System.Windows.Forms.Label();
-            clearCacheButton = new DVDVideoSoft.Controls.IconButton();
-            openLogButton = new DVDVideoSoft.Controls.IconButton();
+            moveDownButton = new DVDVideoSoft.Controls.IconButton();
+            moveUpButton = new DVDVideoSoft.Controls.IconButton();
             cacheSizeLabel = new System.Windows.Forms.Label();
             bottomRightLabel = new System.Windows.Forms.Label();
             bottomLeftLabel = new System.Windows.Forms.Label();
-            fileList = new System.Windows.Forms.ListView();
+            namePartList = new System.Windows.Forms.ListView();
             nameHeader = new System.Windows.Forms.ColumnHeader();
             pluginLabel = new System.Windows.Forms.Label();
             versionLabel = new System.Windows.Forms.Label();
-            searchBox = new System.Windows.Forms.TextBox();
-            pathBox = new System.Windows.Forms.TextBox();
+            nameSuffixBox = new System.Windows.Forms.TextBox();
+            namePrefixBox = new System.Windows.Forms.TextBox();
             pathLabel = new System.Windows.Forms.Label();
-            enablePluginCheck = new System.Windows.Forms.CheckBox();
-            StartupCheckBox = new System.Windows.Forms.CheckBox();
-            TrayCheckBox = new System.Windows.Forms.CheckBox();
+            replaceUmlautsCheck = new System.Windows.Forms.CheckBox();
+            reverseEnumerationCheck = new System.Windows.Forms.CheckBox();
+            separateEnumerationCheck = new System.Windows.Forms.CheckBox();
             searchLabel = new System.Windows.Forms.Label();
-            languageLabel = new System.Windows.Forms.Label();
-            namedValueCombo = new System.Windows.Forms.ComboBox();
+            namePreviewLabel = new System.Windows.Forms.Label();
+            separatorCombo = new System.Windows.Forms.ComboBox();
             themeLabel = new System.Windows.Forms.Label();
             updateLabel = new System.Windows.Forms.Label();
             pluginHintLabel = new System.Windows.Forms.Label();
-            networkTab = new System.Windows.Forms.TabPage();
-            loopCheck = new System.Windows.Forms.CheckBox();
-            roundCheck = new System.Windows.Forms.CheckBox();
-            networkOptionCheck = new System.Windows.Forms.CheckBox();
-            LanguageComboBox = new System.Windows.Forms.ComboBox();
-            ThreadCountUpDown = new System.Windows.Forms.NumericUpDown();
-            ThreadLimitCheckBox = new System.Windows.Forms.CheckBox();
+            outputTab = new System.Windows.Forms.TabPage();
+            saveCoverCheck = new System.Windows.Forms.CheckBox();
+            subtitlesCheck = new System.Windows.Forms.CheckBox();
+            playlistFolderCheck = new System.Windows.Forms.CheckBox();
+            qualityCombo = new System.Windows.Forms.ComboBox();
+            maxTitleLengthUpDown = new System.Windows.Forms.NumericUpDown();
+            limitTitleCheck = new System.Windows.Forms.CheckBox();
             formatCheckBox = new System.Windows.Forms.CheckBox();
-            proxyAuthCheck = new System.Windows.Forms.CheckBox();
-            ThemeComboBox = new System.Windows.Forms.ComboBox();
-            ProxyCheckBox = new System.Windows.Forms.CheckBox();
-            keepAliveCheck = new System.Windows.Forms.CheckBox();
+            m3uPlaylistCheck = new System.Windows.Forms.CheckBox();
+            presetCombo = new System.Windows.Forms.ComboBox();
+            overwriteExistingCheck = new System.Windows.Forms.CheckBox();
+            keepOriginalCheck = new System.Windows.Forms.CheckBox();
             outputFolderTextBox = new System.Windows.Forms.TextBox();
             timeoutLabel = new System.Windows.Forms.Label();
-            ProxyAuthCheckBox = new System.Windows.Forms.CheckBox();
-            bandwidthCheck = new System.Windows.Forms.CheckBox();
+            skipExistingCheck = new System.Windows.Forms.CheckBox();
+            itunesPlaylistCheck = new System.Windows.Forms.CheckBox();
             portLabel = new System.Windows.Forms.Label();
             hostLabel = new System.Windows.Forms.Label();
-            saveSplitButton = new DVDVideoSoft.Controls.SplitButton();
-            presetsTab = new System.Windows.Forms.TabPage();
-            limitCheck = new System.Windows.Forms.CheckBox();
-            shadowCheck = new System.Windows.Forms.CheckBox();
-            autoCloseCheck = new System.Windows.Forms.CheckBox();
-            shutdownCheck = new System.Windows.Forms.CheckBox();
-            trayCheck = new System.Windows.Forms.CheckBox();
-            presetEnabledCheck = new System.Windows.Forms.CheckBox();
-            threadsUpDown = new System.Windows.Forms.NumericUpDown();
-            presetLabel = new System.Windows.Forms.Label();
-            sortCheck = new System.Windows.Forms.CheckBox();
-            filterCheck = new System.Windows.Forms.CheckBox();
-            previewCheck = new System.Windows.Forms.CheckBox();
-            confirmCheck = new System.Windows.Forms.CheckBox();
-            autoUpdateCheckBox = new System.Windows.Forms.CheckBox();
-            keepOpenCheckBox = new System.Windows.Forms.CheckBox();
-            hideCheck = new System.Windows.Forms.CheckBox();
-            pinCheck = new System.Windows.Forms.CheckBox();
+            browseFolderButton = new DVDVideoSoft.Controls.SplitButton();
+            generalTab = new System.Windows.Forms.TabPage();
+            conversionPriorityCheck = new System.Windows.Forms.CheckBox();
+            convertAfterDownloadCheck = new System.Windows.Forms.CheckBox();
+            minimizeToTrayCheck = new System.Windows.Forms.CheckBox();
+            parseDMPlaylistsCheck = new System.Windows.Forms.CheckBox();
+            limit3ThreadsCheck = new System.Windows.Forms.CheckBox();
+            fullDetectionCheck = new System.Windows.Forms.CheckBox();
+            maxPlaylistVideosUpDown = new System.Windows.Forms.NumericUpDown();
+            maxPlaylistVideosLabel = new System.Windows.Forms.Label();
+            askItunesUnsupportedCheck = new System.Windows.Forms.CheckBox();
+            enableSoundsCheck = new System.Windows.Forms.CheckBox();
+            askPasteUrlsCheck = new System.Windows.Forms.CheckBox();
+            askPastePlaylistCheck = new System.Windows.Forms.CheckBox();
+            firefoxMenuCheck = new System.Windows.Forms.CheckBox();
+            ieMenuCheck = new System.Windows.Forms.CheckBox();
+            browserMenuCheck = new System.Windows.Forms.CheckBox();
+            shutDownCheck = new System.Windows.Forms.CheckBox();
             registrationTab = new System.Windows.Forms.TabPage();
-            maxItemsUpDown = new System.Windows.Forms.NumericUpDown();
+            maxSpeedUpDown = new System.Windows.Forms.NumericUpDown();
             maxSpeedLabel = new System.Windows.Forms.Label();
             buttonPanel = new System.Windows.Forms.Panel();
-            sizeCombo = new System.Windows.Forms.ComboBox();
+            updateCheckCombo = new System.Windows.Forms.ComboBox();
             sizeLabel = new System.Windows.Forms.Label();
-            emailCheck = new System.Windows.Forms.CheckBox();
+            acceleratedDownloadCheck = new System.Windows.Forms.CheckBox();
             accelerationLabel = new System.Windows.Forms.Label();
             accelerationCheck = new System.Windows.Forms.CheckBox();
             bannerBox = new System.Windows.Forms.PictureBox();
@@ -148,62 +148,62 @@ namespace FreeAllDownload
             buyLink = new System.Windows.Forms.LinkLabel();
             trialLabel = new System.Windows.Forms.Label();
             mainTabs = new System.Windows.Forms.TabControl();
-            aboutTab = new System.Windows.Forms.TabPage();
-            fontCombo = new System.Windows.Forms.ComboBox();
-            animateCheck = new System.Windows.Forms.CheckBox();
-            localeCombo = new System.Windows.Forms.ComboBox();
+            accountsTab = new System.Windows.Forms.TabPage();
+            cookiePolicyCombo = new System.Windows.Forms.ComboBox();
+            useCookiesCheck = new System.Windows.Forms.CheckBox();
+            videoSiteCombo = new System.Windows.Forms.ComboBox();
             localeLabel = new System.Windows.Forms.Label();
-            notesBox = new System.Windows.Forms.TextBox();
-            aliasTextBox = new System.Windows.Forms.TextBox();
+            nicoPasswordBox = new System.Windows.Forms.TextBox();
+            nicoLoginBox = new System.Windows.Forms.TextBox();
             creditsLabel = new System.Windows.Forms.Label();
             versionInfoLabel = new System.Windows.Forms.Label();
             folderBrowser = new System.Windows.Forms.FolderBrowserDialog();
-            itemContextMenu.SuspendLayout();
-            generalTab.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)connectionsBox).BeginInit();
-            downloadsTab.SuspendLayout();
+            folderMenu.SuspendLayout();
+            proxyTab.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)proxyConnectionsBox).BeginInit();
             advancedTab.SuspendLayout();
-            toolsTab.SuspendLayout();
-            networkTab.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)ThreadCountUpDown).BeginInit();
-            presetsTab.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)threadsUpDown).BeginInit();
+            tagsTab.SuspendLayout();
+            filenameTab.SuspendLayout();
+            outputTab.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)maxTitleLengthUpDown).BeginInit();
+            generalTab.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)maxPlaylistVideosUpDown).BeginInit();
             registrationTab.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)maxItemsUpDown).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)maxSpeedUpDown).BeginInit();
             buttonPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)bannerBox).BeginInit();
             ((System.ComponentModel.ISupportInitialize)gpuLogoPicture).BeginInit();
             ((System.ComponentModel.ISupportInitialize)accelerationConnectionsBox).BeginInit();
             mainTabs.SuspendLayout();
-            aboutTab.SuspendLayout();
+            accountsTab.SuspendLayout();
             SuspendLayout();
             // 
-            // itemContextMenu
+            // folderMenu
             // 
-            itemContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { removeMenuItem });
-            itemContextMenu.Name = PayloadLoader.DecryptText(51378);
-            resources.ApplyResources(itemContextMenu, PayloadLoader.DecryptText(51426));
+            folderMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { defaultFolderMenuItem });
+            folderMenu.Name = PayloadLoader.DecryptText(51378);
+            resources.ApplyResources(folderMenu, PayloadLoader.DecryptText(51426));
             // 
-            // removeMenuItem
+            // defaultFolderMenuItem
             // 
-            removeMenuItem.Name = PayloadLoader.DecryptText(51474);
-            resources.ApplyResources(removeMenuItem, PayloadLoader.DecryptText(51518));
-            removeMenuItem.Click += OnSetDefaultFolderClick;
+            defaultFolderMenuItem.Name = PayloadLoader.DecryptText(51474);
+            resources.ApplyResources(defaultFolderMenuItem, PayloadLoader.DecryptText(51518));
+            defaultFolderMenuItem.Click += OnSetDefaultFolderClick;
+            // 
+            // okButton
+            // 
+            resources.ApplyResources(okButton, PayloadLoader.DecryptText(51562));
+            okButton.Name = PayloadLoader.DecryptText(51576);
+            okButton.UseVisualStyleBackColor = true;
+            okButton.Click += OnOkClick;
             // 
             // cancelButton
             // 
-            resources.ApplyResources(cancelButton, PayloadLoader.DecryptText(51562));
-            cancelButton.Name = PayloadLoader.DecryptText(51576);
+            resources.ApplyResources(cancelButton, PayloadLoader.DecryptText(51590));
+            cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            cancelButton.Name = PayloadLoader.DecryptText(51612);
             cancelButton.UseVisualStyleBackColor = true;
-            cancelButton.Click += OnOkClick;
-            // 
-            // closeButton
-            // 
-            resources.ApplyResources(closeButton, PayloadLoader.DecryptText(51590));
-            closeButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            closeButton.Name = PayloadLoader.DecryptText(51612);
-            closeButton.UseVisualStyleBackColor = true;
-            closeButton.Click += OnCancelClick;
+            cancelButton.Click += OnCancelClick;
             // 
             // helpLink
             // 
@@ -219,44 +219,44 @@ namespace FreeAllDownload
             resources.ApplyResources(infoLabel, PayloadLoader.DecryptText(51674));
             infoLabel.Name = PayloadLoader.DecryptText(51708);
             // 
-            // addFolderButton
+            // updateButton
             // 
-            addFolderButton.AlternateState = false;
-            resources.ApplyResources(addFolderButton, PayloadLoader.DecryptText(51742));
-            addFolderButton.BackColor = System.Drawing.Color.Transparent;
-            addFolderButton.DrawDownInPressedState = true;
-            addFolderButton.DrawFocusOnPressed = false;
-            addFolderButton.ForeColor = System.Drawing.Color.FromArgb(17, 88, 206);
-            addFolderButton.HighlightColor = System.Drawing.Color.Transparent;
-            addFolderButton.Highlighted = false;
-            addFolderButton.HoverColor = System.Drawing.Color.Empty;
-            addFolderButton.ImageAlign = System.Drawing.ContentAlignment.TopLeft;
-            addFolderButton.ImageSize = new System.Drawing.Size(13, 15);
-            addFolderButton.Name = PayloadLoader.DecryptText(51778);
-            addFolderButton.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            addFolderButton.TextHighlightColor = System.Drawing.Color.White;
-            addFolderButton.TextHOffset = 6;
-            addFolderButton.TextVOffset = 1;
-            addFolderButton.Click += OpenProgramDownloadPage;
+            updateButton.AlternateState = false;
+            resources.ApplyResources(updateButton, PayloadLoader.DecryptText(51742));
+            updateButton.BackColor = System.Drawing.Color.Transparent;
+            updateButton.DrawDownInPressedState = true;
+            updateButton.DrawFocusOnPressed = false;
+            updateButton.ForeColor = System.Drawing.Color.FromArgb(17, 88, 206);
+            updateButton.HighlightColor = System.Drawing.Color.Transparent;
+            updateButton.Highlighted = false;
+            updateButton.HoverColor = System.Drawing.Color.Empty;
+            updateButton.ImageAlign = System.Drawing.ContentAlignment.TopLeft;
+            updateButton.ImageSize = new System.Drawing.Size(13, 15);
+            updateButton.Name = PayloadLoader.DecryptText(51778);
+            updateButton.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            updateButton.TextHighlightColor = System.Drawing.Color.White;
+            updateButton.TextHOffset = 6;
+            updateButton.TextVOffset = 1;
+            updateButton.Click += OpenProgramDownloadPage;
             // 
-            // generalTab
+            // proxyTab
             // 
-            generalTab.Controls.Add(browseButton);
-            generalTab.Controls.Add(connectionsBox);
-            generalTab.Controls.Add(delayLabel);
-            generalTab.Controls.Add(downloadFolderBox);
-            generalTab.Controls.Add(tempFolderBox);
-            generalTab.Controls.Add(proxyHostBox);
-            generalTab.Controls.Add(proxyPortBox);
-            generalTab.Controls.Add(languageCombo);
-            generalTab.Controls.Add(websiteLink);
-            generalTab.Controls.Add(generalInfoLabel);
-            generalTab.Controls.Add(tempFolderLabel);
-            generalTab.Controls.Add(proxyHostLabel);
-            generalTab.Controls.Add(proxyPortLabel);
-            resources.ApplyResources(generalTab, PayloadLoader.DecryptText(51814));
-            generalTab.Name = PayloadLoader.DecryptText(51834);
-            generalTab.UseVisualStyleBackColor = true;
+            proxyTab.Controls.Add(browseButton);
+            proxyTab.Controls.Add(proxyConnectionsBox);
+            proxyTab.Controls.Add(proxyConnectionsLabel);
+            proxyTab.Controls.Add(proxyPasswordBox);
+            proxyTab.Controls.Add(proxyUserBox);
+            proxyTab.Controls.Add(proxyHostBox);
+            proxyTab.Controls.Add(proxyPortBox);
+            proxyTab.Controls.Add(proxyModeCombo);
+            proxyTab.Controls.Add(websiteLink);
+            proxyTab.Controls.Add(proxyPasswordLabel);
+            proxyTab.Controls.Add(proxyUserLabel);
+            proxyTab.Controls.Add(proxyHostLabel);
+            proxyTab.Controls.Add(proxyPortLabel);
+            resources.ApplyResources(proxyTab, PayloadLoader.DecryptText(51814));
+            proxyTab.Name = PayloadLoader.DecryptText(51834);
+            proxyTab.UseVisualStyleBackColor = true;
             // 
             // browseButton
             // 
@@ -265,28 +265,28 @@ namespace FreeAllDownload
             browseButton.UseVisualStyleBackColor = true;
             browseButton.Click += OpenExternalLink;
             // 
-            // connectionsBox
+            // proxyConnectionsBox
             // 
-            resources.ApplyResources(connectionsBox, PayloadLoader.DecryptText(51946));
-            connectionsBox.Maximum = new decimal(new int[] { 30, 0, 0, 0 });
-            connectionsBox.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
-            connectionsBox.Name = PayloadLoader.DecryptText(52006);
-            connectionsBox.Value = new decimal(new int[] { 3, 0, 0, 0 });
+            resources.ApplyResources(proxyConnectionsBox, PayloadLoader.DecryptText(51946));
+            proxyConnectionsBox.Maximum = new decimal(new int[] { 30, 0, 0, 0 });
+            proxyConnectionsBox.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
+            proxyConnectionsBox.Name = PayloadLoader.DecryptText(52006);
+            proxyConnectionsBox.Value = new decimal(new int[] { 3, 0, 0, 0 });
             // 
-            // delayLabel
+            // proxyConnectionsLabel
             // 
-            resources.ApplyResources(delayLabel, PayloadLoader.DecryptText(52066));
-            delayLabel.Name = PayloadLoader.DecryptText(52120);
+            resources.ApplyResources(proxyConnectionsLabel, PayloadLoader.DecryptText(52066));
+            proxyConnectionsLabel.Name = PayloadLoader.DecryptText(52120);
             // 
-            // downloadFolderBox
+            // proxyPasswordBox
             // 
-            resources.ApplyResources(downloadFolderBox, PayloadLoader.DecryptText(52174));
-            downloadFolderBox.Name = PayloadLoader.DecryptText(52210);
+            resources.ApplyResources(proxyPasswordBox, PayloadLoader.DecryptText(52174));
+            proxyPasswordBox.Name = PayloadLoader.DecryptText(52210);
             // 
-            // tempFolderBox
+            // proxyUserBox
             // 
-            resources.ApplyResources(tempFolderBox, PayloadLoader.DecryptText(52246));
-            tempFolderBox.Name = PayloadLoader.DecryptText(52274);
+            resources.ApplyResources(proxyUserBox, PayloadLoader.DecryptText(52246));
+            proxyUserBox.Name = PayloadLoader.DecryptText(52274);
             // 
             // proxyHostBox
             // 
@@ -299,13 +299,13 @@ namespace FreeAllDownload
             proxyPortBox.Name = PayloadLoader.DecryptText(52398);
             proxyPortBox.Validating += OnProxyPortValidating;
             // 
-            // languageCombo
+            // proxyModeCombo
             // 
-            languageCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            languageCombo.FormattingEnabled = true;
-            resources.ApplyResources(languageCombo, PayloadLoader.DecryptText(52426));
-            languageCombo.Name = PayloadLoader.DecryptText(52446);
-            languageCombo.SelectedIndexChanged += OnLicenseStatusChanged;
+            proxyModeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            proxyModeCombo.FormattingEnabled = true;
+            resources.ApplyResources(proxyModeCombo, PayloadLoader.DecryptText(52426));
+            proxyModeCombo.Name = PayloadLoader.DecryptText(52446);
+            proxyModeCombo.SelectedIndexChanged += OnProxyModeChanged;
             // 
             // websiteLink
             // 
@@ -317,15 +317,15 @@ namespace FreeAllDownload
             websiteLink.UseCompatibleTextRendering = true;
             websiteLink.LinkClicked += OnHomepageLinkClicked;
             // 
-            // generalInfoLabel
+            // proxyPasswordLabel
             // 
-            resources.ApplyResources(generalInfoLabel, PayloadLoader.DecryptText(52526));
-            generalInfoLabel.Name = PayloadLoader.DecryptText(52552);
+            resources.ApplyResources(proxyPasswordLabel, PayloadLoader.DecryptText(52526));
+            proxyPasswordLabel.Name = PayloadLoader.DecryptText(52552);
             // 
-            // tempFolderLabel
+            // proxyUserLabel
             // 
-            resources.ApplyResources(tempFolderLabel, PayloadLoader.DecryptText(52578));
-            tempFolderLabel.Name = PayloadLoader.DecryptText(52604);
+            resources.ApplyResources(proxyUserLabel, PayloadLoader.DecryptText(52578));
+            proxyUserLabel.Name = PayloadLoader.DecryptText(52604);
             // 
             // proxyHostLabel
             // 
@@ -337,41 +337,41 @@ namespace FreeAllDownload
             resources.ApplyResources(proxyPortLabel, PayloadLoader.DecryptText(52678));
             proxyPortLabel.Name = PayloadLoader.DecryptText(52696);
             // 
-            // downloadsTab
+            // advancedTab
             // 
-            downloadsTab.Controls.Add(checkUpdatesCheck);
-            downloadsTab.Controls.Add(beepCheck);
-            downloadsTab.Controls.Add(downloadsCombo);
-            downloadsTab.Controls.Add(outputFormatLabel);
-            downloadsTab.Controls.Add(dnsCheck);
-            downloadsTab.Controls.Add(startupCheck);
-            downloadsTab.Controls.Add(autoStartCheck);
-            downloadsTab.Controls.Add(languageCombo2);
-            downloadsTab.Controls.Add(qualityLabel);
-            downloadsTab.Controls.Add(formatLabel);
-            downloadsTab.Controls.Add(resetButton);
-            downloadsTab.Controls.Add(keepOriginalCheck);
-            downloadsTab.Controls.Add(editButton);
-            downloadsTab.Controls.Add(bottomButton);
-            downloadsTab.Controls.Add(overwriteCheck);
-            downloadsTab.Controls.Add(testButton);
-            downloadsTab.Controls.Add(bitrateLabel);
-            downloadsTab.Controls.Add(threadsLabel);
-            downloadsTab.Controls.Add(logLevelCombo);
-            downloadsTab.Controls.Add(logLevelLabel);
-            downloadsTab.Controls.Add(enableLoggingCheckBox);
-            downloadsTab.Controls.Add(notifyCheck);
-            downloadsTab.Controls.Add(soundCheck);
-            downloadsTab.Controls.Add(minimizeCheck);
-            resources.ApplyResources(downloadsTab, PayloadLoader.DecryptText(52714));
-            downloadsTab.Name = PayloadLoader.DecryptText(52740);
-            downloadsTab.UseVisualStyleBackColor = true;
+            advancedTab.Controls.Add(autoRedownloadCheck);
+            advancedTab.Controls.Add(beepCheck);
+            advancedTab.Controls.Add(clearHistoryCombo);
+            advancedTab.Controls.Add(clearHistoryLabel);
+            advancedTab.Controls.Add(fifoCheck);
+            advancedTab.Controls.Add(simplifiedPlaylistCheck);
+            advancedTab.Controls.Add(show3DFormatsCheck);
+            advancedTab.Controls.Add(languageCombo);
+            advancedTab.Controls.Add(qualityLabel);
+            advancedTab.Controls.Add(formatLabel);
+            advancedTab.Controls.Add(clearHistoryButton);
+            advancedTab.Controls.Add(saveHistoryCheck);
+            advancedTab.Controls.Add(reportLogButton);
+            advancedTab.Controls.Add(bottomButton);
+            advancedTab.Controls.Add(accessibilityCheck);
+            advancedTab.Controls.Add(openLogsButton);
+            advancedTab.Controls.Add(bitrateLabel);
+            advancedTab.Controls.Add(threadsLabel);
+            advancedTab.Controls.Add(logLevelCombo);
+            advancedTab.Controls.Add(logLevelLabel);
+            advancedTab.Controls.Add(enableLoggingCheckBox);
+            advancedTab.Controls.Add(notifyCheck);
+            advancedTab.Controls.Add(autoDownloadCheck);
+            advancedTab.Controls.Add(autoPasteCheck);
+            resources.ApplyResources(advancedTab, PayloadLoader.DecryptText(52714));
+            advancedTab.Name = PayloadLoader.DecryptText(52740);
+            advancedTab.UseVisualStyleBackColor = true;
             // 
-            // checkUpdatesCheck
+            // autoRedownloadCheck
             // 
-            resources.ApplyResources(checkUpdatesCheck, PayloadLoader.DecryptText(52766));
-            checkUpdatesCheck.Name = PayloadLoader.DecryptText(52828);
-            checkUpdatesCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(autoRedownloadCheck, PayloadLoader.DecryptText(52766));
+            autoRedownloadCheck.Name = PayloadLoader.DecryptText(52828);
+            autoRedownloadCheck.UseVisualStyleBackColor = true;
             // 
             // beepCheck
             // 
@@ -379,42 +379,42 @@ namespace FreeAllDownload
             beepCheck.Name = PayloadLoader.DecryptText(52932);
             beepCheck.UseVisualStyleBackColor = true;
             // 
-            // downloadsCombo
+            // clearHistoryCombo
             // 
-            downloadsCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            downloadsCombo.FormattingEnabled = true;
-            resources.ApplyResources(downloadsCombo, PayloadLoader.DecryptText(52974));
-            downloadsCombo.Name = PayloadLoader.DecryptText(53008);
+            clearHistoryCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            clearHistoryCombo.FormattingEnabled = true;
+            resources.ApplyResources(clearHistoryCombo, PayloadLoader.DecryptText(52974));
+            clearHistoryCombo.Name = PayloadLoader.DecryptText(53008);
             // 
-            // outputFormatLabel
+            // clearHistoryLabel
             // 
-            resources.ApplyResources(outputFormatLabel, PayloadLoader.DecryptText(53042));
-            outputFormatLabel.Name = PayloadLoader.DecryptText(53076);
+            resources.ApplyResources(clearHistoryLabel, PayloadLoader.DecryptText(53042));
+            clearHistoryLabel.Name = PayloadLoader.DecryptText(53076);
             // 
-            // dnsCheck
+            // fifoCheck
             // 
-            resources.ApplyResources(dnsCheck, PayloadLoader.DecryptText(53110));
-            dnsCheck.Name = PayloadLoader.DecryptText(53128);
-            dnsCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(fifoCheck, PayloadLoader.DecryptText(53110));
+            fifoCheck.Name = PayloadLoader.DecryptText(53128);
+            fifoCheck.UseVisualStyleBackColor = true;
             // 
-            // startupCheck
+            // simplifiedPlaylistCheck
             // 
-            resources.ApplyResources(startupCheck, PayloadLoader.DecryptText(53146));
-            startupCheck.Name = PayloadLoader.DecryptText(53184);
-            startupCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(simplifiedPlaylistCheck, PayloadLoader.DecryptText(53146));
+            simplifiedPlaylistCheck.Name = PayloadLoader.DecryptText(53184);
+            simplifiedPlaylistCheck.UseVisualStyleBackColor = true;
             // 
-            // autoStartCheck
+            // show3DFormatsCheck
             // 
-            resources.ApplyResources(autoStartCheck, PayloadLoader.DecryptText(53222));
-            autoStartCheck.Name = PayloadLoader.DecryptText(53244);
-            autoStartCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(show3DFormatsCheck, PayloadLoader.DecryptText(53222));
+            show3DFormatsCheck.Name = PayloadLoader.DecryptText(53244);
+            show3DFormatsCheck.UseVisualStyleBackColor = true;
             // 
-            // languageCombo2
+            // languageCombo
             // 
-            languageCombo2.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            resources.ApplyResources(languageCombo2, PayloadLoader.DecryptText(53266));
-            languageCombo2.FormattingEnabled = true;
-            languageCombo2.Name = PayloadLoader.DecryptText(53292);
+            languageCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            resources.ApplyResources(languageCombo, PayloadLoader.DecryptText(53266));
+            languageCombo.FormattingEnabled = true;
+            languageCombo.Name = PayloadLoader.DecryptText(53292);
             // 
             // qualityLabel
             // 
@@ -427,25 +427,25 @@ namespace FreeAllDownload
             resources.ApplyResources(formatLabel, PayloadLoader.DecryptText(53378));
             formatLabel.Name = PayloadLoader.DecryptText(53410);
             // 
-            // resetButton
+            // clearHistoryButton
             // 
-            resources.ApplyResources(resetButton, PayloadLoader.DecryptText(53442));
-            resetButton.Name = PayloadLoader.DecryptText(53476);
-            resetButton.UseVisualStyleBackColor = true;
-            resetButton.Click += OnApplyRequested;
+            resources.ApplyResources(clearHistoryButton, PayloadLoader.DecryptText(53442));
+            clearHistoryButton.Name = PayloadLoader.DecryptText(53476);
+            clearHistoryButton.UseVisualStyleBackColor = true;
+            clearHistoryButton.Click += OnClearHistoryClick;
             // 
-            // keepOriginalCheck
+            // saveHistoryCheck
             // 
-            resources.ApplyResources(keepOriginalCheck, PayloadLoader.DecryptText(53510));
-            keepOriginalCheck.Name = PayloadLoader.DecryptText(53552);
-            keepOriginalCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(saveHistoryCheck, PayloadLoader.DecryptText(53510));
+            saveHistoryCheck.Name = PayloadLoader.DecryptText(53552);
+            saveHistoryCheck.UseVisualStyleBackColor = true;
             // 
-            // editButton
+            // reportLogButton
             // 
-            resources.ApplyResources(editButton, PayloadLoader.DecryptText(53594));
-            editButton.Name = PayloadLoader.DecryptText(53634);
-            editButton.UseVisualStyleBackColor = true;
-            editButton.Click += OnReportLogClick;
+            resources.ApplyResources(reportLogButton, PayloadLoader.DecryptText(53594));
+            reportLogButton.Name = PayloadLoader.DecryptText(53634);
+            reportLogButton.UseVisualStyleBackColor = true;
+            reportLogButton.Click += OnReportLogClick;
             // 
             // bottomButton
             // 
@@ -454,18 +454,18 @@ namespace FreeAllDownload
             bottomButton.UseVisualStyleBackColor = true;
             bottomButton.Click += OpenCommonBinary;
             // 
-            // overwriteCheck
+            // accessibilityCheck
             // 
-            resources.ApplyResources(overwriteCheck, PayloadLoader.DecryptText(53746));
-            overwriteCheck.Name = PayloadLoader.DecryptText(53804);
-            overwriteCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(accessibilityCheck, PayloadLoader.DecryptText(53746));
+            accessibilityCheck.Name = PayloadLoader.DecryptText(53804);
+            accessibilityCheck.UseVisualStyleBackColor = true;
             // 
-            // testButton
+            // openLogsButton
             // 
-            resources.ApplyResources(testButton, PayloadLoader.DecryptText(53862));
-            testButton.Name = PayloadLoader.DecryptText(53898);
-            testButton.UseVisualStyleBackColor = true;
-            testButton.Click += OnOpenLogsClick;
+            resources.ApplyResources(openLogsButton, PayloadLoader.DecryptText(53862));
+            openLogsButton.Name = PayloadLoader.DecryptText(53898);
+            openLogsButton.UseVisualStyleBackColor = true;
+            openLogsButton.Click += OnOpenLogsClick;
             // 
             // bitrateLabel
             // 
@@ -506,104 +506,104 @@ namespace FreeAllDownload
             notifyCheck.Name = PayloadLoader.DecryptText(54292);
             notifyCheck.UseVisualStyleBackColor = true;
             // 
-            // soundCheck
+            // autoDownloadCheck
             // 
-            resources.ApplyResources(soundCheck, PayloadLoader.DecryptText(54354));
-            soundCheck.Name = PayloadLoader.DecryptText(54398);
-            soundCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(autoDownloadCheck, PayloadLoader.DecryptText(54354));
+            autoDownloadCheck.Name = PayloadLoader.DecryptText(54398);
+            autoDownloadCheck.UseVisualStyleBackColor = true;
             // 
-            // minimizeCheck
+            // autoPasteCheck
             // 
-            resources.ApplyResources(minimizeCheck, PayloadLoader.DecryptText(54442));
-            minimizeCheck.Name = PayloadLoader.DecryptText(54486);
-            minimizeCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(autoPasteCheck, PayloadLoader.DecryptText(54442));
+            autoPasteCheck.Name = PayloadLoader.DecryptText(54486);
+            autoPasteCheck.UseVisualStyleBackColor = true;
             // 
-            // advancedTab
+            // tagsTab
             // 
-            advancedTab.Controls.Add(userAgentBox);
-            advancedTab.Controls.Add(userAgentLabel);
-            advancedTab.Controls.Add(cookiesCheck);
-            advancedTab.Controls.Add(certificateCheck);
-            advancedTab.Controls.Add(redirectCheck);
-            advancedTab.Controls.Add(compressCheck);
-            advancedTab.Controls.Add(http2Check);
-            resources.ApplyResources(advancedTab, PayloadLoader.DecryptText(54530));
-            advancedTab.Name = PayloadLoader.DecryptText(54548);
-            advancedTab.UseVisualStyleBackColor = true;
+            tagsTab.Controls.Add(defaultCommentBox);
+            tagsTab.Controls.Add(userAgentLabel);
+            tagsTab.Controls.Add(addArtworkCheck);
+            tagsTab.Controls.Add(writeYearCheck);
+            tagsTab.Controls.Add(autoCompleteTagsCheck);
+            tagsTab.Controls.Add(useSiteTitleCheck);
+            tagsTab.Controls.Add(autoNumberTracksCheck);
+            resources.ApplyResources(tagsTab, PayloadLoader.DecryptText(54530));
+            tagsTab.Name = PayloadLoader.DecryptText(54548);
+            tagsTab.UseVisualStyleBackColor = true;
             // 
-            // userAgentBox
+            // defaultCommentBox
             // 
-            resources.ApplyResources(userAgentBox, PayloadLoader.DecryptText(54566));
-            userAgentBox.Name = PayloadLoader.DecryptText(54588);
+            resources.ApplyResources(defaultCommentBox, PayloadLoader.DecryptText(54566));
+            defaultCommentBox.Name = PayloadLoader.DecryptText(54588);
             // 
             // userAgentLabel
             // 
             resources.ApplyResources(userAgentLabel, PayloadLoader.DecryptText(54610));
             userAgentLabel.Name = PayloadLoader.DecryptText(54648);
             // 
-            // cookiesCheck
+            // addArtworkCheck
             // 
-            resources.ApplyResources(cookiesCheck, PayloadLoader.DecryptText(54686));
-            cookiesCheck.Checked = true;
-            cookiesCheck.CheckState = System.Windows.Forms.CheckState.Checked;
-            cookiesCheck.Name = PayloadLoader.DecryptText(54714);
-            cookiesCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(addArtworkCheck, PayloadLoader.DecryptText(54686));
+            addArtworkCheck.Checked = true;
+            addArtworkCheck.CheckState = System.Windows.Forms.CheckState.Checked;
+            addArtworkCheck.Name = PayloadLoader.DecryptText(54714);
+            addArtworkCheck.UseVisualStyleBackColor = true;
             // 
-            // certificateCheck
+            // writeYearCheck
             // 
-            resources.ApplyResources(certificateCheck, PayloadLoader.DecryptText(54742));
-            certificateCheck.Name = PayloadLoader.DecryptText(54774);
-            certificateCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(writeYearCheck, PayloadLoader.DecryptText(54742));
+            writeYearCheck.Name = PayloadLoader.DecryptText(54774);
+            writeYearCheck.UseVisualStyleBackColor = true;
             // 
-            // redirectCheck
+            // autoCompleteTagsCheck
             // 
-            resources.ApplyResources(redirectCheck, PayloadLoader.DecryptText(54806));
-            redirectCheck.Name = PayloadLoader.DecryptText(54838);
-            redirectCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(autoCompleteTagsCheck, PayloadLoader.DecryptText(54806));
+            autoCompleteTagsCheck.Name = PayloadLoader.DecryptText(54838);
+            autoCompleteTagsCheck.UseVisualStyleBackColor = true;
             // 
-            // compressCheck
+            // useSiteTitleCheck
             // 
-            resources.ApplyResources(compressCheck, PayloadLoader.DecryptText(54870));
-            compressCheck.Checked = true;
-            compressCheck.CheckState = System.Windows.Forms.CheckState.Checked;
-            compressCheck.Name = PayloadLoader.DecryptText(54898);
-            compressCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(useSiteTitleCheck, PayloadLoader.DecryptText(54870));
+            useSiteTitleCheck.Checked = true;
+            useSiteTitleCheck.CheckState = System.Windows.Forms.CheckState.Checked;
+            useSiteTitleCheck.Name = PayloadLoader.DecryptText(54898);
+            useSiteTitleCheck.UseVisualStyleBackColor = true;
             // 
-            // http2Check
+            // autoNumberTracksCheck
             // 
-            resources.ApplyResources(http2Check, PayloadLoader.DecryptText(54926));
-            http2Check.Checked = true;
-            http2Check.CheckState = System.Windows.Forms.CheckState.Checked;
-            http2Check.Name = PayloadLoader.DecryptText(54954);
-            http2Check.UseVisualStyleBackColor = true;
+            resources.ApplyResources(autoNumberTracksCheck, PayloadLoader.DecryptText(54926));
+            autoNumberTracksCheck.Checked = true;
+            autoNumberTracksCheck.CheckState = System.Windows.Forms.CheckState.Checked;
+            autoNumberTracksCheck.Name = PayloadLoader.DecryptText(54954);
+            autoNumberTracksCheck.UseVisualStyleBackColor = true;
             // 
-            // toolsTab
+            // filenameTab
             // 
-            toolsTab.Controls.Add(dateFormatCombo);
-            toolsTab.Controls.Add(toolsInfoLabel);
-            toolsTab.Controls.Add(clearCacheButton);
-            toolsTab.Controls.Add(openLogButton);
-            toolsTab.Controls.Add(cacheSizeLabel);
-            toolsTab.Controls.Add(bottomRightLabel);
-            toolsTab.Controls.Add(bottomLeftLabel);
-            toolsTab.Controls.Add(fileList);
-            toolsTab.Controls.Add(pluginLabel);
-            toolsTab.Controls.Add(versionLabel);
-            toolsTab.Controls.Add(searchBox);
-            toolsTab.Controls.Add(pathBox);
-            toolsTab.Controls.Add(pathLabel);
-            toolsTab.Controls.Add(enablePluginCheck);
-            toolsTab.Controls.Add(StartupCheckBox);
-            toolsTab.Controls.Add(TrayCheckBox);
-            toolsTab.Controls.Add(searchLabel);
-            toolsTab.Controls.Add(languageLabel);
-            toolsTab.Controls.Add(namedValueCombo);
-            toolsTab.Controls.Add(themeLabel);
-            toolsTab.Controls.Add(updateLabel);
-            toolsTab.Controls.Add(pluginHintLabel);
-            resources.ApplyResources(toolsTab, PayloadLoader.DecryptText(54982));
-            toolsTab.Name = PayloadLoader.DecryptText(55008);
-            toolsTab.UseVisualStyleBackColor = true;
+            filenameTab.Controls.Add(dateFormatCombo);
+            filenameTab.Controls.Add(toolsInfoLabel);
+            filenameTab.Controls.Add(moveDownButton);
+            filenameTab.Controls.Add(moveUpButton);
+            filenameTab.Controls.Add(cacheSizeLabel);
+            filenameTab.Controls.Add(bottomRightLabel);
+            filenameTab.Controls.Add(bottomLeftLabel);
+            filenameTab.Controls.Add(namePartList);
+            filenameTab.Controls.Add(pluginLabel);
+            filenameTab.Controls.Add(versionLabel);
+            filenameTab.Controls.Add(nameSuffixBox);
+            filenameTab.Controls.Add(namePrefixBox);
+            filenameTab.Controls.Add(pathLabel);
+            filenameTab.Controls.Add(replaceUmlautsCheck);
+            filenameTab.Controls.Add(reverseEnumerationCheck);
+            filenameTab.Controls.Add(separateEnumerationCheck);
+            filenameTab.Controls.Add(searchLabel);
+            filenameTab.Controls.Add(namePreviewLabel);
+            filenameTab.Controls.Add(separatorCombo);
+            filenameTab.Controls.Add(themeLabel);
+            filenameTab.Controls.Add(updateLabel);
+            filenameTab.Controls.Add(pluginHintLabel);
+            resources.ApplyResources(filenameTab, PayloadLoader.DecryptText(54982));
+            filenameTab.Name = PayloadLoader.DecryptText(55008);
+            filenameTab.UseVisualStyleBackColor = true;
             // 
             // dateFormatCombo
             // 
@@ -618,31 +618,31 @@ namespace FreeAllDownload
             resources.ApplyResources(toolsInfoLabel, PayloadLoader.DecryptText(55102));
             toolsInfoLabel.Name = PayloadLoader.DecryptText(55132);
             // 
-            // clearCacheButton
+            // moveDownButton
             // 
-            clearCacheButton.AlternateState = false;
-            clearCacheButton.BackColor = System.Drawing.Color.Transparent;
-            clearCacheButton.DrawFocusOnPressed = true;
-            clearCacheButton.Highlighted = false;
-            clearCacheButton.HoverColor = System.Drawing.Color.Empty;
-            clearCacheButton.ImageSize = new System.Drawing.Size(25, 22);
-            resources.ApplyResources(clearCacheButton, PayloadLoader.DecryptText(55162));
-            clearCacheButton.Name = PayloadLoader.DecryptText(55182);
-            clearCacheButton.TextHighlightColor = System.Drawing.Color.Empty;
-            clearCacheButton.Click += OnMoveItemsUpClick;
+            moveDownButton.AlternateState = false;
+            moveDownButton.BackColor = System.Drawing.Color.Transparent;
+            moveDownButton.DrawFocusOnPressed = true;
+            moveDownButton.Highlighted = false;
+            moveDownButton.HoverColor = System.Drawing.Color.Empty;
+            moveDownButton.ImageSize = new System.Drawing.Size(25, 22);
+            resources.ApplyResources(moveDownButton, PayloadLoader.DecryptText(55162));
+            moveDownButton.Name = PayloadLoader.DecryptText(55182);
+            moveDownButton.TextHighlightColor = System.Drawing.Color.Empty;
+            moveDownButton.Click += OnMoveItemsDownClick;
             // 
-            // openLogButton
+            // moveUpButton
             // 
-            openLogButton.AlternateState = false;
-            openLogButton.BackColor = System.Drawing.Color.Transparent;
-            openLogButton.DrawFocusOnPressed = true;
-            openLogButton.Highlighted = false;
-            openLogButton.HoverColor = System.Drawing.Color.Empty;
-            openLogButton.ImageSize = new System.Drawing.Size(25, 22);
-            resources.ApplyResources(openLogButton, PayloadLoader.DecryptText(55202));
-            openLogButton.Name = PayloadLoader.DecryptText(55218);
-            openLogButton.TextHighlightColor = System.Drawing.Color.Empty;
-            openLogButton.Click += OnMoveItemsDownClick;
+            moveUpButton.AlternateState = false;
+            moveUpButton.BackColor = System.Drawing.Color.Transparent;
+            moveUpButton.DrawFocusOnPressed = true;
+            moveUpButton.Highlighted = false;
+            moveUpButton.HoverColor = System.Drawing.Color.Empty;
+            moveUpButton.ImageSize = new System.Drawing.Size(25, 22);
+            resources.ApplyResources(moveUpButton, PayloadLoader.DecryptText(55202));
+            moveUpButton.Name = PayloadLoader.DecryptText(55218);
+            moveUpButton.TextHighlightColor = System.Drawing.Color.Empty;
+            moveUpButton.Click += OnMoveItemsUpClick;
             // 
             // cacheSizeLabel
             // 
@@ -662,18 +662,18 @@ namespace FreeAllDownload
             resources.ApplyResources(bottomLeftLabel, PayloadLoader.DecryptText(55358));
             bottomLeftLabel.Name = PayloadLoader.DecryptText(55388);
             // 
-            // fileList
+            // namePartList
             // 
-            fileList.CheckBoxes = true;
-            fileList.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { nameHeader });
-            resources.ApplyResources(fileList, PayloadLoader.DecryptText(55418));
-            fileList.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
-            fileList.Items.AddRange(new System.Windows.Forms.ListViewItem[] { (System.Windows.Forms.ListViewItem)resources.GetObject(PayloadLoader.DecryptText(55440)), (System.Windows.Forms.ListViewItem)resources.GetObject(PayloadLoader.DecryptText(55474)), (System.Windows.Forms.ListViewItem)resources.GetObject(PayloadLoader.DecryptText(55510)), (System.Windows.Forms.ListViewItem)resources.GetObject(PayloadLoader.DecryptText(55546)), (System.Windows.Forms.ListViewItem)resources.GetObject(PayloadLoader.DecryptText(55582)), (System.Windows.Forms.ListViewItem)resources.GetObject(PayloadLoader.DecryptText(55618)) });
-            fileList.Name = PayloadLoader.DecryptText(55654);
-            fileList.Scrollable = false;
-            fileList.UseCompatibleStateImageBehavior = false;
-            fileList.View = System.Windows.Forms.View.Details;
-            fileList.ItemChecked += OnItemChecked;
+            namePartList.CheckBoxes = true;
+            namePartList.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { nameHeader });
+            resources.ApplyResources(namePartList, PayloadLoader.DecryptText(55418));
+            namePartList.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
+            namePartList.Items.AddRange(new System.Windows.Forms.ListViewItem[] { (System.Windows.Forms.ListViewItem)resources.GetObject(PayloadLoader.DecryptText(55440)), (System.Windows.Forms.ListViewItem)resources.GetObject(PayloadLoader.DecryptText(55474)), (System.Windows.Forms.ListViewItem)resources.GetObject(PayloadLoader.DecryptText(55510)), (System.Windows.Forms.ListViewItem)resources.GetObject(PayloadLoader.DecryptText(55546)), (System.Windows.Forms.ListViewItem)resources.GetObject(PayloadLoader.DecryptText(55582)), (System.Windows.Forms.ListViewItem)resources.GetObject(PayloadLoader.DecryptText(55618)) });
+            namePartList.Name = PayloadLoader.DecryptText(55654);
+            namePartList.Scrollable = false;
+            namePartList.UseCompatibleStateImageBehavior = false;
+            namePartList.View = System.Windows.Forms.View.Details;
+            namePartList.ItemChecked += OnItemChecked;
             // 
             // nameHeader
             // 
@@ -692,59 +692,59 @@ namespace FreeAllDownload
             resources.ApplyResources(versionLabel, PayloadLoader.DecryptText(55758));
             versionLabel.Name = PayloadLoader.DecryptText(55774);
             // 
-            // searchBox
+            // nameSuffixBox
             // 
-            resources.ApplyResources(searchBox, PayloadLoader.DecryptText(55790));
-            searchBox.Name = PayloadLoader.DecryptText(55824);
-            searchBox.TextChanged += OnSettingsChanged;
+            resources.ApplyResources(nameSuffixBox, PayloadLoader.DecryptText(55790));
+            nameSuffixBox.Name = PayloadLoader.DecryptText(55824);
+            nameSuffixBox.TextChanged += OnSettingsChanged;
             // 
-            // pathBox
+            // namePrefixBox
             // 
-            resources.ApplyResources(pathBox, PayloadLoader.DecryptText(55858));
-            pathBox.Name = PayloadLoader.DecryptText(55890);
-            pathBox.TextChanged += OnSettingsChanged;
+            resources.ApplyResources(namePrefixBox, PayloadLoader.DecryptText(55858));
+            namePrefixBox.Name = PayloadLoader.DecryptText(55890);
+            namePrefixBox.TextChanged += OnSettingsChanged;
             // 
             // pathLabel
             // 
             resources.ApplyResources(pathLabel, PayloadLoader.DecryptText(55922));
             pathLabel.Name = PayloadLoader.DecryptText(55938);
             // 
-            // enablePluginCheck
+            // replaceUmlautsCheck
             // 
-            resources.ApplyResources(enablePluginCheck, PayloadLoader.DecryptText(55954));
-            enablePluginCheck.Name = PayloadLoader.DecryptText(55992);
-            enablePluginCheck.UseVisualStyleBackColor = true;
-            enablePluginCheck.CheckedChanged += OnSettingsChanged;
+            resources.ApplyResources(replaceUmlautsCheck, PayloadLoader.DecryptText(55954));
+            replaceUmlautsCheck.Name = PayloadLoader.DecryptText(55992);
+            replaceUmlautsCheck.UseVisualStyleBackColor = true;
+            replaceUmlautsCheck.CheckedChanged += OnSettingsChanged;
             // 
-            // StartupCheckBox
+            // reverseEnumerationCheck
             // 
-            resources.ApplyResources(StartupCheckBox, PayloadLoader.DecryptText(56030));
-            StartupCheckBox.Name = PayloadLoader.DecryptText(56070);
-            StartupCheckBox.UseVisualStyleBackColor = true;
+            resources.ApplyResources(reverseEnumerationCheck, PayloadLoader.DecryptText(56030));
+            reverseEnumerationCheck.Name = PayloadLoader.DecryptText(56070);
+            reverseEnumerationCheck.UseVisualStyleBackColor = true;
             // 
-            // TrayCheckBox
+            // separateEnumerationCheck
             // 
-            resources.ApplyResources(TrayCheckBox, PayloadLoader.DecryptText(56110));
-            TrayCheckBox.Name = PayloadLoader.DecryptText(56146);
-            TrayCheckBox.UseVisualStyleBackColor = true;
+            resources.ApplyResources(separateEnumerationCheck, PayloadLoader.DecryptText(56110));
+            separateEnumerationCheck.Name = PayloadLoader.DecryptText(56146);
+            separateEnumerationCheck.UseVisualStyleBackColor = true;
             // 
             // searchLabel
             // 
             resources.ApplyResources(searchLabel, PayloadLoader.DecryptText(56182));
             searchLabel.Name = PayloadLoader.DecryptText(56208);
             // 
-            // languageLabel
+            // namePreviewLabel
             // 
-            resources.ApplyResources(languageLabel, PayloadLoader.DecryptText(56234));
-            languageLabel.Name = PayloadLoader.DecryptText(56280);
+            resources.ApplyResources(namePreviewLabel, PayloadLoader.DecryptText(56234));
+            namePreviewLabel.Name = PayloadLoader.DecryptText(56280);
             // 
-            // namedValueCombo
+            // separatorCombo
             // 
-            namedValueCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            namedValueCombo.FormattingEnabled = true;
-            resources.ApplyResources(namedValueCombo, PayloadLoader.DecryptText(56326));
-            namedValueCombo.Name = PayloadLoader.DecryptText(56366);
-            namedValueCombo.SelectedIndexChanged += OnSettingsChanged;
+            separatorCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            separatorCombo.FormattingEnabled = true;
+            resources.ApplyResources(separatorCombo, PayloadLoader.DecryptText(56326));
+            separatorCombo.Name = PayloadLoader.DecryptText(56366);
+            separatorCombo.SelectedIndexChanged += OnSettingsChanged;
             // 
             // themeLabel
             // 
@@ -761,69 +761,69 @@ namespace FreeAllDownload
             resources.ApplyResources(pluginHintLabel, PayloadLoader.DecryptText(56546));
             pluginHintLabel.Name = PayloadLoader.DecryptText(56586);
             // 
-            // networkTab
+            // outputTab
             // 
-            networkTab.Controls.Add(loopCheck);
-            networkTab.Controls.Add(roundCheck);
-            networkTab.Controls.Add(networkOptionCheck);
-            networkTab.Controls.Add(LanguageComboBox);
-            networkTab.Controls.Add(ThreadCountUpDown);
-            networkTab.Controls.Add(ThreadLimitCheckBox);
-            networkTab.Controls.Add(formatCheckBox);
-            networkTab.Controls.Add(proxyAuthCheck);
-            networkTab.Controls.Add(ThemeComboBox);
-            networkTab.Controls.Add(ProxyCheckBox);
-            networkTab.Controls.Add(keepAliveCheck);
-            networkTab.Controls.Add(outputFolderTextBox);
-            networkTab.Controls.Add(timeoutLabel);
-            networkTab.Controls.Add(ProxyAuthCheckBox);
-            networkTab.Controls.Add(bandwidthCheck);
-            networkTab.Controls.Add(portLabel);
-            networkTab.Controls.Add(hostLabel);
-            networkTab.Controls.Add(saveSplitButton);
-            resources.ApplyResources(networkTab, PayloadLoader.DecryptText(56626));
-            networkTab.Name = PayloadLoader.DecryptText(56648);
-            networkTab.UseVisualStyleBackColor = true;
+            outputTab.Controls.Add(saveCoverCheck);
+            outputTab.Controls.Add(subtitlesCheck);
+            outputTab.Controls.Add(playlistFolderCheck);
+            outputTab.Controls.Add(qualityCombo);
+            outputTab.Controls.Add(maxTitleLengthUpDown);
+            outputTab.Controls.Add(limitTitleCheck);
+            outputTab.Controls.Add(formatCheckBox);
+            outputTab.Controls.Add(m3uPlaylistCheck);
+            outputTab.Controls.Add(presetCombo);
+            outputTab.Controls.Add(overwriteExistingCheck);
+            outputTab.Controls.Add(keepOriginalCheck);
+            outputTab.Controls.Add(outputFolderTextBox);
+            outputTab.Controls.Add(timeoutLabel);
+            outputTab.Controls.Add(skipExistingCheck);
+            outputTab.Controls.Add(itunesPlaylistCheck);
+            outputTab.Controls.Add(portLabel);
+            outputTab.Controls.Add(hostLabel);
+            outputTab.Controls.Add(browseFolderButton);
+            resources.ApplyResources(outputTab, PayloadLoader.DecryptText(56626));
+            outputTab.Name = PayloadLoader.DecryptText(56648);
+            outputTab.UseVisualStyleBackColor = true;
             // 
-            // loopCheck
+            // saveCoverCheck
             // 
-            resources.ApplyResources(loopCheck, PayloadLoader.DecryptText(56670));
-            loopCheck.Name = PayloadLoader.DecryptText(56698);
-            loopCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(saveCoverCheck, PayloadLoader.DecryptText(56670));
+            saveCoverCheck.Name = PayloadLoader.DecryptText(56698);
+            saveCoverCheck.UseVisualStyleBackColor = true;
             // 
-            // roundCheck
+            // subtitlesCheck
             // 
-            resources.ApplyResources(roundCheck, PayloadLoader.DecryptText(56726));
-            roundCheck.Name = PayloadLoader.DecryptText(56770);
-            roundCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(subtitlesCheck, PayloadLoader.DecryptText(56726));
+            subtitlesCheck.Name = PayloadLoader.DecryptText(56770);
+            subtitlesCheck.UseVisualStyleBackColor = true;
             // 
-            // networkOptionCheck
+            // playlistFolderCheck
             // 
-            resources.ApplyResources(networkOptionCheck, PayloadLoader.DecryptText(56814));
-            networkOptionCheck.Name = PayloadLoader.DecryptText(56870);
-            networkOptionCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(playlistFolderCheck, PayloadLoader.DecryptText(56814));
+            playlistFolderCheck.Name = PayloadLoader.DecryptText(56870);
+            playlistFolderCheck.UseVisualStyleBackColor = true;
             // 
-            // LanguageComboBox
+            // qualityCombo
             // 
-            LanguageComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            resources.ApplyResources(LanguageComboBox, PayloadLoader.DecryptText(56926));
-            LanguageComboBox.FormattingEnabled = true;
-            LanguageComboBox.Name = PayloadLoader.DecryptText(56968);
-            LanguageComboBox.SelectedIndexChanged += OnLanguageIndexChanged;
+            qualityCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            resources.ApplyResources(qualityCombo, PayloadLoader.DecryptText(56926));
+            qualityCombo.FormattingEnabled = true;
+            qualityCombo.Name = PayloadLoader.DecryptText(56968);
+            qualityCombo.SelectedIndexChanged += OnQualityChanged;
             // 
-            // ThreadCountUpDown
+            // maxTitleLengthUpDown
             // 
-            resources.ApplyResources(ThreadCountUpDown, PayloadLoader.DecryptText(57010));
-            ThreadCountUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
-            ThreadCountUpDown.Name = PayloadLoader.DecryptText(57044);
-            ThreadCountUpDown.Value = new decimal(new int[] { 64, 0, 0, 0 });
+            resources.ApplyResources(maxTitleLengthUpDown, PayloadLoader.DecryptText(57010));
+            maxTitleLengthUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
+            maxTitleLengthUpDown.Name = PayloadLoader.DecryptText(57044);
+            maxTitleLengthUpDown.Value = new decimal(new int[] { 64, 0, 0, 0 });
             // 
-            // ThreadLimitCheckBox
+            // limitTitleCheck
             // 
-            resources.ApplyResources(ThreadLimitCheckBox, PayloadLoader.DecryptText(57078));
-            ThreadLimitCheckBox.Name = PayloadLoader.DecryptText(57116);
-            ThreadLimitCheckBox.UseVisualStyleBackColor = true;
-            ThreadLimitCheckBox.CheckedChanged += SyncThreadCountEnabled;
+            resources.ApplyResources(limitTitleCheck, PayloadLoader.DecryptText(57078));
+            limitTitleCheck.Name = PayloadLoader.DecryptText(57116);
+            limitTitleCheck.UseVisualStyleBackColor = true;
+            limitTitleCheck.CheckedChanged += SyncTitleLengthEnabled;
             // 
             // formatCheckBox
             // 
@@ -831,32 +831,32 @@ namespace FreeAllDownload
             formatCheckBox.Name = PayloadLoader.DecryptText(57182);
             formatCheckBox.UseVisualStyleBackColor = true;
             // 
-            // proxyAuthCheck
+            // m3uPlaylistCheck
             // 
-            resources.ApplyResources(proxyAuthCheck, PayloadLoader.DecryptText(57210));
-            proxyAuthCheck.Name = PayloadLoader.DecryptText(57246);
-            proxyAuthCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(m3uPlaylistCheck, PayloadLoader.DecryptText(57210));
+            m3uPlaylistCheck.Name = PayloadLoader.DecryptText(57246);
+            m3uPlaylistCheck.UseVisualStyleBackColor = true;
             // 
-            // ThemeComboBox
+            // presetCombo
             // 
-            ThemeComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            resources.ApplyResources(ThemeComboBox, PayloadLoader.DecryptText(57282));
-            ThemeComboBox.FormattingEnabled = true;
-            ThemeComboBox.Name = PayloadLoader.DecryptText(57340);
-            ThemeComboBox.SelectedIndexChanged += OnFormatSelectionChanged;
+            presetCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            resources.ApplyResources(presetCombo, PayloadLoader.DecryptText(57282));
+            presetCombo.FormattingEnabled = true;
+            presetCombo.Name = PayloadLoader.DecryptText(57340);
+            presetCombo.SelectedIndexChanged += OnFormatSelectionChanged;
             // 
-            // ProxyCheckBox
+            // overwriteExistingCheck
             // 
-            resources.ApplyResources(ProxyCheckBox, PayloadLoader.DecryptText(57398));
-            ProxyCheckBox.Name = PayloadLoader.DecryptText(57434);
-            ProxyCheckBox.UseVisualStyleBackColor = true;
-            ProxyCheckBox.CheckedChanged += OnProxyAuthToggled;
+            resources.ApplyResources(overwriteExistingCheck, PayloadLoader.DecryptText(57398));
+            overwriteExistingCheck.Name = PayloadLoader.DecryptText(57434);
+            overwriteExistingCheck.UseVisualStyleBackColor = true;
+            overwriteExistingCheck.CheckedChanged += OnOverwriteExistingChanged;
             // 
-            // keepAliveCheck
+            // keepOriginalCheck
             // 
-            resources.ApplyResources(keepAliveCheck, PayloadLoader.DecryptText(57470));
-            keepAliveCheck.Name = PayloadLoader.DecryptText(57524);
-            keepAliveCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(keepOriginalCheck, PayloadLoader.DecryptText(57470));
+            keepOriginalCheck.Name = PayloadLoader.DecryptText(57524);
+            keepOriginalCheck.UseVisualStyleBackColor = true;
             // 
             // outputFolderTextBox
             // 
@@ -868,18 +868,18 @@ namespace FreeAllDownload
             resources.ApplyResources(timeoutLabel, PayloadLoader.DecryptText(57646));
             timeoutLabel.Name = PayloadLoader.DecryptText(57684);
             // 
-            // ProxyAuthCheckBox
+            // skipExistingCheck
             // 
-            resources.ApplyResources(ProxyAuthCheckBox, PayloadLoader.DecryptText(57722));
-            ProxyAuthCheckBox.Name = PayloadLoader.DecryptText(57772);
-            ProxyAuthCheckBox.UseVisualStyleBackColor = true;
-            ProxyAuthCheckBox.CheckedChanged += OnProxyToggled;
+            resources.ApplyResources(skipExistingCheck, PayloadLoader.DecryptText(57722));
+            skipExistingCheck.Name = PayloadLoader.DecryptText(57772);
+            skipExistingCheck.UseVisualStyleBackColor = true;
+            skipExistingCheck.CheckedChanged += OnSkipExistingChanged;
             // 
-            // bandwidthCheck
+            // itunesPlaylistCheck
             // 
-            resources.ApplyResources(bandwidthCheck, PayloadLoader.DecryptText(57822));
-            bandwidthCheck.Name = PayloadLoader.DecryptText(57854);
-            bandwidthCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(itunesPlaylistCheck, PayloadLoader.DecryptText(57822));
+            itunesPlaylistCheck.Name = PayloadLoader.DecryptText(57854);
+            itunesPlaylistCheck.UseVisualStyleBackColor = true;
             // 
             // portLabel
             // 
@@ -893,146 +893,146 @@ namespace FreeAllDownload
             resources.ApplyResources(hostLabel, PayloadLoader.DecryptText(57950));
             hostLabel.Name = PayloadLoader.DecryptText(57992);
             // 
-            // saveSplitButton
+            // browseFolderButton
             // 
-            resources.ApplyResources(saveSplitButton, PayloadLoader.DecryptText(58034));
-            saveSplitButton.ContextMenuStrip = itemContextMenu;
-            saveSplitButton.Name = PayloadLoader.DecryptText(58062);
-            saveSplitButton.SplitMenuStrip = itemContextMenu;
-            saveSplitButton.UseVisualStyleBackColor = true;
-            saveSplitButton.Click += OnBrowseOutputFolderClick;
+            resources.ApplyResources(browseFolderButton, PayloadLoader.DecryptText(58034));
+            browseFolderButton.ContextMenuStrip = folderMenu;
+            browseFolderButton.Name = PayloadLoader.DecryptText(58062);
+            browseFolderButton.SplitMenuStrip = folderMenu;
+            browseFolderButton.UseVisualStyleBackColor = true;
+            browseFolderButton.Click += OnBrowseOutputFolderClick;
             // 
-            // presetsTab
+            // generalTab
             // 
-            presetsTab.BackColor = System.Drawing.Color.Transparent;
-            presetsTab.Controls.Add(limitCheck);
-            presetsTab.Controls.Add(shadowCheck);
-            presetsTab.Controls.Add(autoCloseCheck);
-            presetsTab.Controls.Add(shutdownCheck);
-            presetsTab.Controls.Add(trayCheck);
-            presetsTab.Controls.Add(presetEnabledCheck);
-            presetsTab.Controls.Add(threadsUpDown);
-            presetsTab.Controls.Add(presetLabel);
-            presetsTab.Controls.Add(sortCheck);
-            presetsTab.Controls.Add(filterCheck);
-            presetsTab.Controls.Add(previewCheck);
-            presetsTab.Controls.Add(confirmCheck);
-            presetsTab.Controls.Add(autoUpdateCheckBox);
-            presetsTab.Controls.Add(keepOpenCheckBox);
-            presetsTab.Controls.Add(hideCheck);
-            presetsTab.Controls.Add(pinCheck);
-            resources.ApplyResources(presetsTab, PayloadLoader.DecryptText(58090));
-            presetsTab.Name = PayloadLoader.DecryptText(58114);
-            presetsTab.UseVisualStyleBackColor = true;
+            generalTab.BackColor = System.Drawing.Color.Transparent;
+            generalTab.Controls.Add(conversionPriorityCheck);
+            generalTab.Controls.Add(convertAfterDownloadCheck);
+            generalTab.Controls.Add(minimizeToTrayCheck);
+            generalTab.Controls.Add(parseDMPlaylistsCheck);
+            generalTab.Controls.Add(limit3ThreadsCheck);
+            generalTab.Controls.Add(fullDetectionCheck);
+            generalTab.Controls.Add(maxPlaylistVideosUpDown);
+            generalTab.Controls.Add(maxPlaylistVideosLabel);
+            generalTab.Controls.Add(askItunesUnsupportedCheck);
+            generalTab.Controls.Add(enableSoundsCheck);
+            generalTab.Controls.Add(askPasteUrlsCheck);
+            generalTab.Controls.Add(askPastePlaylistCheck);
+            generalTab.Controls.Add(firefoxMenuCheck);
+            generalTab.Controls.Add(ieMenuCheck);
+            generalTab.Controls.Add(browserMenuCheck);
+            generalTab.Controls.Add(shutDownCheck);
+            resources.ApplyResources(generalTab, PayloadLoader.DecryptText(58090));
+            generalTab.Name = PayloadLoader.DecryptText(58114);
+            generalTab.UseVisualStyleBackColor = true;
             // 
-            // limitCheck
+            // conversionPriorityCheck
             // 
-            resources.ApplyResources(limitCheck, PayloadLoader.DecryptText(58138));
-            limitCheck.Name = PayloadLoader.DecryptText(58172);
-            limitCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(conversionPriorityCheck, PayloadLoader.DecryptText(58138));
+            conversionPriorityCheck.Name = PayloadLoader.DecryptText(58172);
+            conversionPriorityCheck.UseVisualStyleBackColor = true;
             // 
-            // shadowCheck
+            // convertAfterDownloadCheck
             // 
-            resources.ApplyResources(shadowCheck, PayloadLoader.DecryptText(58206));
-            shadowCheck.Name = PayloadLoader.DecryptText(58262);
-            shadowCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(convertAfterDownloadCheck, PayloadLoader.DecryptText(58206));
+            convertAfterDownloadCheck.Name = PayloadLoader.DecryptText(58262);
+            convertAfterDownloadCheck.UseVisualStyleBackColor = true;
             // 
-            // autoCloseCheck
+            // minimizeToTrayCheck
             // 
-            resources.ApplyResources(autoCloseCheck, PayloadLoader.DecryptText(58318));
-            autoCloseCheck.Name = PayloadLoader.DecryptText(58344);
-            autoCloseCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(minimizeToTrayCheck, PayloadLoader.DecryptText(58318));
+            minimizeToTrayCheck.Name = PayloadLoader.DecryptText(58344);
+            minimizeToTrayCheck.UseVisualStyleBackColor = true;
             // 
-            // shutdownCheck
+            // parseDMPlaylistsCheck
             // 
-            resources.ApplyResources(shutdownCheck, PayloadLoader.DecryptText(58370));
-            shutdownCheck.Name = PayloadLoader.DecryptText(58412);
-            shutdownCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(parseDMPlaylistsCheck, PayloadLoader.DecryptText(58370));
+            parseDMPlaylistsCheck.Name = PayloadLoader.DecryptText(58412);
+            parseDMPlaylistsCheck.UseVisualStyleBackColor = true;
             // 
-            // trayCheck
+            // limit3ThreadsCheck
             // 
-            resources.ApplyResources(trayCheck, PayloadLoader.DecryptText(58454));
-            trayCheck.Name = PayloadLoader.DecryptText(58510);
-            trayCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(limit3ThreadsCheck, PayloadLoader.DecryptText(58454));
+            limit3ThreadsCheck.Name = PayloadLoader.DecryptText(58510);
+            limit3ThreadsCheck.UseVisualStyleBackColor = true;
             // 
-            // presetEnabledCheck
+            // fullDetectionCheck
             // 
-            resources.ApplyResources(presetEnabledCheck, PayloadLoader.DecryptText(58566));
-            presetEnabledCheck.Name = PayloadLoader.DecryptText(58604);
-            presetEnabledCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(fullDetectionCheck, PayloadLoader.DecryptText(58566));
+            fullDetectionCheck.Name = PayloadLoader.DecryptText(58604);
+            fullDetectionCheck.UseVisualStyleBackColor = true;
             // 
-            // threadsUpDown
+            // maxPlaylistVideosUpDown
             // 
-            resources.ApplyResources(threadsUpDown, PayloadLoader.DecryptText(58642));
-            threadsUpDown.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
-            threadsUpDown.Minimum = new decimal(new int[] { 100, 0, 0, 0 });
-            threadsUpDown.Name = PayloadLoader.DecryptText(58700);
-            threadsUpDown.Value = new decimal(new int[] { 3000, 0, 0, 0 });
+            resources.ApplyResources(maxPlaylistVideosUpDown, PayloadLoader.DecryptText(58642));
+            maxPlaylistVideosUpDown.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
+            maxPlaylistVideosUpDown.Minimum = new decimal(new int[] { 100, 0, 0, 0 });
+            maxPlaylistVideosUpDown.Name = PayloadLoader.DecryptText(58700);
+            maxPlaylistVideosUpDown.Value = new decimal(new int[] { 3000, 0, 0, 0 });
             // 
-            // presetLabel
+            // maxPlaylistVideosLabel
             // 
-            resources.ApplyResources(presetLabel, PayloadLoader.DecryptText(58758));
-            presetLabel.Name = PayloadLoader.DecryptText(58816);
+            resources.ApplyResources(maxPlaylistVideosLabel, PayloadLoader.DecryptText(58758));
+            maxPlaylistVideosLabel.Name = PayloadLoader.DecryptText(58816);
             // 
-            // sortCheck
+            // askItunesUnsupportedCheck
             // 
-            resources.ApplyResources(sortCheck, PayloadLoader.DecryptText(58874));
-            sortCheck.Name = PayloadLoader.DecryptText(58944);
-            sortCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(askItunesUnsupportedCheck, PayloadLoader.DecryptText(58874));
+            askItunesUnsupportedCheck.Name = PayloadLoader.DecryptText(58944);
+            askItunesUnsupportedCheck.UseVisualStyleBackColor = true;
             // 
-            // filterCheck
+            // enableSoundsCheck
             // 
-            resources.ApplyResources(filterCheck, PayloadLoader.DecryptText(59014));
-            filterCheck.Name = PayloadLoader.DecryptText(59048);
-            filterCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(enableSoundsCheck, PayloadLoader.DecryptText(59014));
+            enableSoundsCheck.Name = PayloadLoader.DecryptText(59048);
+            enableSoundsCheck.UseVisualStyleBackColor = true;
             // 
-            // previewCheck
+            // askPasteUrlsCheck
             // 
-            resources.ApplyResources(previewCheck, PayloadLoader.DecryptText(59082));
-            previewCheck.Name = PayloadLoader.DecryptText(59158);
-            previewCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(askPasteUrlsCheck, PayloadLoader.DecryptText(59082));
+            askPasteUrlsCheck.Name = PayloadLoader.DecryptText(59158);
+            askPasteUrlsCheck.UseVisualStyleBackColor = true;
             // 
-            // confirmCheck
+            // askPastePlaylistCheck
             // 
-            resources.ApplyResources(confirmCheck, PayloadLoader.DecryptText(59234));
-            confirmCheck.Name = PayloadLoader.DecryptText(59296);
-            confirmCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(askPastePlaylistCheck, PayloadLoader.DecryptText(59234));
+            askPastePlaylistCheck.Name = PayloadLoader.DecryptText(59296);
+            askPastePlaylistCheck.UseVisualStyleBackColor = true;
             // 
-            // autoUpdateCheckBox
+            // firefoxMenuCheck
             // 
-            resources.ApplyResources(autoUpdateCheckBox, PayloadLoader.DecryptText(59358));
-            autoUpdateCheckBox.Checked = true;
-            autoUpdateCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
-            autoUpdateCheckBox.Name = PayloadLoader.DecryptText(59382);
-            autoUpdateCheckBox.UseVisualStyleBackColor = true;
-            autoUpdateCheckBox.Click += OnOptionChildChanged;
+            resources.ApplyResources(firefoxMenuCheck, PayloadLoader.DecryptText(59358));
+            firefoxMenuCheck.Checked = true;
+            firefoxMenuCheck.CheckState = System.Windows.Forms.CheckState.Checked;
+            firefoxMenuCheck.Name = PayloadLoader.DecryptText(59382);
+            firefoxMenuCheck.UseVisualStyleBackColor = true;
+            firefoxMenuCheck.Click += OnBrowserSubmenuClick;
             // 
-            // keepOpenCheckBox
+            // ieMenuCheck
             // 
-            resources.ApplyResources(keepOpenCheckBox, PayloadLoader.DecryptText(59406));
-            keepOpenCheckBox.Checked = true;
-            keepOpenCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
-            keepOpenCheckBox.Name = PayloadLoader.DecryptText(59420);
-            keepOpenCheckBox.UseVisualStyleBackColor = true;
-            keepOpenCheckBox.Click += OnOptionChildChanged;
+            resources.ApplyResources(ieMenuCheck, PayloadLoader.DecryptText(59406));
+            ieMenuCheck.Checked = true;
+            ieMenuCheck.CheckState = System.Windows.Forms.CheckState.Checked;
+            ieMenuCheck.Name = PayloadLoader.DecryptText(59420);
+            ieMenuCheck.UseVisualStyleBackColor = true;
+            ieMenuCheck.Click += OnBrowserSubmenuClick;
             // 
-            // hideCheck
+            // browserMenuCheck
             // 
-            resources.ApplyResources(hideCheck, PayloadLoader.DecryptText(59434));
-            hideCheck.Name = PayloadLoader.DecryptText(59486);
-            hideCheck.UseVisualStyleBackColor = true;
-            hideCheck.Click += OnOptionsGroupCheckedChanged;
+            resources.ApplyResources(browserMenuCheck, PayloadLoader.DecryptText(59434));
+            browserMenuCheck.Name = PayloadLoader.DecryptText(59486);
+            browserMenuCheck.UseVisualStyleBackColor = true;
+            browserMenuCheck.Click += OnBrowserMenuClick;
             // 
-            // pinCheck
+            // shutDownCheck
             // 
-            resources.ApplyResources(pinCheck, PayloadLoader.DecryptText(59538));
-            pinCheck.Name = PayloadLoader.DecryptText(59580);
-            pinCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(shutDownCheck, PayloadLoader.DecryptText(59538));
+            shutDownCheck.Name = PayloadLoader.DecryptText(59580);
+            shutDownCheck.UseVisualStyleBackColor = true;
             // 
             // registrationTab
             // 
             registrationTab.BackColor = System.Drawing.Color.Transparent;
-            registrationTab.Controls.Add(maxItemsUpDown);
+            registrationTab.Controls.Add(maxSpeedUpDown);
             registrationTab.Controls.Add(maxSpeedLabel);
             registrationTab.Controls.Add(buttonPanel);
             registrationTab.Controls.Add(activateButton);
@@ -1044,12 +1044,12 @@ namespace FreeAllDownload
             registrationTab.Name = PayloadLoader.DecryptText(59656);
             registrationTab.UseVisualStyleBackColor = true;
             // 
-            // maxItemsUpDown
+            // maxSpeedUpDown
             // 
-            resources.ApplyResources(maxItemsUpDown, PayloadLoader.DecryptText(59690));
-            maxItemsUpDown.Maximum = new decimal(new int[] { 500, 0, 0, 0 });
-            maxItemsUpDown.Name = PayloadLoader.DecryptText(59726);
-            maxItemsUpDown.Value = new decimal(new int[] { 500, 0, 0, 0 });
+            resources.ApplyResources(maxSpeedUpDown, PayloadLoader.DecryptText(59690));
+            maxSpeedUpDown.Maximum = new decimal(new int[] { 500, 0, 0, 0 });
+            maxSpeedUpDown.Name = PayloadLoader.DecryptText(59726);
+            maxSpeedUpDown.Value = new decimal(new int[] { 500, 0, 0, 0 });
             // 
             // maxSpeedLabel
             // 
@@ -1058,9 +1058,9 @@ namespace FreeAllDownload
             // 
             // buttonPanel
             // 
-            buttonPanel.Controls.Add(sizeCombo);
+            buttonPanel.Controls.Add(updateCheckCombo);
             buttonPanel.Controls.Add(sizeLabel);
-            buttonPanel.Controls.Add(emailCheck);
+            buttonPanel.Controls.Add(acceleratedDownloadCheck);
             buttonPanel.Controls.Add(accelerationLabel);
             buttonPanel.Controls.Add(accelerationCheck);
             buttonPanel.Controls.Add(bannerBox);
@@ -1071,27 +1071,27 @@ namespace FreeAllDownload
             resources.ApplyResources(buttonPanel, PayloadLoader.DecryptText(59834));
             buttonPanel.Name = PayloadLoader.DecryptText(59868);
             // 
-            // sizeCombo
+            // updateCheckCombo
             // 
-            sizeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            resources.ApplyResources(sizeCombo, PayloadLoader.DecryptText(59902));
-            sizeCombo.FormattingEnabled = true;
-            sizeCombo.Name = PayloadLoader.DecryptText(59926);
-            sizeCombo.SelectedIndexChanged += HandleIgnoredEvent;
+            updateCheckCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            resources.ApplyResources(updateCheckCombo, PayloadLoader.DecryptText(59902));
+            updateCheckCombo.FormattingEnabled = true;
+            updateCheckCombo.Name = PayloadLoader.DecryptText(59926);
+            updateCheckCombo.SelectedIndexChanged += HandleIgnoredEvent;
             // 
             // sizeLabel
             // 
             resources.ApplyResources(sizeLabel, PayloadLoader.DecryptText(59950));
             sizeLabel.Name = PayloadLoader.DecryptText(59974);
             // 
-            // emailCheck
+            // acceleratedDownloadCheck
             // 
-            resources.ApplyResources(emailCheck, PayloadLoader.DecryptText(59998));
-            emailCheck.Checked = true;
-            emailCheck.CheckState = System.Windows.Forms.CheckState.Checked;
-            emailCheck.Name = PayloadLoader.DecryptText(60040);
-            emailCheck.UseVisualStyleBackColor = true;
-            emailCheck.CheckedChanged += OnLimitCheckChanged;
+            resources.ApplyResources(acceleratedDownloadCheck, PayloadLoader.DecryptText(59998));
+            acceleratedDownloadCheck.Checked = true;
+            acceleratedDownloadCheck.CheckState = System.Windows.Forms.CheckState.Checked;
+            acceleratedDownloadCheck.Name = PayloadLoader.DecryptText(60040);
+            acceleratedDownloadCheck.UseVisualStyleBackColor = true;
+            acceleratedDownloadCheck.CheckedChanged += OnAcceleratedDownloadChanged;
             // 
             // accelerationLabel
             // 
@@ -1181,65 +1181,65 @@ namespace FreeAllDownload
             // 
             resources.ApplyResources(mainTabs, PayloadLoader.DecryptText(61042));
             mainTabs.Controls.Add(registrationTab);
-            mainTabs.Controls.Add(presetsTab);
-            mainTabs.Controls.Add(networkTab);
-            mainTabs.Controls.Add(toolsTab);
-            mainTabs.Controls.Add(advancedTab);
-            mainTabs.Controls.Add(downloadsTab);
             mainTabs.Controls.Add(generalTab);
-            mainTabs.Controls.Add(aboutTab);
+            mainTabs.Controls.Add(outputTab);
+            mainTabs.Controls.Add(filenameTab);
+            mainTabs.Controls.Add(tagsTab);
+            mainTabs.Controls.Add(advancedTab);
+            mainTabs.Controls.Add(proxyTab);
+            mainTabs.Controls.Add(accountsTab);
             mainTabs.HotTrack = true;
             mainTabs.Name = PayloadLoader.DecryptText(61066);
             mainTabs.SelectedIndex = 0;
             // 
-            // aboutTab
+            // accountsTab
             // 
-            aboutTab.Controls.Add(fontCombo);
-            aboutTab.Controls.Add(animateCheck);
-            aboutTab.Controls.Add(localeCombo);
-            aboutTab.Controls.Add(localeLabel);
-            aboutTab.Controls.Add(notesBox);
-            aboutTab.Controls.Add(aliasTextBox);
-            aboutTab.Controls.Add(creditsLabel);
-            aboutTab.Controls.Add(versionInfoLabel);
-            resources.ApplyResources(aboutTab, PayloadLoader.DecryptText(61090));
-            aboutTab.Name = PayloadLoader.DecryptText(61114);
-            aboutTab.UseVisualStyleBackColor = true;
+            accountsTab.Controls.Add(cookiePolicyCombo);
+            accountsTab.Controls.Add(useCookiesCheck);
+            accountsTab.Controls.Add(videoSiteCombo);
+            accountsTab.Controls.Add(localeLabel);
+            accountsTab.Controls.Add(nicoPasswordBox);
+            accountsTab.Controls.Add(nicoLoginBox);
+            accountsTab.Controls.Add(creditsLabel);
+            accountsTab.Controls.Add(versionInfoLabel);
+            resources.ApplyResources(accountsTab, PayloadLoader.DecryptText(61090));
+            accountsTab.Name = PayloadLoader.DecryptText(61114);
+            accountsTab.UseVisualStyleBackColor = true;
             // 
-            // fontCombo
+            // cookiePolicyCombo
             // 
-            fontCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            fontCombo.FormattingEnabled = true;
-            resources.ApplyResources(fontCombo, PayloadLoader.DecryptText(61138));
-            fontCombo.Name = PayloadLoader.DecryptText(61164);
+            cookiePolicyCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            cookiePolicyCombo.FormattingEnabled = true;
+            resources.ApplyResources(cookiePolicyCombo, PayloadLoader.DecryptText(61138));
+            cookiePolicyCombo.Name = PayloadLoader.DecryptText(61164);
             // 
-            // animateCheck
+            // useCookiesCheck
             // 
-            resources.ApplyResources(animateCheck, PayloadLoader.DecryptText(61190));
-            animateCheck.Name = PayloadLoader.DecryptText(61220);
-            animateCheck.UseVisualStyleBackColor = true;
+            resources.ApplyResources(useCookiesCheck, PayloadLoader.DecryptText(61190));
+            useCookiesCheck.Name = PayloadLoader.DecryptText(61220);
+            useCookiesCheck.UseVisualStyleBackColor = true;
             // 
-            // localeCombo
+            // videoSiteCombo
             // 
-            localeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            localeCombo.FormattingEnabled = true;
-            resources.ApplyResources(localeCombo, PayloadLoader.DecryptText(61250));
-            localeCombo.Name = PayloadLoader.DecryptText(61276);
+            videoSiteCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            videoSiteCombo.FormattingEnabled = true;
+            resources.ApplyResources(videoSiteCombo, PayloadLoader.DecryptText(61250));
+            videoSiteCombo.Name = PayloadLoader.DecryptText(61276);
             // 
             // localeLabel
             // 
             resources.ApplyResources(localeLabel, PayloadLoader.DecryptText(61302));
             localeLabel.Name = PayloadLoader.DecryptText(61338);
             // 
-            // notesBox
+            // nicoPasswordBox
             // 
-            resources.ApplyResources(notesBox, PayloadLoader.DecryptText(61374));
-            notesBox.Name = PayloadLoader.DecryptText(61410);
+            resources.ApplyResources(nicoPasswordBox, PayloadLoader.DecryptText(61374));
+            nicoPasswordBox.Name = PayloadLoader.DecryptText(61410);
             // 
-            // aliasTextBox
+            // nicoLoginBox
             // 
-            resources.ApplyResources(aliasTextBox, PayloadLoader.DecryptText(61446));
-            aliasTextBox.Name = PayloadLoader.DecryptText(61486);
+            resources.ApplyResources(nicoLoginBox, PayloadLoader.DecryptText(61446));
+            nicoLoginBox.Name = PayloadLoader.DecryptText(61486);
             // 
             // creditsLabel
             // 
@@ -1253,52 +1253,52 @@ namespace FreeAllDownload
             // 
             // OptionsForm
             // 
-            AcceptButton = cancelButton;
+            AcceptButton = okButton;
             resources.ApplyResources(this, PayloadLoader.DecryptText(61666));
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            CancelButton = closeButton;
-            Controls.Add(addFolderButton);
+            CancelButton = cancelButton;
+            Controls.Add(updateButton);
             Controls.Add(helpLink);
             Controls.Add(infoLabel);
-            Controls.Add(closeButton);
             Controls.Add(cancelButton);
+            Controls.Add(okButton);
             Controls.Add(mainTabs);
             KeyPreview = true;
             MinimizeBox = false;
             Name = PayloadLoader.DecryptText(61680);
             ShowInTaskbar = false;
-            Activated += OnFormShown2;
+            Activated += OnFormActivated;
             FormClosing += OnFormClosing;
-            Load += OnLanguageChanged;
+            Load += OnFormLoad;
             Shown += RefreshTabState;
             KeyUp += OnKeyDown;
-            itemContextMenu.ResumeLayout(false);
-            generalTab.ResumeLayout(false);
-            generalTab.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)connectionsBox).EndInit();
-            downloadsTab.ResumeLayout(false);
-            downloadsTab.PerformLayout();
+            folderMenu.ResumeLayout(false);
+            proxyTab.ResumeLayout(false);
+            proxyTab.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)proxyConnectionsBox).EndInit();
             advancedTab.ResumeLayout(false);
             advancedTab.PerformLayout();
-            toolsTab.ResumeLayout(false);
-            toolsTab.PerformLayout();
-            networkTab.ResumeLayout(false);
-            networkTab.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)ThreadCountUpDown).EndInit();
-            presetsTab.ResumeLayout(false);
-            presetsTab.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)threadsUpDown).EndInit();
+            tagsTab.ResumeLayout(false);
+            tagsTab.PerformLayout();
+            filenameTab.ResumeLayout(false);
+            filenameTab.PerformLayout();
+            outputTab.ResumeLayout(false);
+            outputTab.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)maxTitleLengthUpDown).EndInit();
+            generalTab.ResumeLayout(false);
+            generalTab.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)maxPlaylistVideosUpDown).EndInit();
             registrationTab.ResumeLayout(false);
             registrationTab.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)maxItemsUpDown).EndInit();
+            ((System.ComponentModel.ISupportInitialize)maxSpeedUpDown).EndInit();
             buttonPanel.ResumeLayout(false);
             buttonPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)bannerBox).EndInit();
             ((System.ComponentModel.ISupportInitialize)gpuLogoPicture).EndInit();
             ((System.ComponentModel.ISupportInitialize)accelerationConnectionsBox).EndInit();
             mainTabs.ResumeLayout(false);
-            aboutTab.ResumeLayout(false);
-            aboutTab.PerformLayout();
+            accountsTab.ResumeLayout(false);
+            accountsTab.PerformLayout();
             ResumeLayout(false);
             PerformLayout();
         }

@@ -14,20 +14,20 @@ namespace FreeAllDownload
     public partial class OptionsForm : DVDVideoSoft.DialogForms.OptionsFormBase
     {
         /// <summary>
-        /// Builds the output name from pathBox text plus each checked part in list order, joined by
+        /// Builds the output name from namePrefixBox text plus each checked part in list order, joined by
         /// the selected separator. Example: prefix "a", separator "_", Title "Song" then Numbering
         /// gives "a_Song_#". Returns empty when no separator is selected.
         /// </summary>
         public string MakeName(string title, bool addExtension)
         {
-            if (namedValueCombo.SelectedIndex < 0 || namedValueCombo.SelectedIndex > namedValueCombo.Items.Count)
+            if (separatorCombo.SelectedIndex < 0 || separatorCombo.SelectedIndex > separatorCombo.Items.Count)
             {
                 return string.Empty;
             }
 
-            string separator = ((NamedStr)namedValueCombo.SelectedItem).Value;
-            string name = pathBox.Text;
-            foreach (var item in fileList.Items)
+            string separator = ((NamedStr)separatorCombo.SelectedItem).Value;
+            string name = namePrefixBox.Text;
+            foreach (var item in namePartList.Items)
             {
                 if (item != null && ((ListViewItem)item).Checked)
                 {
@@ -89,13 +89,13 @@ namespace FreeAllDownload
 
             // Search text always goes last, with a separator only when something precedes it, so
             // the name never starts with a separator.
-            if(!string.IsNullOrEmpty(searchBox.Text))
+            if(!string.IsNullOrEmpty(nameSuffixBox.Text))
             {
                 if (!string.IsNullOrEmpty(name))
                 {
                     name += separator;
                 }
-                name += searchBox.Text;
+                name += nameSuffixBox.Text;
             }
             // If the prefix, parts and search text all produce nothing, the title is used
             // unchanged.
@@ -108,7 +108,7 @@ namespace FreeAllDownload
             return name.Replace(Localization.PayloadLoader.DecryptText(50350), Localization.PayloadLoader.DecryptText(50356));
         }
 
-        private void OnLanguageChanged(object sender, System.EventArgs e)
+        private void OnFormLoad(object sender, System.EventArgs e)
         {
             SetCulture(Thread.CurrentThread.CurrentUICulture.Name);
         }
@@ -121,13 +121,13 @@ namespace FreeAllDownload
             infoLabel.Text = provider.getString(Defs.PN.AppTitleWithVersion.ToString());
             mainTabs.SelectedTab = GetTabPageForType();
 
-            if(mainTabs.SelectedTab.Equals(networkTab))
+            if(mainTabs.SelectedTab.Equals(outputTab))
             {
                 outputFolderTextBox.Focus();
             }
-            else if(mainTabs.SelectedTab.Equals(aboutTab))
+            else if(mainTabs.SelectedTab.Equals(accountsTab))
             {
-                aliasTextBox.Focus();
+                nicoLoginBox.Focus();
             }
 
             mainTabs.Focus();
@@ -240,19 +240,19 @@ namespace FreeAllDownload
             Process.Start(s);
         }
 
-        private void OnApplyRequested(object sender, System.EventArgs e)
+        private void OnClearHistoryClick(object sender, System.EventArgs e)
         {
-            if(ApplyCallback != null)
+            if(clearHistoryHandlers != null)
             {
-                ApplyCallback();
+                clearHistoryHandlers();
             }
         }
 
         private void OnSaveRequested(object sender, System.EventArgs e)
         {
-            if(SaveCallback != null)
+            if(resetToDefaultsHandlers != null)
             {
-                SaveCallback();
+                resetToDefaultsHandlers();
             }
 
             // Runs whether or not a save callback is set.
@@ -294,7 +294,7 @@ namespace FreeAllDownload
             outputFolderTextBox.Text = folder;
         }
 
-        private void OnFormShown2(object sender, System.EventArgs e)
+        private void OnFormActivated(object sender, System.EventArgs e)
         {
             
         }
@@ -320,7 +320,7 @@ namespace FreeAllDownload
             { 
                 ShowMessage(GetDirectoryNotWritableMessage(), GetInformationText());
                 outputFolderTextBox.Text = folder;
-                mainTabs.SelectedTab = networkTab;
+                mainTabs.SelectedTab = outputTab;
                 outputFolderTextBox.Focus();
 
                 return;
@@ -341,10 +341,10 @@ namespace FreeAllDownload
 
         private void OnCancelClick(object sender, EventArgs e)
         {
-            // Puts the language selection back to savedIndex before closing.
-            if(savedIndex != languageCombo2.SelectedIndex)
+            // Puts the language selection back to savedLanguageIndex before closing.
+            if(savedLanguageIndex != languageCombo.SelectedIndex)
             {
-                languageCombo2.SelectedIndex = savedIndex;
+                languageCombo.SelectedIndex = savedLanguageIndex;
             }
 
             DialogResult = DialogResult.Cancel;

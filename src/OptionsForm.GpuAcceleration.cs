@@ -12,7 +12,7 @@ namespace FreeAllDownload
 		{
 			// Both counters share one maximum, whether or not acceleration is on.
 			accelerationConnectionsBox.Maximum = Main.MAX_NR_OF_CONNECTIONS_WITH_ACCELERATION;
-			connectionsBox.Maximum = Main.MAX_NR_OF_CONNECTIONS_WITH_ACCELERATION;
+			proxyConnectionsBox.Maximum = Main.MAX_NR_OF_CONNECTIONS_WITH_ACCELERATION;
 
 			DVDVideoSoft.VideoFileToIPOD_EXTERN.EGpuTranscoder aType = (DVDVideoSoft.VideoFileToIPOD_EXTERN.EGpuTranscoder)this.provider.get<int>(DVDVideoSoft.AppFxApi.Defs.PN.TranscoderAvailableType.ToString(), (int)DVDVideoSoft.VideoFileToIPOD_EXTERN.EGpuTranscoder.kGpu_None);
 			DVDVideoSoft.Utils.SystemHelper.ETranscoderAvailability aResult = (DVDVideoSoft.Utils.SystemHelper.ETranscoderAvailability)this.provider.get<int>(DVDVideoSoft.AppFxApi.Defs.PN.TranscoderAvailability.ToString(), (int)DVDVideoSoft.Utils.SystemHelper.ETranscoderAvailability.kNotTested);

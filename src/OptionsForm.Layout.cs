@@ -17,15 +17,15 @@ namespace FreeAllDownload
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeLayout()
         {
-            clearCacheButton.ImageNorm = (Image)TransformHelperValue(Localization.PayloadLoader.DecryptText(48650));
-            clearCacheButton.ImageOver = (Image)TransformHelperValue(Localization.PayloadLoader.DecryptText(48662));
-            openLogButton.ImageNorm = (Image)TransformHelperValue(Localization.PayloadLoader.DecryptText(48684));
-            openLogButton.ImageOver = (Image)TransformHelperValue(Localization.PayloadLoader.DecryptText(48692));
-            addFolderButton.ImageNorm = (Image)TransformHelperValue(Localization.PayloadLoader.DecryptText(48710));
+            moveDownButton.ImageNorm = (Image)GetResourceImage(Localization.PayloadLoader.DecryptText(48650));
+            moveDownButton.ImageOver = (Image)GetResourceImage(Localization.PayloadLoader.DecryptText(48662));
+            moveUpButton.ImageNorm = (Image)GetResourceImage(Localization.PayloadLoader.DecryptText(48684));
+            moveUpButton.ImageOver = (Image)GetResourceImage(Localization.PayloadLoader.DecryptText(48692));
+            updateButton.ImageNorm = (Image)GetResourceImage(Localization.PayloadLoader.DecryptText(48710));
 
-            ClearListViewItems(GetListViewItems(fileList));
-            AddGotFocusHandler(fileList, new EventHandler(UpdateLabelColors));
-            AddLostFocusHandler(fileList, new EventHandler(UpdateLabelColors));
+            ClearListViewItems(GetListViewItems(namePartList));
+            AddGotFocusHandler(namePartList, new EventHandler(UpdateLabelColors));
+            AddLostFocusHandler(namePartList, new EventHandler(UpdateLabelColors));
 
             ListItemStartup = new ListViewItem((string)GetNumberingColumnTitle());
             SetListViewItemName(ListItemStartup, Localization.PayloadLoader.DecryptText(48742));
@@ -49,20 +49,20 @@ namespace FreeAllDownload
             SetListViewItemTag(DownloadDateItem, 2);
             SetListViewItemTag(ListItemProxy, 3);
 
-            SetControlLocation(pluginLabel, GetControlLocation(fileList));
+            SetControlLocation(pluginLabel, GetControlLocation(namePartList));
             // Uses the list's bottom edge minus 1 so the label overlaps the last pixel row. For
             // example, top 10 and height 200 give y 209.
-            SetControlLocation(bottomLeftLabel, new Point(GetControlLeft(fileList), GetControlTop(fileList) + GetControlHeight(fileList) - 1));
-            SetControlLocation(bottomRightLabel, GetControlLocation(fileList));
+            SetControlLocation(bottomLeftLabel, new Point(GetControlLeft(namePartList), GetControlTop(namePartList) + GetControlHeight(namePartList) - 1));
+            SetControlLocation(bottomRightLabel, GetControlLocation(namePartList));
             // Uses the list's right edge minus 1. For example, left 12 and width 300 give x 311.
-            SetControlLocation(cacheSizeLabel, new Point(GetControlLeft(fileList) + GetControlWidth(fileList) - 1, GetControlTop(fileList)));
+            SetControlLocation(cacheSizeLabel, new Point(GetControlLeft(namePartList) + GetControlWidth(namePartList) - 1, GetControlTop(namePartList)));
             // Sets the colors before any focus event fires. The handler ignores sender and e, so
             // null is accepted, and it applies the same colors whether focus is gained or lost.
-            UpdateLabelColors(fileList, null);
+            UpdateLabelColors(namePartList, null);
 
-            SetControlToolTip(toolTip, animateCheck, GetUseCookiesTooltip());
+            SetControlToolTip(toolTip, useCookiesCheck, GetUseCookiesTooltip());
             // Removes any practical upper limit.
-            SetNumericMaximum(maxItemsUpDown, decimal.MaxValue);
+            SetNumericMaximum(maxSpeedUpDown, decimal.MaxValue);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -79,33 +79,33 @@ namespace FreeAllDownload
         {
             // Each control is placed to the right of its partner with a fixed gap, so partner
             // widths must be final first. For example, left 12 and width 100 give 142.
-            SetControlLeft(autoUpdateCheckBox, GetControlLeft(keepOpenCheckBox) + GetControlWidth(keepOpenCheckBox) + 30);
+            SetControlLeft(firefoxMenuCheck, GetControlLeft(ieMenuCheck) + GetControlWidth(ieMenuCheck) + 30);
             SetControlLeft(accelerationConnectionsBox, GetControlLeft(accelerationInfoLabel) + GetControlWidth(accelerationInfoLabel) + 20);
-            SetControlLeft(connectionsBox, GetControlLeft(delayLabel) + GetControlWidth(delayLabel) + 20);
-            SetControlLeft(ThreadCountUpDown, GetControlLeft(ThreadLimitCheckBox) + GetControlWidth(ThreadLimitCheckBox) + 20);
-            SetControlLeft(downloadsCombo, GetControlLeft(outputFormatLabel) + GetControlWidth(outputFormatLabel) + 10);
+            SetControlLeft(proxyConnectionsBox, GetControlLeft(proxyConnectionsLabel) + GetControlWidth(proxyConnectionsLabel) + 20);
+            SetControlLeft(maxTitleLengthUpDown, GetControlLeft(limitTitleCheck) + GetControlWidth(limitTitleCheck) + 20);
+            SetControlLeft(clearHistoryCombo, GetControlLeft(clearHistoryLabel) + GetControlWidth(clearHistoryLabel) + 10);
             SetControlWidth(bottomButton, 186);
-            SetControlWidth(editButton, 186);
-            SetControlLeft(threadsUpDown, GetControlLeft(presetLabel) + GetControlWidth(presetLabel) + 24);
+            SetControlWidth(reportLogButton, 186);
+            SetControlLeft(maxPlaylistVideosUpDown, GetControlLeft(maxPlaylistVideosLabel) + GetControlWidth(maxPlaylistVideosLabel) + 24);
             RefreshActivationState();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void FillNamedValues()
+        private void FillSeparators()
         {
             // Read before clearing, because clearing the items resets the selection.
-            int selectedIndex = GetSelectedIndex(namedValueCombo);
-            ClearComboItems(GetComboItems(namedValueCombo));
+            int selectedIndex = GetSelectedIndex(separatorCombo);
+            ClearComboItems(GetComboItems(separatorCombo));
 
-            foreach (KeyValuePair<string, string> pair in localizedStrings)
+            foreach (KeyValuePair<string, string> pair in separators)
             {
-                AddComboItem(GetComboItems(namedValueCombo), new NamedStr(pair.Key, (string)ConcatFourStrings(pair.Key, Localization.PayloadLoader.DecryptText(48910), pair.Value, Localization.PayloadLoader.DecryptText(48918))));
+                AddComboItem(GetComboItems(separatorCombo), new NamedStr(pair.Key, (string)ConcatFourStrings(pair.Key, Localization.PayloadLoader.DecryptText(48910), pair.Value, Localization.PayloadLoader.DecryptText(48918))));
             }
 
             // Keeps the earlier selection only if it was above 0 and is still in range. Otherwise
             // it selects the first item, or -1 when the list is empty. For example, a previous
             // index of 3 with only 2 new items selects 0.
-            SetSelectedIndex(namedValueCombo, selectedIndex > 0 && GetComboItemCount(GetComboItems(namedValueCombo)) > selectedIndex ? selectedIndex : GetComboItemCount(GetComboItems(namedValueCombo)) > 0 ? 0 : -1);
+            SetSelectedIndex(separatorCombo, selectedIndex > 0 && GetComboItemCount(GetComboItems(separatorCombo)) > selectedIndex ? selectedIndex : GetComboItemCount(GetComboItems(separatorCombo)) > 0 ? 0 : -1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -134,15 +134,15 @@ namespace FreeAllDownload
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void FillSortOrders()
+        private void FillQualityOptions()
         {
-            ClearComboItems(GetComboItems(LanguageComboBox));
-            AddComboItem(GetComboItems(LanguageComboBox), GetBestQualityOption());
-            AddComboItem(GetComboItems(LanguageComboBox), GetStandardQualityOption());
-            AddComboItem(GetComboItems(LanguageComboBox), GetAdvancedQualityOption());
+            ClearComboItems(GetComboItems(qualityCombo));
+            AddComboItem(GetComboItems(qualityCombo), GetBestQualityOption());
+            AddComboItem(GetComboItems(qualityCombo), GetStandardQualityOption());
+            AddComboItem(GetComboItems(qualityCombo), GetAdvancedQualityOption());
             // Always selects the third option and locks it.
-            SetSelectedIndex(LanguageComboBox, 2);
-            SetControlEnabled(LanguageComboBox, false);
+            SetSelectedIndex(qualityCombo, 2);
+            SetControlEnabled(qualityCombo, false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -152,7 +152,7 @@ namespace FreeAllDownload
             if (presets == null || provider == null)
                 return;
 
-            ClearComboItems(GetComboItems(ThemeComboBox));
+            ClearComboItems(GetComboItems(presetCombo));
             presetIndexes.Clear();
             ResourceManager resources = new ResourceManager(Localization.PayloadLoader.DecryptText(48948), typeof(DVDVideoSoft.Resources.CommonData).Assembly);
 
@@ -169,7 +169,7 @@ namespace FreeAllDownload
                 string localizedName = (string)GetResourceString(resources, preset.Name);
                 // Falls back to the preset's own name when the resource lookup gives null or empty
                 // text.
-                AddComboItem(GetComboItems(ThemeComboBox), IsNullOrEmptyText(localizedName) ? preset.Name : localizedName);
+                AddComboItem(GetComboItems(presetCombo), IsNullOrEmptyText(localizedName) ? preset.Name : localizedName);
                 presetIndexes.Add(presets.IndexOf(preset));
             }
 
@@ -177,13 +177,13 @@ namespace FreeAllDownload
             // turned into its position in the filtered combo. A preset that is not listed selects
             // 0, or -1 when there are no items.
             int index = presetIndexes.IndexOf(provider.getInt(Defs.PN.DesiredVideoQuality.ToString()));
-            SetSelectedIndex(ThemeComboBox, GetComboItemCount(GetComboItems(ThemeComboBox)) > 0 && index >= 0 ? index : GetComboItemCount(GetComboItems(ThemeComboBox)) > 0 ? 0 : -1);
+            SetSelectedIndex(presetCombo, GetComboItemCount(GetComboItems(presetCombo)) > 0 && index >= 0 ? index : GetComboItemCount(GetComboItems(presetCombo)) > 0 ? 0 : -1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override ComboBox GetLanguageCombo()
         {
-            return languageCombo2;
+            return languageCombo;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -166,13 +166,13 @@ namespace FreeAllDownload
 				// The base setup runs first; the values below are read from the form as laid out
 				// at that point.
 				base.Init(form);
-				iwyControlHeight = GetControlHeight(((OptionsForm)ownerForm).fileList);
+				iwyControlHeight = GetControlHeight(((OptionsForm)ownerForm).namePartList);
 				neControlHeight = GetControlHeight(((OptionsForm)ownerForm).cacheSizeLabel);
 				breControlHeight = GetControlHeight(((OptionsForm)ownerForm).bottomRightLabel);
 				ccControlLocation = GetControlLocation(((OptionsForm)ownerForm).bottomLeftLabel);
 				tmControlLocation = GetControlLocation(((OptionsForm)ownerForm).activateButton);
-				xhControlLocation = GetControlLocation(((OptionsForm)ownerForm).saveSplitButton);
-				txControlMaximumSize = GetControlMaximumSize(((OptionsForm)ownerForm).languageLabel);
+				xhControlLocation = GetControlLocation(((OptionsForm)ownerForm).browseFolderButton);
+				txControlMaximumSize = GetControlMaximumSize(((OptionsForm)ownerForm).namePreviewLabel);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -183,7 +183,7 @@ namespace FreeAllDownload
 				bool isTextSizeExtendedDpi = ((LocalizableForm)ownerForm).dpiX > 96f;
 				// The file list scrolls only above 96 dpi; at standard DPI scrolling is turned off
 				// here as well.
-				SetListViewScrollable(((OptionsForm)ownerForm).fileList, isTextSizeExtendedDpi);
+				SetListViewScrollable(((OptionsForm)ownerForm).namePartList, isTextSizeExtendedDpi);
 				// At 96 dpi or below, only scrolling changes; the sizes and positions below are
 				// left as they are.
 				if (!isTextSizeExtendedDpi)
@@ -193,17 +193,17 @@ namespace FreeAllDownload
 
 				// Example: a file list designed 150 px high becomes 159 px, whatever height it had
 				// before this call.
-				SetControlHeight(((OptionsForm)ownerForm).fileList, iwyControlHeight + 9);
+				SetControlHeight(((OptionsForm)ownerForm).namePartList, iwyControlHeight + 9);
 				SetControlHeight(((OptionsForm)ownerForm).cacheSizeLabel, neControlHeight + 9);
 				SetControlHeight(((OptionsForm)ownerForm).bottomRightLabel, breControlHeight + 9);
 				// Keeps the same X and moves down 9 px, in step with the 9 px taller controls.
 				SetControlLocation(((OptionsForm)ownerForm).bottomLeftLabel, new System.Drawing.Point(ccControlLocation.X, ccControlLocation.Y + 9));
 				// The buttons move by only 1 and 2 px, a smaller shift than the labels.
 				SetControlLocation(((OptionsForm)ownerForm).activateButton, new System.Drawing.Point(tmControlLocation.X, tmControlLocation.Y + 1));
-				SetControlLocation(((OptionsForm)ownerForm).saveSplitButton, new System.Drawing.Point(xhControlLocation.X, xhControlLocation.Y + 2));
+				SetControlLocation(((OptionsForm)ownerForm).browseFolderButton, new System.Drawing.Point(xhControlLocation.X, xhControlLocation.Y + 2));
 				// Only the height limit grows, by 4 px; the width limit stays as designed so the
 				// text still wraps at the same width.
-				SetControlMaximumSize(((OptionsForm)ownerForm).languageLabel, new System.Drawing.Size(txControlMaximumSize.Width, txControlMaximumSize.Height + 4));
+				SetControlMaximumSize(((OptionsForm)ownerForm).namePreviewLabel, new System.Drawing.Size(txControlMaximumSize.Width, txControlMaximumSize.Height + 4));
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

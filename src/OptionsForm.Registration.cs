@@ -17,8 +17,8 @@ namespace FreeAllDownload
         private void LayoutOptionControls(bool adjustAccelerationBox = false)
         {
             UpdateGpuIcon();
-            UpdateLanguageLabel();
-            addFolderButton.Left = mainTabs.Right - addFolderButton.Width;
+            UpdateNamePreview();
+            updateButton.Left = mainTabs.Right - updateButton.Width;
 
             if (adjustAccelerationBox)
             {
@@ -30,14 +30,14 @@ namespace FreeAllDownload
             }
 
             LayoutNumericControls();
-            OnFormatSelectionChanged(ThemeComboBox, null);
+            OnFormatSelectionChanged(presetCombo, null);
 
             if (!provider.get<bool>(Defs.PN.EnableM3UOption.ToString()))
             {
-                ThreadLimitCheckBox.Top = proxyAuthCheck.Top;
+                limitTitleCheck.Top = m3uPlaylistCheck.Top;
                 // The extra -3 lines up the up-down box with the check box after both move up to
                 // the proxy row.
-                ThreadCountUpDown.Top = proxyAuthCheck.Top - 3;
+                maxTitleLengthUpDown.Top = m3uPlaylistCheck.Top - 3;
             }
 
             bool isActivated = provider.getBool(Defs.PN.IsActivated.ToString());
@@ -156,31 +156,31 @@ namespace FreeAllDownload
             buyLink.Links.Add(leadingText.Length + linkSeparator.Length, linkText.Length, OptionsForm.LinkType.BuySubscription);
         }
 
-        private void ApplyLicenseFeatureStates()
+        private void UpdateProxyControls()
         {
-            bool foldersEnabled = languageCombo.SelectedIndex > 0;
-            // Index 1 enables only the folder fields. Index 2 enables both the folder and the
-            // proxy fields.
-            bool proxyEnabled = languageCombo.SelectedIndex == 2;
+            bool credentialsEnabled = proxyModeCombo.SelectedIndex > 0;
+            // Index 1 enables only the user and password fields. Index 2 enables both them and
+            // the proxy address fields.
+            bool manualProxyEnabled = proxyModeCombo.SelectedIndex == 2;
 
-            proxyPortLabel.Enabled = proxyEnabled;
-            proxyPortBox.Enabled = proxyEnabled;
-            proxyHostLabel.Enabled = proxyEnabled;
-            proxyHostBox.Enabled = proxyEnabled;
+            proxyPortLabel.Enabled = manualProxyEnabled;
+            proxyPortBox.Enabled = manualProxyEnabled;
+            proxyHostLabel.Enabled = manualProxyEnabled;
+            proxyHostBox.Enabled = manualProxyEnabled;
 
-            generalInfoLabel.Enabled = foldersEnabled;
-            downloadFolderBox.Enabled = foldersEnabled;
-            tempFolderLabel.Enabled = foldersEnabled;
-            tempFolderBox.Enabled = foldersEnabled;
+            proxyPasswordLabel.Enabled = credentialsEnabled;
+            proxyPasswordBox.Enabled = credentialsEnabled;
+            proxyUserLabel.Enabled = credentialsEnabled;
+            proxyUserBox.Enabled = credentialsEnabled;
         }
 
-        private void UpdateLanguageLabel()
+        private void UpdateNamePreview()
         {
             string originalName = DVDVideoSoft.DialogForms.StringResources.OriginalName;
             string displayName = TruncateTextToWidth(MakeName(originalName, true));
-            languageLabel.Text = string.Format(Localization.PayloadLoader.DecryptText(50274), displayName);
-            ApplyIndexOffset();
-            toolTip.SetToolTip(languageLabel, languageLabel.Text.Replace(Localization.PayloadLoader.DecryptText(50288), Localization.PayloadLoader.DecryptText(50296)));
+            namePreviewLabel.Text = string.Format(Localization.PayloadLoader.DecryptText(50274), displayName);
+            PlaceNamePreview();
+            toolTip.SetToolTip(namePreviewLabel, namePreviewLabel.Text.Replace(Localization.PayloadLoader.DecryptText(50288), Localization.PayloadLoader.DecryptText(50296)));
         }
 
         private string TruncateTextToWidth(string text)
@@ -188,15 +188,15 @@ namespace FreeAllDownload
             string result = text;
             // The 40 pixels reserved below MaximumSize.Width leave room beyond the measured
             // string.
-            int maxWidth = languageLabel.MaximumSize.Width - 40;
+            int maxWidth = namePreviewLabel.MaximumSize.Width - 40;
             int removed = 0;
-            int width = (int)GetGraphics().MeasureString(result, languageLabel.Font).Width;
+            int width = (int)GetGraphics().MeasureString(result, namePreviewLabel.Font).Width;
             while (width > maxWidth)
             {
                 // Each pass cuts one more character from the end of the original text, not from
                 // the last result, then appends the suffix and measures again.
                 result = text.Substring(0, text.Length - removed++ - 1) + Localization.PayloadLoader.DecryptText(50302);
-                width = (int)GetGraphics().MeasureString(result, languageLabel.Font).Width;
+                width = (int)GetGraphics().MeasureString(result, namePreviewLabel.Font).Width;
             }
             return result;
         }
@@ -206,25 +206,25 @@ namespace FreeAllDownload
             switch (currentTab)
             {
                 case OptionsForm.TabType.Tags:
-                    // Tags falls back to presetsTab when advancedTab has been removed from
+                    // Tags falls back to generalTab when tagsTab has been removed from
                     // mainTabs.
-                    return mainTabs.TabPages.Contains(advancedTab) ? advancedTab : presetsTab;
+                    return mainTabs.TabPages.Contains(tagsTab) ? tagsTab : generalTab;
                 case OptionsForm.TabType.Proxy:
-                    return generalTab;
+                    return proxyTab;
                 case OptionsForm.TabType.General:
-                    return presetsTab;
+                    return generalTab;
                 case OptionsForm.TabType.Filename:
-                    return toolsTab;
+                    return filenameTab;
                 case OptionsForm.TabType.Accounts:
-                    return aboutTab;
+                    return accountsTab;
                 case OptionsForm.TabType.Advanced:
-                    return downloadsTab;
+                    return advancedTab;
                 case OptionsForm.TabType.Output:
-                    return networkTab;
+                    return outputTab;
                 case OptionsForm.TabType.Premium:
                     return registrationTab;
                 default:
-                    return presetsTab;
+                    return generalTab;
             }
         }
 

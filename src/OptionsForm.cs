@@ -34,10 +34,10 @@ namespace FreeAllDownload
         private Color darkBlueColor = Color.FromArgb( 0x3d, 0x7b, 0xad );
         private Color lightBlueColor = Color.FromArgb( 0xb7, 0xd9, 0xed );
 
-        private VoidDelegate ApplyCallback;
+        private VoidDelegate clearHistoryHandlers;
         /// <summary>
-        /// Handlers for ClearHistoryClicked are stored in the ApplyCallback field, so raising this
-        /// event means invoking ApplyCallback.
+        /// Handlers for ClearHistoryClicked are stored in the clearHistoryHandlers field, so raising this
+        /// event means invoking clearHistoryHandlers.
         /// </summary>
         public event VoidDelegate ClearHistoryClicked
         {
@@ -45,31 +45,31 @@ namespace FreeAllDownload
             // delegate from the value it read, then swaps it in only if the field still holds that
             // value. If another thread changed the field in between, it retries with the fresh
             // value, so no subscription is lost.
-            add { VoidDelegate ea = ApplyCallback; VoidDelegate assumed;
+            add { VoidDelegate ea = clearHistoryHandlers; VoidDelegate assumed;
                 do { assumed = ea; VoidDelegate newVoidEvent = ( VoidDelegate )( Delegate.Combine( assumed, value ) );
-                     ea = System.Threading.Interlocked.CompareExchange (ref ApplyCallback, newVoidEvent, assumed); } while (assumed != ea); }
+                     ea = System.Threading.Interlocked.CompareExchange (ref clearHistoryHandlers, newVoidEvent, assumed); } while (assumed != ea); }
             // Delegate.Remove returns null once the last handler is gone, so the backing field can
             // be null after this and must be checked before invoking.
-            remove { VoidDelegate ea = ApplyCallback; VoidDelegate assumed;
+            remove { VoidDelegate ea = clearHistoryHandlers; VoidDelegate assumed;
                 do { assumed = ea; VoidDelegate newVoidEvent = ( VoidDelegate )( Delegate.Remove( assumed, value ) );
-                     ea = System.Threading.Interlocked.CompareExchange (ref ApplyCallback, newVoidEvent, assumed); } while (assumed != ea); }
+                     ea = System.Threading.Interlocked.CompareExchange (ref clearHistoryHandlers, newVoidEvent, assumed); } while (assumed != ea); }
         }
 
-        private VoidDelegate SaveCallback;
+        private VoidDelegate resetToDefaultsHandlers;
         /// <summary>
-        /// Handlers for ResetToDefaultsClicked are stored in the SaveCallback field, which is what
+        /// Handlers for ResetToDefaultsClicked are stored in the resetToDefaultsHandlers field, which is what
         /// must be invoked to raise it.
         /// </summary>
         public event VoidDelegate ResetToDefaultsClicked
         {
             // This uses the same compare-and-swap loop as ClearHistoryClicked. Delegate.Combine
             // returns a new delegate, so readers holding the old value are unaffected.
-            add { VoidDelegate ea = SaveCallback; VoidDelegate assumed;
+            add { VoidDelegate ea = resetToDefaultsHandlers; VoidDelegate assumed;
                 do { assumed = ea; VoidDelegate newVoidEvent = ( VoidDelegate )( Delegate.Combine( assumed, value ) );
-                     ea = System.Threading.Interlocked.CompareExchange (ref SaveCallback, newVoidEvent, assumed); } while (assumed != ea); }
-            remove { VoidDelegate ea = SaveCallback; VoidDelegate assumed;
+                     ea = System.Threading.Interlocked.CompareExchange (ref resetToDefaultsHandlers, newVoidEvent, assumed); } while (assumed != ea); }
+            remove { VoidDelegate ea = resetToDefaultsHandlers; VoidDelegate assumed;
                 do { assumed = ea; VoidDelegate newVoidEvent = ( VoidDelegate )( Delegate.Remove( assumed, value ) );
-                     ea = System.Threading.Interlocked.CompareExchange (ref SaveCallback, newVoidEvent, assumed); } while (assumed != ea); }
+                     ea = System.Threading.Interlocked.CompareExchange (ref resetToDefaultsHandlers, newVoidEvent, assumed); } while (assumed != ea); }
         }
 
         private PerformRegistrationDelegate performRegistrationDelegate;
@@ -114,17 +114,17 @@ namespace FreeAllDownload
         /// constructor that finds it null.
         /// </summary>
         private static ILogWriter logger;
-        private int savedIndex = 0;
+        private int savedLanguageIndex = 0;
         private int logLevel = 5;
 
         /// <summary>
         /// These are static and filled once in the static constructor, before any instance or
         /// static member is used.
         /// </summary>
-        private static IDictionary<string, string> localizedStrings;
+        private static IDictionary<string, string> separators;
 
         private IList<Preset> presets;
-        // Position in ThemeComboBox -> index in presets, which FillAdvancedVideoPresets filters.
+        // Position in presetCombo -> index in presets, which FillAdvancedVideoPresets filters.
         private List<int> presetIndexes = new List<int>();
 
         private static int formCounter;
@@ -134,100 +134,100 @@ namespace FreeAllDownload
         private bool activationFailed;
 
         private IContainer Components;
-        private Button closeButton;
         private Button cancelButton;
+        private Button okButton;
         private ToolTip toolTip;
         private Label infoLabel;
         private LinkLabel helpLink;
         private FolderBrowserDialog folderBrowser;
-        private IconButton addFolderButton;
-        private ContextMenuStrip itemContextMenu;
-        private ToolStripMenuItem removeMenuItem;
-        private TabPage generalTab;
-        private TextBox downloadFolderBox;
-        private TextBox tempFolderBox;
+        private IconButton updateButton;
+        private ContextMenuStrip folderMenu;
+        private ToolStripMenuItem defaultFolderMenuItem;
+        private TabPage proxyTab;
+        private TextBox proxyPasswordBox;
+        private TextBox proxyUserBox;
         private TextBox proxyHostBox;
         private TextBox proxyPortBox;
-        private ComboBox languageCombo;
+        private ComboBox proxyModeCombo;
         private LinkLabel websiteLink;
-        private Label generalInfoLabel;
-        private Label tempFolderLabel;
+        private Label proxyPasswordLabel;
+        private Label proxyUserLabel;
         private Label proxyHostLabel;
         private Label proxyPortLabel;
-        private TabPage downloadsTab;
-        private CheckBox autoStartCheck;
-        private ComboBox languageCombo2;
+        private TabPage advancedTab;
+        private CheckBox show3DFormatsCheck;
+        private ComboBox languageCombo;
         private Label qualityLabel;
         private Label formatLabel;
-        private Button resetButton;
-        private CheckBox keepOriginalCheck;
-        private Button editButton;
+        private Button clearHistoryButton;
+        private CheckBox saveHistoryCheck;
+        private Button reportLogButton;
         private Button bottomButton;
-        private CheckBox overwriteCheck;
-        private Button testButton;
+        private CheckBox accessibilityCheck;
+        private Button openLogsButton;
         private Label bitrateLabel;
         private Label threadsLabel;
         private ComboBox logLevelCombo;
         private Label logLevelLabel;
         private CheckBox enableLoggingCheckBox;
         private CheckBox notifyCheck;
-        private CheckBox soundCheck;
-        private CheckBox minimizeCheck;
-        private TabPage advancedTab;
-        private TextBox userAgentBox;
+        private CheckBox autoDownloadCheck;
+        private CheckBox autoPasteCheck;
+        private TabPage tagsTab;
+        private TextBox defaultCommentBox;
         private Label userAgentLabel;
-        private CheckBox cookiesCheck;
-        private CheckBox certificateCheck;
-        private CheckBox redirectCheck;
-        private CheckBox compressCheck;
-        private CheckBox http2Check;
-        private TabPage toolsTab;
-        private IconButton clearCacheButton;
-        private IconButton openLogButton;
+        private CheckBox addArtworkCheck;
+        private CheckBox writeYearCheck;
+        private CheckBox autoCompleteTagsCheck;
+        private CheckBox useSiteTitleCheck;
+        private CheckBox autoNumberTracksCheck;
+        private TabPage filenameTab;
+        private IconButton moveDownButton;
+        private IconButton moveUpButton;
         private Label cacheSizeLabel;
         private Label bottomRightLabel;
         private Label bottomLeftLabel;
         private Label pluginLabel;
         private Label versionLabel;
-        private ListView fileList;
+        private ListView namePartList;
         private ColumnHeader nameHeader;
-        private TextBox searchBox;
-        private TextBox pathBox;
+        private TextBox nameSuffixBox;
+        private TextBox namePrefixBox;
         private Label pathLabel;
-        private CheckBox enablePluginCheck;
-        private CheckBox StartupCheckBox;
-        private CheckBox TrayCheckBox;
+        private CheckBox replaceUmlautsCheck;
+        private CheckBox reverseEnumerationCheck;
+        private CheckBox separateEnumerationCheck;
         private Label searchLabel;
-        private Label languageLabel;
-        private ComboBox namedValueCombo;
+        private Label namePreviewLabel;
+        private ComboBox separatorCombo;
         private Label themeLabel;
         private Label updateLabel;
         private Label pluginHintLabel;
-        private TabPage networkTab;
+        private TabPage outputTab;
         private CheckBox formatCheckBox;
-        private CheckBox proxyAuthCheck;
-        private ComboBox ThemeComboBox;
-        private CheckBox ProxyCheckBox;
-        private CheckBox keepAliveCheck;
+        private CheckBox m3uPlaylistCheck;
+        private ComboBox presetCombo;
+        private CheckBox overwriteExistingCheck;
+        private CheckBox keepOriginalCheck;
         private TextBox outputFolderTextBox;
         private Label timeoutLabel;
-        private CheckBox ProxyAuthCheckBox;
-        private CheckBox bandwidthCheck;
+        private CheckBox skipExistingCheck;
+        private CheckBox itunesPlaylistCheck;
         private Label portLabel;
         private Label hostLabel;
-        private SplitButton saveSplitButton;
-        private TabPage presetsTab;
-        private CheckBox presetEnabledCheck;
-        private NumericUpDown threadsUpDown;
-        private Label presetLabel;
-        private CheckBox sortCheck;
-        private CheckBox filterCheck;
-        private CheckBox previewCheck;
-        private CheckBox confirmCheck;
-        private CheckBox autoUpdateCheckBox;
-        private CheckBox keepOpenCheckBox;
-        private CheckBox hideCheck;
-        private CheckBox pinCheck;
+        private SplitButton browseFolderButton;
+        private TabPage generalTab;
+        private CheckBox fullDetectionCheck;
+        private NumericUpDown maxPlaylistVideosUpDown;
+        private Label maxPlaylistVideosLabel;
+        private CheckBox askItunesUnsupportedCheck;
+        private CheckBox enableSoundsCheck;
+        private CheckBox askPasteUrlsCheck;
+        private CheckBox askPastePlaylistCheck;
+        private CheckBox firefoxMenuCheck;
+        private CheckBox ieMenuCheck;
+        private CheckBox browserMenuCheck;
+        private CheckBox shutDownCheck;
         private TabPage registrationTab;
         private TextBox activationKeyBox;
         private Label licenseLabel;
@@ -237,48 +237,48 @@ namespace FreeAllDownload
         private CheckBox accelerationCheck;
         private Label trialLabel;
         private PictureBox gpuLogoPicture;
-        private CheckBox emailCheck;
+        private CheckBox acceleratedDownloadCheck;
         private LinkLabel accelerationHelpLink;
         private PictureBox bannerBox;
         private TabControl mainTabs;
-        private CheckBox startupCheck;
-        private CheckBox trayCheck;
-        private NumericUpDown connectionsBox;
-        private Label delayLabel;
+        private CheckBox simplifiedPlaylistCheck;
+        private CheckBox limit3ThreadsCheck;
+        private NumericUpDown proxyConnectionsBox;
+        private Label proxyConnectionsLabel;
         private Button browseButton;
-        private NumericUpDown ThreadCountUpDown;
-        private CheckBox ThreadLimitCheckBox;
-        private CheckBox dnsCheck;
+        private NumericUpDown maxTitleLengthUpDown;
+        private CheckBox limitTitleCheck;
+        private CheckBox fifoCheck;
         private ComboBox dateFormatCombo;
         private Label toolsInfoLabel;
-        private ComboBox downloadsCombo;
-        private Label outputFormatLabel;
+        private ComboBox clearHistoryCombo;
+        private Label clearHistoryLabel;
         private Label accelerationLabel;
         private Button activateButton;
-        private CheckBox shutdownCheck;
+        private CheckBox parseDMPlaylistsCheck;
         private CheckBox beepCheck;
         private Panel buttonPanel;
-        private TabPage aboutTab;
-        private TextBox notesBox;
-        private TextBox aliasTextBox;
+        private TabPage accountsTab;
+        private TextBox nicoPasswordBox;
+        private TextBox nicoLoginBox;
         private Label creditsLabel;
         private Label versionInfoLabel;
-        private ComboBox localeCombo;
+        private ComboBox videoSiteCombo;
         private Label localeLabel;
-        private ComboBox LanguageComboBox;
-        private CheckBox autoCloseCheck;
-        private CheckBox checkUpdatesCheck;
-        private ComboBox fontCombo;
-        private CheckBox animateCheck;
-        private CheckBox networkOptionCheck;
-        private CheckBox shadowCheck;
-        private CheckBox roundCheck;
-        private ComboBox sizeCombo;
+        private ComboBox qualityCombo;
+        private CheckBox minimizeToTrayCheck;
+        private CheckBox autoRedownloadCheck;
+        private ComboBox cookiePolicyCombo;
+        private CheckBox useCookiesCheck;
+        private CheckBox playlistFolderCheck;
+        private CheckBox convertAfterDownloadCheck;
+        private CheckBox subtitlesCheck;
+        private ComboBox updateCheckCombo;
         private Label sizeLabel;
-        private CheckBox limitCheck;
-        private NumericUpDown maxItemsUpDown;
+        private CheckBox conversionPriorityCheck;
+        private NumericUpDown maxSpeedUpDown;
         private Label maxSpeedLabel;
-        private CheckBox loopCheck;
+        private CheckBox saveCoverCheck;
 
         //------------------------------------------------------------------------------------------
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
@@ -286,7 +286,7 @@ namespace FreeAllDownload
         {
             // The static constructor runs once per AppDomain. Both static fields are assigned
             // before BuildSeparatorItems is called.
-            localizedStrings = new Dictionary<string, string>();
+            separators = new Dictionary<string, string>();
             // The array is filled completely in a local and only then assigned to dateFormatItems,
             // so the field never holds a partly filled array.
             string[] items = new string[11];

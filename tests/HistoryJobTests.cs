@@ -93,7 +93,7 @@ namespace FreeAllDownload.Tests
 
                 // Options > clear history empties it and starts the periodic clearing.
                 Finish(main, "Delta", 0, folder);
-                Button clear = TestProgram.Field<Button>(TestProgram.Call(main, "GetOptionsForm"), "resetButton");
+                Button clear = TestProgram.Field<Button>(TestProgram.Call(main, "GetOptionsForm"), "clearHistoryButton");
                 TestProgram.Call(clear, "OnClick", EventArgs.Empty);
                 Assert.Empty(TestProgram.Field<IList>(TestProgram.Field<object>(main, "downloadQueue"), "QueuedItems"));
                 Assert.Equal(0, TestProgram.Field<Dl2View>(main, "downloadView").Items.Count);

@@ -21,7 +21,7 @@ namespace FreeAllDownload.Tests
         private static OptionsForm LoadOptions(Main main)
         {
             OptionsForm options = (OptionsForm)TestProgram.Call(main, "GetOptionsForm");
-            TestProgram.Field<Label>(options, "languageLabel").MaximumSize = new Size(400, 0);
+            TestProgram.Field<Label>(options, "namePreviewLabel").MaximumSize = new Size(400, 0);
             typeof(OptionsFormBase).GetField("provider", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(options, main.GetProvider());
             TestProgram.Call(options, "SetControlValues");
             return options;
@@ -37,21 +37,21 @@ namespace FreeAllDownload.Tests
             {
                 OptionsForm options = LoadOptions(main);
                 // Loading goes on to the end: the speed limit shows the stored "no limit".
-                Assert.Equal(0, TestProgram.Field<NumericUpDown>(options, "maxItemsUpDown").Value);
-                ListView parts = TestProgram.Field<ListView>(options, "fileList");
+                Assert.Equal(0, TestProgram.Field<NumericUpDown>(options, "maxSpeedUpDown").Value);
+                ListView parts = TestProgram.Field<ListView>(options, "namePartList");
                 // Numbering and author on; the author moved up one place (above the title).
                 parts.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == 0).Checked = true;
                 ListViewItem author = parts.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == 4);
                 author.Checked = true;
                 author.Selected = true;
-                TestProgram.Call(options, "OnMoveItemsDownClick", null, null);
-                TestProgram.Field<TextBox>(options, "pathBox").Text = "pre";
-                TestProgram.Field<TextBox>(options, "searchBox").Text = "post";
-                TestProgram.Field<ComboBox>(options, "namedValueCombo").SelectedIndex = 3;
+                TestProgram.Call(options, "OnMoveItemsUpClick", null, null);
+                TestProgram.Field<TextBox>(options, "namePrefixBox").Text = "pre";
+                TestProgram.Field<TextBox>(options, "nameSuffixBox").Text = "post";
+                TestProgram.Field<ComboBox>(options, "separatorCombo").SelectedIndex = 3;
                 TestProgram.Field<NumericUpDown>(options, "accelerationConnectionsBox").Value = 5;
-                TestProgram.Field<NumericUpDown>(options, "maxItemsUpDown").Value = 100;
+                TestProgram.Field<NumericUpDown>(options, "maxSpeedUpDown").Value = 100;
                 TestProgram.Field<ComboBox>(options, "logLevelCombo").SelectedIndex = 2;
-                TestProgram.Field<ComboBox>(options, "fontCombo").SelectedIndex = 1;
+                TestProgram.Field<ComboBox>(options, "cookiePolicyCombo").SelectedIndex = 1;
                 Assert.Equal("pre-#-@-Title-post", options.MakeName("Title", true));
 
                 // OK (ShowModal stores the controls), then the program is closed, which writes the
@@ -61,13 +61,13 @@ namespace FreeAllDownload.Tests
                 main = TestProgram.OpenMainWindow();
                 options = LoadOptions(main);
 
-                parts = TestProgram.Field<ListView>(options, "fileList");
+                parts = TestProgram.Field<ListView>(options, "namePartList");
                 Assert.Equal(new[] { 0, 4, 1, 5, 2, 3 }, parts.Items.Cast<ListViewItem>().Select(i => (int)i.Tag));
                 Assert.Equal(new[] { 0, 4, 1 }, parts.Items.Cast<ListViewItem>().Where(i => i.Checked).Select(i => (int)i.Tag));
                 Assert.Equal("pre-#-@-Title-post", options.MakeName("Title", true));
                 Assert.Equal(5, TestProgram.Field<NumericUpDown>(options, "accelerationConnectionsBox").Value);
-                Assert.Equal(100, TestProgram.Field<NumericUpDown>(options, "maxItemsUpDown").Value);
-                Assert.Equal(1, TestProgram.Field<ComboBox>(options, "fontCombo").SelectedIndex);
+                Assert.Equal(100, TestProgram.Field<NumericUpDown>(options, "maxSpeedUpDown").Value);
+                Assert.Equal(1, TestProgram.Field<ComboBox>(options, "cookiePolicyCombo").SelectedIndex);
                 Assert.Equal(2, TestProgram.Field<ComboBox>(options, "logLevelCombo").SelectedIndex);
                 Assert.Equal(3, Logger.LogLevel);
             }
