@@ -26,28 +26,28 @@ namespace FreeAllDownload
 
             int nItemsCount = GetSelectedVideoItems().Count;
 
-            menuDelete.Enabled = false;
-            menuPlay.Enabled = false;
-            exportMenu.Enabled = (nItemsCount > 0);
-            menuConvert.Enabled = !DownloadItemHelper.IsItemActive(currentItem) && HasFailedItems();
-            logMenu.Enabled = (currentItem.State == DliItem.ItemState.Processing);
-            menuCopyLinks.Enabled = (nItemsCount > 0);
+            removeAllMenu.Enabled = false;
+            removeSelectedMenu.Enabled = false;
+            redownloadSelectedMenu.Enabled = (nItemsCount > 0);
+            redownloadFailedMenu.Enabled = !DownloadItemHelper.IsItemActive(currentItem) && HasFailedItems();
+            jumpToCurrentMenu.Enabled = (currentItem.State == DliItem.ItemState.Processing);
+            copyTitlesMenu.Enabled = (nItemsCount > 0);
             copyLinkMenu.Enabled = (nItemsCount > 0);
-            deleteMenu.Enabled = (nItemsCount > 0);
-            menuOpenContainingFolder.Enabled = (currentItemInfo.SubItems.Count > 0);
-            filterMenu.Enabled = (currentItemInfo.SubItems.Count > 0) && !string.IsNullOrEmpty(searchBox.Text);
-            invertSelectionMenu.Enabled = IsSingleCompletedSelected();
+            openInBrowserMenu.Enabled = (nItemsCount > 0);
+            exportMenu.Enabled = (currentItemInfo.SubItems.Count > 0);
+            checkFoundMenu.Enabled = (currentItemInfo.SubItems.Count > 0) && !string.IsNullOrEmpty(searchBox.Text);
+            openFolderMenu.Enabled = IsSingleCompletedSelected();
 
-            exitMenu.Enabled = menuMoveUp.Enabled = clearSelectionMenu.Enabled =
+            invertChecksMenu.Enabled = checkAllMenu.Enabled = uncheckAllMenu.Enabled =
                 (currentItem.State == DliItem.ItemState.Ready) && (currentItemInfo.SubItems.Count >= 0);
 
-            importMenu.Enabled = !DownloadItemHelper.IsItemActive(currentItem);
+            sortMenu.Enabled = !DownloadItemHelper.IsItemActive(currentItem);
 
-            // Reads menuMoveUp.Enabled, so it must come after the assignment above that sets it.
-            helpMenu.Enabled = aboutMenu.Enabled = menuFilter.Enabled =
-                menuMoveUp.Enabled && HasActionableItems();
+            // Reads checkAllMenu.Enabled, so it must come after the assignment above that sets it.
+            checkSelectedMenu.Enabled = uncheckSelectedMenu.Enabled = checkMissingMenu.Enabled =
+                checkAllMenu.Enabled && HasActionableItems();
 
-            menuClearCompleted.Enabled = (nItemsCount > 0);
+            editTagsMenu.Enabled = (nItemsCount > 0);
         }
 
         /// <summary>
@@ -171,7 +171,7 @@ namespace FreeAllDownload
             sbBuffer = null;
         }
 
-        void ForEachSelectedUrl(object sender, EventArgs e)
+        void RedownloadSelected(object sender, EventArgs e)
         {
             foreach (DliItem item in GetSelectedVideoItems())
             {
@@ -192,15 +192,15 @@ namespace FreeAllDownload
                 int nFocusedIndex;
                 // The same check decides which list view is read here and which one is changed
                 // below.
-                if (ShouldShowLargePlaylistWarning())
-                    nFocusedIndex = (itemListView.FocusedItem != null) ? itemListView.FocusedItem.Index : -1;
+                if (UseSimplifiedList())
+                    nFocusedIndex = (simplifiedListView.FocusedItem != null) ? simplifiedListView.FocusedItem.Index : -1;
                 else
                     nFocusedIndex = downloadListView.FocusedIndex;
 
                 if (nFocusedIndex != -1)
                 {
-                    if (ShouldShowLargePlaylistWarning())
-                        itemListView.Items.RemoveAt(nFocusedIndex);
+                    if (UseSimplifiedList())
+                        simplifiedListView.Items.RemoveAt(nFocusedIndex);
                     else
                         downloadListView.Items.Remove(downloadListView.Items[nFocusedIndex], false);
                 }
@@ -208,16 +208,16 @@ namespace FreeAllDownload
             else
             {
                 IList<DliItem> selectedItems = GetSelectedVideoItems();
-                if (ShouldShowLargePlaylistWarning())
+                if (UseSimplifiedList())
                 {
-                    // Rows in itemListView are removed by the item's position in SubItems,
+                    // Rows in simplifiedListView are removed by the item's position in SubItems,
                     // so the two must stay in the same order.
                     List<int> rootIndices = new List<int>();
                     foreach (DliItem item in selectedItems)
                         rootIndices.Add(currentItemInfo.SubItems.IndexOf(item));
                     rootIndices.Sort();
                     for (i = rootIndices.Count - 1; i >= 0; --i)
-                        itemListView.Items.RemoveAt(rootIndices[i]);
+                        simplifiedListView.Items.RemoveAt(rootIndices[i]);
                 }
                 else
                 {
@@ -238,7 +238,7 @@ namespace FreeAllDownload
                 return;
 
             downloadListView.Items.Clear();
-            itemListView.Items.Clear();
+            simplifiedListView.Items.Clear();
 
             UpdateSelectAllCheckState();
             UpdateVideosInfo();
@@ -288,7 +288,7 @@ namespace FreeAllDownload
             downloadListView.NotifyParentEvent(Dl2View.ParentEvent.Activated);
         }
 
-        private void OnHideCompletedChanged(object sender, EventArgs e)
+        private void OnSelectAllClick(object sender, EventArgs e)
         {
             SetItemsChecked(selectAllCheckBox.Checked, false);
         }
@@ -302,10 +302,10 @@ namespace FreeAllDownload
         {
             get
             {
-                // The SimplifiedPlaylist preference picks itemListView; otherwise
+                // The SimplifiedPlaylist preference picks simplifiedListView; otherwise
                 // downloadListView.
                 if (propsProvider.getBool(Main.Preferences.SimplifiedPlaylist.ToString()))
-                    return itemListView;
+                    return simplifiedListView;
                 return downloadListView;
             }
         }

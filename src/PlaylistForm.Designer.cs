@@ -17,49 +17,49 @@ namespace FreeAllDownload
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PlaylistForm));
             this.itemContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.menuCopyLinks = new System.Windows.Forms.ToolStripMenuItem();
+            this.copyTitlesMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.copyLinkMenu = new System.Windows.Forms.ToolStripMenuItem();
-            this.deleteMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.openInBrowserMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.separatorAfterDelete = new System.Windows.Forms.ToolStripSeparator();
-            this.importMenu = new System.Windows.Forms.ToolStripMenuItem();
-            this.pinMenu = new System.Windows.Forms.ToolStripMenuItem();
-            this.propertiesMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.sortMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.sortByIdMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.sortByTitleMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.sortByDurationMenu = new System.Windows.Forms.ToolStripMenuItem();
-            this.downloadMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.settingsMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.sortBySizeMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.sortByUploadDateMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.separatorAfterSort = new System.Windows.Forms.ToolStripSeparator();
-            this.logMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.jumpToCurrentMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.separatorAfterLog = new System.Windows.Forms.ToolStripSeparator();
-            this.exportMenu = new System.Windows.Forms.ToolStripMenuItem();
-            this.menuConvert = new System.Windows.Forms.ToolStripMenuItem();
-            this.menuPlay = new System.Windows.Forms.ToolStripMenuItem();
-            this.menuDelete = new System.Windows.Forms.ToolStripMenuItem();
+            this.redownloadSelectedMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.redownloadFailedMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.removeSelectedMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.removeAllMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.separatorAfterMove = new System.Windows.Forms.ToolStripSeparator();
-            this.invertSelectionMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.openFolderMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.separatorAfterSelection = new System.Windows.Forms.ToolStripSeparator();
-            this.menuOpenContainingFolder = new System.Windows.Forms.ToolStripMenuItem();
-            this.separatorAfterReset = new System.Windows.Forms.ToolStripSeparator();
-            this.menuClearCompleted = new System.Windows.Forms.ToolStripMenuItem();
+            this.exportMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.tagsSeparator = new System.Windows.Forms.ToolStripSeparator();
+            this.editTagsMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.separatorAfterClear = new System.Windows.Forms.ToolStripSeparator();
-            this.menuMoveUp = new System.Windows.Forms.ToolStripMenuItem();
-            this.filterMenu = new System.Windows.Forms.ToolStripMenuItem();
-            this.menuFilter = new System.Windows.Forms.ToolStripMenuItem();
-            this.clearSelectionMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.checkAllMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.checkFoundMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.checkMissingMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.uncheckAllMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.separatorAfterProperties = new System.Windows.Forms.ToolStripSeparator();
-            this.helpMenu = new System.Windows.Forms.ToolStripMenuItem();
-            this.aboutMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.checkSelectedMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.uncheckSelectedMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.separatorAfterFilter = new System.Windows.Forms.ToolStripSeparator();
-            this.exitMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.invertChecksMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.refreshTimer = new System.Windows.Forms.Timer(this.components);
-            this.contextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.formatMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.saveFileDialog = new System.Windows.Forms.SaveFileDialog();
             this.selectAllCheckBox = new System.Windows.Forms.CheckBox();
-            this.infoLabel2 = new System.Windows.Forms.Label();
+            this.videosInfoLabel = new System.Windows.Forms.Label();
             this.infoLabel = new System.Windows.Forms.Label();
             this.closeButton = new System.Windows.Forms.Button();
             this.downloadListView = new DVDVideoSoft.Controls.Dl2View();
             this.searchBox = new DVDVideoSoft.Controls.SearchTextBox();
-            this.itemListView = new DVDVideoSoft.Controls.SkinListView();
+            this.simplifiedListView = new DVDVideoSoft.Controls.SkinListView();
             this.nameColumn = new System.Windows.Forms.ColumnHeader();
             this.sizeColumn = new System.Windows.Forms.ColumnHeader();
             this.statusColumn = new System.Windows.Forms.ColumnHeader();
@@ -70,43 +70,43 @@ namespace FreeAllDownload
             // itemContextMenu
             // 
             this.itemContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.menuCopyLinks,
+            this.copyTitlesMenu,
             this.copyLinkMenu,
-            this.deleteMenu,
+            this.openInBrowserMenu,
             this.separatorAfterDelete,
-            this.importMenu,
+            this.sortMenu,
             this.separatorAfterSort,
-            this.logMenu,
+            this.jumpToCurrentMenu,
             this.separatorAfterLog,
-            this.exportMenu,
-            this.menuConvert,
-            this.menuPlay,
-            this.menuDelete,
+            this.redownloadSelectedMenu,
+            this.redownloadFailedMenu,
+            this.removeSelectedMenu,
+            this.removeAllMenu,
             this.separatorAfterMove,
-            this.invertSelectionMenu,
+            this.openFolderMenu,
             this.separatorAfterSelection,
-            this.menuOpenContainingFolder,
-            this.separatorAfterReset,
-            this.menuClearCompleted,
+            this.exportMenu,
+            this.tagsSeparator,
+            this.editTagsMenu,
             this.separatorAfterClear,
-            this.menuMoveUp,
-            this.filterMenu,
-            this.menuFilter,
-            this.clearSelectionMenu,
+            this.checkAllMenu,
+            this.checkFoundMenu,
+            this.checkMissingMenu,
+            this.uncheckAllMenu,
             this.separatorAfterProperties,
-            this.helpMenu,
-            this.aboutMenu,
+            this.checkSelectedMenu,
+            this.uncheckSelectedMenu,
             this.separatorAfterFilter,
-            this.exitMenu});
+            this.invertChecksMenu});
             this.itemContextMenu.Name = PayloadLoader.DecryptText(44594);
             resources.ApplyResources(this.itemContextMenu, PayloadLoader.DecryptText(44624));
             this.itemContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.UpdateMenuState);
             // 
-            // menuCopyLinks
+            // copyTitlesMenu
             // 
-            this.menuCopyLinks.Name = PayloadLoader.DecryptText(44654);
-            resources.ApplyResources(this.menuCopyLinks, PayloadLoader.DecryptText(44682));
-            this.menuCopyLinks.Click += new System.EventHandler(this.CopyTitlesToClipboard);
+            this.copyTitlesMenu.Name = PayloadLoader.DecryptText(44654);
+            resources.ApplyResources(this.copyTitlesMenu, PayloadLoader.DecryptText(44682));
+            this.copyTitlesMenu.Click += new System.EventHandler(this.CopyTitlesToClipboard);
             // 
             // copyLinkMenu
             // 
@@ -114,40 +114,40 @@ namespace FreeAllDownload
             resources.ApplyResources(this.copyLinkMenu, PayloadLoader.DecryptText(44734));
             this.copyLinkMenu.Click += new System.EventHandler(this.CopyUrlsToClipboard);
             // 
-            // deleteMenu
+            // openInBrowserMenu
             // 
-            this.deleteMenu.Name = PayloadLoader.DecryptText(44758);
-            resources.ApplyResources(this.deleteMenu, PayloadLoader.DecryptText(44782));
-            this.deleteMenu.Click += new System.EventHandler(this.OpenItemUrls);
+            this.openInBrowserMenu.Name = PayloadLoader.DecryptText(44758);
+            resources.ApplyResources(this.openInBrowserMenu, PayloadLoader.DecryptText(44782));
+            this.openInBrowserMenu.Click += new System.EventHandler(this.OpenItemUrls);
             // 
             // separatorAfterDelete
             // 
             this.separatorAfterDelete.Name = PayloadLoader.DecryptText(44806);
             resources.ApplyResources(this.separatorAfterDelete, PayloadLoader.DecryptText(44846));
             // 
-            // importMenu
+            // sortMenu
             // 
-            this.importMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.pinMenu,
-            this.propertiesMenu,
+            this.sortMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.sortByIdMenu,
+            this.sortByTitleMenu,
             this.sortByDurationMenu,
-            this.downloadMenuItem,
-            this.settingsMenu});
-            this.importMenu.Name = PayloadLoader.DecryptText(44886);
-            resources.ApplyResources(this.importMenu, PayloadLoader.DecryptText(44908));
-            this.importMenu.DropDownOpening += new System.EventHandler(this.UpdateMenuState);
+            this.sortBySizeMenu,
+            this.sortByUploadDateMenu});
+            this.sortMenu.Name = PayloadLoader.DecryptText(44886);
+            resources.ApplyResources(this.sortMenu, PayloadLoader.DecryptText(44908));
+            this.sortMenu.DropDownOpening += new System.EventHandler(this.UpdateMenuState);
             // 
-            // pinMenu
+            // sortByIdMenu
             // 
-            this.pinMenu.Name = PayloadLoader.DecryptText(44930);
-            resources.ApplyResources(this.pinMenu, PayloadLoader.DecryptText(44970));
-            this.pinMenu.Click += new System.EventHandler(this.OnSortById);
+            this.sortByIdMenu.Name = PayloadLoader.DecryptText(44930);
+            resources.ApplyResources(this.sortByIdMenu, PayloadLoader.DecryptText(44970));
+            this.sortByIdMenu.Click += new System.EventHandler(this.OnSortById);
             // 
-            // propertiesMenu
+            // sortByTitleMenu
             // 
-            this.propertiesMenu.Name = PayloadLoader.DecryptText(45010);
-            resources.ApplyResources(this.propertiesMenu, PayloadLoader.DecryptText(45052));
-            this.propertiesMenu.Click += new System.EventHandler(this.OnSortByTitle);
+            this.sortByTitleMenu.Name = PayloadLoader.DecryptText(45010);
+            resources.ApplyResources(this.sortByTitleMenu, PayloadLoader.DecryptText(45052));
+            this.sortByTitleMenu.Click += new System.EventHandler(this.OnSortByTitle);
             // 
             // sortByDurationMenu
             // 
@@ -155,157 +155,157 @@ namespace FreeAllDownload
             resources.ApplyResources(this.sortByDurationMenu, PayloadLoader.DecryptText(45142));
             this.sortByDurationMenu.Click += new System.EventHandler(this.OnSortByDuration);
             // 
-            // downloadMenuItem
+            // sortBySizeMenu
             // 
-            this.downloadMenuItem.Name = PayloadLoader.DecryptText(45190);
-            resources.ApplyResources(this.downloadMenuItem, PayloadLoader.DecryptText(45230));
-            this.downloadMenuItem.Click += new System.EventHandler(this.OnSortBySize);
+            this.sortBySizeMenu.Name = PayloadLoader.DecryptText(45190);
+            resources.ApplyResources(this.sortBySizeMenu, PayloadLoader.DecryptText(45230));
+            this.sortBySizeMenu.Click += new System.EventHandler(this.OnSortBySize);
             // 
-            // settingsMenu
+            // sortByUploadDateMenu
             // 
-            this.settingsMenu.Name = PayloadLoader.DecryptText(45270);
-            resources.ApplyResources(this.settingsMenu, PayloadLoader.DecryptText(45310));
-            this.settingsMenu.Click += new System.EventHandler(this.OnSortByUploadDate);
+            this.sortByUploadDateMenu.Name = PayloadLoader.DecryptText(45270);
+            resources.ApplyResources(this.sortByUploadDateMenu, PayloadLoader.DecryptText(45310));
+            this.sortByUploadDateMenu.Click += new System.EventHandler(this.OnSortByUploadDate);
             // 
             // separatorAfterSort
             // 
             this.separatorAfterSort.Name = PayloadLoader.DecryptText(45350);
             resources.ApplyResources(this.separatorAfterSort, PayloadLoader.DecryptText(45398));
             // 
-            // logMenu
+            // jumpToCurrentMenu
             // 
-            this.logMenu.Name = PayloadLoader.DecryptText(45446);
-            resources.ApplyResources(this.logMenu, PayloadLoader.DecryptText(45464));
-            this.logMenu.Click += new System.EventHandler(this.OnJumpToCurrentClick);
+            this.jumpToCurrentMenu.Name = PayloadLoader.DecryptText(45446);
+            resources.ApplyResources(this.jumpToCurrentMenu, PayloadLoader.DecryptText(45464));
+            this.jumpToCurrentMenu.Click += new System.EventHandler(this.OnJumpToCurrentClick);
             // 
             // separatorAfterLog
             // 
             this.separatorAfterLog.Name = PayloadLoader.DecryptText(45482);
             resources.ApplyResources(this.separatorAfterLog, PayloadLoader.DecryptText(45524));
             // 
-            // exportMenu
+            // redownloadSelectedMenu
             // 
-            this.exportMenu.Name = PayloadLoader.DecryptText(45566);
-            resources.ApplyResources(this.exportMenu, PayloadLoader.DecryptText(45596));
-            this.exportMenu.Click += new System.EventHandler(this.ForEachSelectedUrl);
+            this.redownloadSelectedMenu.Name = PayloadLoader.DecryptText(45566);
+            resources.ApplyResources(this.redownloadSelectedMenu, PayloadLoader.DecryptText(45596));
+            this.redownloadSelectedMenu.Click += new System.EventHandler(this.RedownloadSelected);
             // 
-            // menuConvert
+            // redownloadFailedMenu
             // 
-            this.menuConvert.Name = PayloadLoader.DecryptText(45626);
-            resources.ApplyResources(this.menuConvert, PayloadLoader.DecryptText(45676));
-            this.menuConvert.Click += new System.EventHandler(this.InvokeUrlForItems);
+            this.redownloadFailedMenu.Name = PayloadLoader.DecryptText(45626);
+            resources.ApplyResources(this.redownloadFailedMenu, PayloadLoader.DecryptText(45676));
+            this.redownloadFailedMenu.Click += new System.EventHandler(this.RedownloadFailed);
             // 
-            // menuPlay
+            // removeSelectedMenu
             // 
-            resources.ApplyResources(this.menuPlay, PayloadLoader.DecryptText(45726));
-            this.menuPlay.Name = PayloadLoader.DecryptText(45748);
-            this.menuPlay.Click += new System.EventHandler(this.RemoveSelectedItems);
+            resources.ApplyResources(this.removeSelectedMenu, PayloadLoader.DecryptText(45726));
+            this.removeSelectedMenu.Name = PayloadLoader.DecryptText(45748);
+            this.removeSelectedMenu.Click += new System.EventHandler(this.RemoveSelectedItems);
             // 
-            // menuDelete
+            // removeAllMenu
             // 
-            resources.ApplyResources(this.menuDelete, PayloadLoader.DecryptText(45770));
-            this.menuDelete.Name = PayloadLoader.DecryptText(45798);
-            this.menuDelete.Click += new System.EventHandler(this.RemoveAllItems);
+            resources.ApplyResources(this.removeAllMenu, PayloadLoader.DecryptText(45770));
+            this.removeAllMenu.Name = PayloadLoader.DecryptText(45798);
+            this.removeAllMenu.Click += new System.EventHandler(this.RemoveAllItems);
             // 
             // separatorAfterMove
             // 
             this.separatorAfterMove.Name = PayloadLoader.DecryptText(45826);
             resources.ApplyResources(this.separatorAfterMove, PayloadLoader.DecryptText(45874));
             // 
-            // invertSelectionMenu
+            // openFolderMenu
             // 
-            this.invertSelectionMenu.Name = PayloadLoader.DecryptText(45922);
-            resources.ApplyResources(this.invertSelectionMenu, PayloadLoader.DecryptText(45952));
-            this.invertSelectionMenu.Click += new System.EventHandler(this.OpenOutputLocation);
+            this.openFolderMenu.Name = PayloadLoader.DecryptText(45922);
+            resources.ApplyResources(this.openFolderMenu, PayloadLoader.DecryptText(45952));
+            this.openFolderMenu.Click += new System.EventHandler(this.OpenOutputLocation);
             // 
             // separatorAfterSelection
             // 
             this.separatorAfterSelection.Name = PayloadLoader.DecryptText(45982);
             resources.ApplyResources(this.separatorAfterSelection, PayloadLoader.DecryptText(46026));
             // 
-            // menuOpenContainingFolder
+            // exportMenu
             // 
-            this.menuOpenContainingFolder.Name = PayloadLoader.DecryptText(46070);
-            resources.ApplyResources(this.menuOpenContainingFolder, PayloadLoader.DecryptText(46110));
-            this.menuOpenContainingFolder.Click += new System.EventHandler(this.ExportItemsToFile);
+            this.exportMenu.Name = PayloadLoader.DecryptText(46070);
+            resources.ApplyResources(this.exportMenu, PayloadLoader.DecryptText(46110));
+            this.exportMenu.Click += new System.EventHandler(this.ExportItemsToFile);
             // 
-            // separatorAfterReset
+            // tagsSeparator
             // 
-            this.separatorAfterReset.Name = PayloadLoader.DecryptText(46150);
-            resources.ApplyResources(this.separatorAfterReset, PayloadLoader.DecryptText(46186));
+            this.tagsSeparator.Name = PayloadLoader.DecryptText(46150);
+            resources.ApplyResources(this.tagsSeparator, PayloadLoader.DecryptText(46186));
             // 
-            // menuClearCompleted
+            // editTagsMenu
             // 
-            this.menuClearCompleted.Name = PayloadLoader.DecryptText(46222);
-            resources.ApplyResources(this.menuClearCompleted, PayloadLoader.DecryptText(46240));
-            this.menuClearCompleted.Click += new System.EventHandler(this.OnTagsClick);
+            this.editTagsMenu.Name = PayloadLoader.DecryptText(46222);
+            resources.ApplyResources(this.editTagsMenu, PayloadLoader.DecryptText(46240));
+            this.editTagsMenu.Click += new System.EventHandler(this.OnTagsClick);
             // 
             // separatorAfterClear
             // 
             this.separatorAfterClear.Name = PayloadLoader.DecryptText(46258);
             resources.ApplyResources(this.separatorAfterClear, PayloadLoader.DecryptText(46298));
             // 
-            // menuMoveUp
+            // checkAllMenu
             // 
-            this.menuMoveUp.Name = PayloadLoader.DecryptText(46338);
-            resources.ApplyResources(this.menuMoveUp, PayloadLoader.DecryptText(46366));
-            this.menuMoveUp.Click += new System.EventHandler(this.OnSelectAllClicked);
+            this.checkAllMenu.Name = PayloadLoader.DecryptText(46338);
+            resources.ApplyResources(this.checkAllMenu, PayloadLoader.DecryptText(46366));
+            this.checkAllMenu.Click += new System.EventHandler(this.OnSelectAllClicked);
             // 
-            // filterMenu
+            // checkFoundMenu
             // 
-            this.filterMenu.Name = PayloadLoader.DecryptText(46394);
-            resources.ApplyResources(this.filterMenu, PayloadLoader.DecryptText(46432));
-            this.filterMenu.Click += new System.EventHandler(this.CheckAllItems);
+            this.checkFoundMenu.Name = PayloadLoader.DecryptText(46394);
+            resources.ApplyResources(this.checkFoundMenu, PayloadLoader.DecryptText(46432));
+            this.checkFoundMenu.Click += new System.EventHandler(this.CheckFoundItems);
             // 
-            // menuFilter
+            // checkMissingMenu
             // 
-            this.menuFilter.Name = PayloadLoader.DecryptText(46470);
-            resources.ApplyResources(this.menuFilter, PayloadLoader.DecryptText(46518));
-            this.menuFilter.Click += new System.EventHandler(this.DownloadCheckedItems);
+            this.checkMissingMenu.Name = PayloadLoader.DecryptText(46470);
+            resources.ApplyResources(this.checkMissingMenu, PayloadLoader.DecryptText(46518));
+            this.checkMissingMenu.Click += new System.EventHandler(this.CheckMissingFiles);
             // 
-            // clearSelectionMenu
+            // uncheckAllMenu
             // 
-            this.clearSelectionMenu.Name = PayloadLoader.DecryptText(46566);
-            resources.ApplyResources(this.clearSelectionMenu, PayloadLoader.DecryptText(46596));
-            this.clearSelectionMenu.Click += new System.EventHandler(this.OnDeselectAllClicked);
+            this.uncheckAllMenu.Name = PayloadLoader.DecryptText(46566);
+            resources.ApplyResources(this.uncheckAllMenu, PayloadLoader.DecryptText(46596));
+            this.uncheckAllMenu.Click += new System.EventHandler(this.OnDeselectAllClicked);
             // 
             // separatorAfterProperties
             // 
             this.separatorAfterProperties.Name = PayloadLoader.DecryptText(46626);
             resources.ApplyResources(this.separatorAfterProperties, PayloadLoader.DecryptText(46670));
             // 
-            // helpMenu
+            // checkSelectedMenu
             // 
-            this.helpMenu.Name = PayloadLoader.DecryptText(46714);
-            resources.ApplyResources(this.helpMenu, PayloadLoader.DecryptText(46758));
-            this.helpMenu.Click += new System.EventHandler(this.OnCheckSelectedClicked);
+            this.checkSelectedMenu.Name = PayloadLoader.DecryptText(46714);
+            resources.ApplyResources(this.checkSelectedMenu, PayloadLoader.DecryptText(46758));
+            this.checkSelectedMenu.Click += new System.EventHandler(this.OnCheckSelectedClicked);
             // 
-            // aboutMenu
+            // uncheckSelectedMenu
             // 
-            this.aboutMenu.Name = PayloadLoader.DecryptText(46802);
-            resources.ApplyResources(this.aboutMenu, PayloadLoader.DecryptText(46850));
-            this.aboutMenu.Click += new System.EventHandler(this.OnUncheckSelectedClicked);
+            this.uncheckSelectedMenu.Name = PayloadLoader.DecryptText(46802);
+            resources.ApplyResources(this.uncheckSelectedMenu, PayloadLoader.DecryptText(46850));
+            this.uncheckSelectedMenu.Click += new System.EventHandler(this.OnUncheckSelectedClicked);
             // 
             // separatorAfterFilter
             // 
             this.separatorAfterFilter.Name = PayloadLoader.DecryptText(46898);
             resources.ApplyResources(this.separatorAfterFilter, PayloadLoader.DecryptText(46956));
             // 
-            // exitMenu
+            // invertChecksMenu
             // 
-            this.exitMenu.Name = PayloadLoader.DecryptText(47014);
-            resources.ApplyResources(this.exitMenu, PayloadLoader.DecryptText(47054));
-            this.exitMenu.Click += new System.EventHandler(this.ToggleCheckedItems);
+            this.invertChecksMenu.Name = PayloadLoader.DecryptText(47014);
+            resources.ApplyResources(this.invertChecksMenu, PayloadLoader.DecryptText(47054));
+            this.invertChecksMenu.Click += new System.EventHandler(this.ToggleCheckedItems);
             // 
             // refreshTimer
             // 
             this.refreshTimer.Tick += new System.EventHandler(this.OnFormLoad);
             // 
-            // contextMenu
+            // formatMenu
             // 
-            this.contextMenu.Name = PayloadLoader.DecryptText(47094);
-            resources.ApplyResources(this.contextMenu, PayloadLoader.DecryptText(47126));
-            this.contextMenu.Closing += new System.Windows.Forms.ToolStripDropDownClosingEventHandler(this.OnMenuDropDownClosing);
+            this.formatMenu.Name = PayloadLoader.DecryptText(47094);
+            resources.ApplyResources(this.formatMenu, PayloadLoader.DecryptText(47126));
+            this.formatMenu.Closing += new System.Windows.Forms.ToolStripDropDownClosingEventHandler(this.OnMenuDropDownClosing);
             // 
             // saveFileDialog
             // 
@@ -316,12 +316,12 @@ namespace FreeAllDownload
             resources.ApplyResources(this.selectAllCheckBox, PayloadLoader.DecryptText(47168));
             this.selectAllCheckBox.Name = PayloadLoader.DecryptText(47196);
             this.selectAllCheckBox.UseVisualStyleBackColor = true;
-            this.selectAllCheckBox.Click += new System.EventHandler(this.OnHideCompletedChanged);
+            this.selectAllCheckBox.Click += new System.EventHandler(this.OnSelectAllClick);
             // 
-            // infoLabel2
+            // videosInfoLabel
             // 
-            resources.ApplyResources(this.infoLabel2, PayloadLoader.DecryptText(47224));
-            this.infoLabel2.Name = PayloadLoader.DecryptText(47258);
+            resources.ApplyResources(this.videosInfoLabel, PayloadLoader.DecryptText(47224));
+            this.videosInfoLabel.Name = PayloadLoader.DecryptText(47258);
             // 
             // infoLabel
             // 
@@ -361,24 +361,24 @@ namespace FreeAllDownload
             this.searchBox.Name = PayloadLoader.DecryptText(47524);
             this.searchBox.TextChanged += new System.EventHandler(this.OnSearchTextChanged);
             // 
-            // itemListView
+            // simplifiedListView
             // 
-            resources.ApplyResources(this.itemListView, PayloadLoader.DecryptText(47546));
-            this.itemListView.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.itemListView.CheckBoxes = true;
-            this.itemListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            resources.ApplyResources(this.simplifiedListView, PayloadLoader.DecryptText(47546));
+            this.simplifiedListView.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.simplifiedListView.CheckBoxes = true;
+            this.simplifiedListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.nameColumn,
             this.sizeColumn,
             this.statusColumn,
             this.dateColumn});
-            this.itemListView.ContextMenuStrip = this.itemContextMenu;
-            this.itemListView.DrawBackgroundImage = true;
-            this.itemListView.FullRowSelect = true;
-            this.itemListView.Name = PayloadLoader.DecryptText(47566);
-            this.itemListView.UseCompatibleStateImageBehavior = false;
-            this.itemListView.View = System.Windows.Forms.View.Details;
-            this.itemListView.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.OnColumnClick);
-            this.itemListView.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.OnItemCheck);
+            this.simplifiedListView.ContextMenuStrip = this.itemContextMenu;
+            this.simplifiedListView.DrawBackgroundImage = true;
+            this.simplifiedListView.FullRowSelect = true;
+            this.simplifiedListView.Name = PayloadLoader.DecryptText(47566);
+            this.simplifiedListView.UseCompatibleStateImageBehavior = false;
+            this.simplifiedListView.View = System.Windows.Forms.View.Details;
+            this.simplifiedListView.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.OnColumnClick);
+            this.simplifiedListView.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.OnItemCheck);
             // 
             // nameColumn
             // 
@@ -402,10 +402,10 @@ namespace FreeAllDownload
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.CancelButton = this.closeButton;
             resources.ApplyResources(this, PayloadLoader.DecryptText(47696));
-            this.Controls.Add(this.itemListView);
+            this.Controls.Add(this.simplifiedListView);
             this.Controls.Add(this.searchBox);
             this.Controls.Add(this.selectAllCheckBox);
-            this.Controls.Add(this.infoLabel2);
+            this.Controls.Add(this.videosInfoLabel);
             this.Controls.Add(this.infoLabel);
             this.Controls.Add(this.closeButton);
             this.Controls.Add(this.downloadListView);

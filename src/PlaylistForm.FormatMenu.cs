@@ -34,9 +34,9 @@ namespace FreeAllDownload {
 
     [MethodImpl (MethodImplOptions.NoInlining)]
     private System.Windows.Forms.ToolStripMenuItem CreateShowAllFormatsItem(){
-      this.defaultFormatMenuItem = new ToolStripMenuItem( (string)GetShowAllFormatsText() );
-      this.defaultFormatMenuItem.Click += new System.EventHandler(this.OnShowAllFormatsItemClick);
-      return this.defaultFormatMenuItem;
+      this.showAllFormatsMenuItem = new ToolStripMenuItem( (string)GetShowAllFormatsText() );
+      this.showAllFormatsMenuItem.Click += new System.EventHandler(this.OnShowAllFormatsItemClick);
+      return this.showAllFormatsMenuItem;
     }
 
     #region Methods
@@ -44,7 +44,7 @@ namespace FreeAllDownload {
     public event TaskActionClickDelegate showAllFormatsClick {
       [MethodImpl (MethodImplOptions.NoInlining)]
       add{
-        TaskActionClickDelegate current = closeHandlers;
+        TaskActionClickDelegate current = showAllFormatsHandlers;
         TaskActionClickDelegate previous;
         // Lock-free add: Delegate.Combine builds a new delegate, and CompareExchange installs it
         // only if no other thread changed the field since it was read; otherwise the loop retries.
@@ -52,14 +52,14 @@ namespace FreeAllDownload {
           previous = current;
           TaskActionClickDelegate newValue = (TaskActionClickDelegate)System.Delegate.Combine(previous, value);
           current = System.Threading.Interlocked.CompareExchange<TaskActionClickDelegate>(
-                  ref this.closeHandlers, 
+                  ref this.showAllFormatsHandlers, 
                   newValue, 
                   previous);
         } while (current != previous);
       }
       [MethodImpl (MethodImplOptions.NoInlining)]
       remove{
-        TaskActionClickDelegate current = closeHandlers;
+        TaskActionClickDelegate current = showAllFormatsHandlers;
         TaskActionClickDelegate previous;
         // Same retry loop as add; removing a handler that is not present leaves the list
         // unchanged.
@@ -67,7 +67,7 @@ namespace FreeAllDownload {
           previous = current;
           TaskActionClickDelegate newValue = (TaskActionClickDelegate)System.Delegate.Remove(previous, value);
           current = System.Threading.Interlocked.CompareExchange<TaskActionClickDelegate>(
-                  ref this.closeHandlers, 
+                  ref this.showAllFormatsHandlers, 
                   newValue, 
                   previous);
         } while (current != previous);
@@ -76,15 +76,15 @@ namespace FreeAllDownload {
    
     [MethodImpl (MethodImplOptions.NoInlining)]
     private void OnShowAllFormatsItemClick(object sender, EventArgs e) {
-      if (  (this.closeHandlers != null) ) {
+      if (  (this.showAllFormatsHandlers != null) ) {
         // Uses the row whose format menu was opened; AddStreamMenuItems keeps its info in Tag.
-        closeHandlers(currentItem, (this.contextMenu.Tag as DII).Id);
+        showAllFormatsHandlers(currentItem, (this.formatMenu.Tag as DII).Id);
       }
     }
 
     [MethodImpl (MethodImplOptions.NoInlining)]
     private void OnStreamItemClick(object sender, EventArgs e) {
-      DII info = this.contextMenu.Tag as DII;
+      DII info = this.formatMenu.Tag as DII;
       if (  info == null )
         return;
       if (  !(sender is ToolStripMenuItem) )
@@ -179,12 +179,12 @@ namespace FreeAllDownload {
 
     [MethodImpl (MethodImplOptions.NoInlining)]
     private void ApplySortType(MediaFormatHelper.SortType sortType) {
-      foreach (ToolStripMenuItem item in importMenu.DropDownItems) {
+      foreach (ToolStripMenuItem item in sortMenu.DropDownItems) {
         // A menu item's position must equal the SortType value it stands for.
-        item.Checked = (this.importMenu.DropDownItems.IndexOf(item) == (int)sortType);
+        item.Checked = (this.sortMenu.DropDownItems.IndexOf(item) == (int)sortType);
       }
       (currentItem.UserData as DII).LastSortType = sortType;
-      lock (cachedValue)
+      lock (sortLock)
       {
         // Picking a new sort type, or the default one, always starts ascending; picking the same
         // non-default type again flips the order. For example, two clicks on one type give
@@ -231,11 +231,11 @@ namespace FreeAllDownload {
 
     [MethodImpl (MethodImplOptions.NoInlining)]
     private void UpdateMenuState(object sender, EventArgs e) {
-      foreach (ToolStripMenuItem item in importMenu.DropDownItems) {
-        item.Checked = (this.importMenu.DropDownItems.IndexOf(item) == (int)(this.currentItem.UserData as DII).LastSortType);
+      foreach (ToolStripMenuItem item in sortMenu.DropDownItems) {
+        item.Checked = (this.sortMenu.DropDownItems.IndexOf(item) == (int)(this.currentItem.UserData as DII).LastSortType);
       }
-      downloadMenuItem.Visible = this.currentItemInfo.ItemsReadyToDownload;
-      settingsMenu.Visible = this.currentItemInfo.ItemsReadyToDownload;
+      sortBySizeMenu.Visible = this.currentItemInfo.ItemsReadyToDownload;
+      sortByUploadDateMenu.Visible = this.currentItemInfo.ItemsReadyToDownload;
     }
 
     #endregion Methods 

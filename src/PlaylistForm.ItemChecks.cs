@@ -24,7 +24,7 @@ namespace FreeAllDownload
             UpdateSelectAllCheckState();
         }
 
-        private void CheckAllItems(object sender, EventArgs e)
+        private void CheckFoundItems(object sender, EventArgs e)
         {
             // This walks the list view's items, while the other bulk actions walk
             // currentItemInfo.SubItems.
@@ -42,8 +42,8 @@ namespace FreeAllDownload
         {
             // The ItemChecked handler is detached so it does not fire once for every item in the
             // bulk change. It is reattached after the refresh, under the same display condition.
-            if (OptionsForm.IsControlVisible(this.itemListView))
-                this.itemListView.ItemChecked -= this.OnItemChecked;
+            if (OptionsForm.IsControlVisible(this.simplifiedListView))
+                this.simplifiedListView.ItemChecked -= this.OnItemChecked;
             IList<DliItem> items;
             if (selectedOnly) items = this.GetSelectedVideoItems();
             else items = this.currentItemInfo.SubItems;
@@ -51,8 +51,8 @@ namespace FreeAllDownload
                 if (CanCheckItem(listItem))
                     listItem.Checked = check;
             Main.RefreshControl(ActiveList);
-            if (OptionsForm.IsControlVisible(this.itemListView))
-                this.itemListView.ItemChecked += this.OnItemChecked;
+            if (OptionsForm.IsControlVisible(this.simplifiedListView))
+                this.simplifiedListView.ItemChecked += this.OnItemChecked;
             UpdateVideosInfo();
             UpdateSelectAllCheckState();
         }
@@ -82,7 +82,7 @@ namespace FreeAllDownload
                     resumeHandlers(currentItem, info.Id);
                     break;
                 case ListItemActionType.FormatButtonClicked:
-                    BuildContextMenu(e.Item);
+                    ShowFormatMenu(e.Item);
                     break;
                 case ListItemActionType.PlayButtonClicked:
                     if (!DownloadItemHelper.TryGetItemInfo(e.Item, out info)) break;

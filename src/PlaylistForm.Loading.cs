@@ -94,29 +94,29 @@ namespace FreeAllDownload
 
             ResizeColumnHeaders();
 
-            if (ShouldShowLargePlaylistWarning())
+            if (UseSimplifiedList())
             {
                 // Only the large-playlist view reports check changes.
-                itemListView.ItemChecked += new ItemCheckedEventHandler(OnItemChecked);
+                simplifiedListView.ItemChecked += new ItemCheckedEventHandler(OnItemChecked);
             }
         }
 
         /// <summary>
-        /// Clears both views and fills only the one chosen by ShouldShowLargePlaylistWarning; each
+        /// Clears both views and fills only the one chosen by UseSimplifiedList; each
         /// item's Enabled and Checked are set as it is added.
         /// </summary>
         void PopulateItems(IList<DliItem> items)
         {
             logWriter.Debug("Refreshing list...");
             downloadListView.Items.Clear();
-            itemListView.Items.Clear();
+            simplifiedListView.Items.Clear();
             // Automatic repaint on every Add is switched off here and turned back on after the
             // loop.
             downloadListView.RefreshUpdateOnItemCountChanged = false;
             for (int i = 0; i < items.Count; ++i)
             {
                 DliItem item = items[i];
-                if (!ShouldShowLargePlaylistWarning())
+                if (!UseSimplifiedList())
                 {
                     downloadListView.Items.Add(item);
                     // Repaints once the visible rows are full, or at the last item when the whole
@@ -130,7 +130,7 @@ namespace FreeAllDownload
                 else
                 {
                     CreateListViewItem(item);
-                    itemListView.Refresh();
+                    simplifiedListView.Refresh();
                 }
 
                 UpdateItemState(item);
@@ -141,7 +141,7 @@ namespace FreeAllDownload
 
             downloadListView.RefreshUpdateOnItemCountChanged = true;
             downloadListView.Refresh(true);
-            itemListView.Refresh();
+            simplifiedListView.Refresh();
             logWriter.Debug("List refreshed!");
         }
 
@@ -194,11 +194,11 @@ namespace FreeAllDownload
         private void ApplyControlStates(bool enable)
         {
             Text = currentItem.Title;
-            controlsEnabled = !enable;
+            selectionHidden = !enable;
 
             // Exactly one of the two list views is visible at a time.
-            itemListView.Visible = ShouldShowLargePlaylistWarning();
-            downloadListView.Visible = !ShouldShowLargePlaylistWarning();
+            simplifiedListView.Visible = UseSimplifiedList();
+            downloadListView.Visible = !UseSimplifiedList();
 
             SetSelectionControls(enable);
             UpdateVideosInfo();
@@ -206,8 +206,8 @@ namespace FreeAllDownload
 
             presetList.Clear();
 
-            menuClearCompleted.Visible = propsProvider.getBool(Defs.PN.TagsEditingEnabled.ToString());
-            separatorAfterReset.Visible = propsProvider.getBool(Defs.PN.TagsEditingEnabled.ToString());
+            editTagsMenu.Visible = propsProvider.getBool(Defs.PN.TagsEditingEnabled.ToString());
+            tagsSeparator.Visible = propsProvider.getBool(Defs.PN.TagsEditingEnabled.ToString());
 
             BuildPresetsMenu();
             CreateShowAllFormatsItem();
@@ -216,7 +216,7 @@ namespace FreeAllDownload
         private void ResizeColumnHeaders()
         {
             // The title column takes the width that the other three columns leave.
-            nameColumn.Width = Math.Max(0, itemListView.ClientSize.Width - sizeColumn.Width - statusColumn.Width - dateColumn.Width);
+            nameColumn.Width = Math.Max(0, simplifiedListView.ClientSize.Width - sizeColumn.Width - statusColumn.Width - dateColumn.Width);
         }
 
         private void SetListChecksEnabled(bool enable)
@@ -228,17 +228,17 @@ namespace FreeAllDownload
         {
             selectAllCheckBox.Enabled = enable;
             selectAllCheckBox.Visible = enable;
-            infoLabel2.Visible = enable;
+            videosInfoLabel.Visible = enable;
 
-            // The active list sits at the top, or is offset by defaultWidth, and stretches down to
+            // The active list sits at the top, or is offset by listTopOffset, and stretches down to
             // infoLabel.
-            ActiveList.Top = controlsEnabled ? 0 : defaultWidth;
+            ActiveList.Top = selectionHidden ? 0 : listTopOffset;
             ActiveList.Height = infoLabel.Top - ActiveList.Top;
         }
 
         private void SwitchDownloadButtonControlsEnable(bool enable)
         {
-            controlsEnabled = !enable;
+            selectionHidden = !enable;
             SetListChecksEnabled(enable);
             SetSelectionControls(enable);
         }
@@ -252,7 +252,7 @@ namespace FreeAllDownload
             }
         }
 
-        private void BuildContextMenu(DliItem selectedItem)
+        private void ShowFormatMenu(DliItem selectedItem)
         {
             DliItemInfo info;
             if (!DownloadItemHelper.TryGetItemInfo(selectedItem, out info))
@@ -268,15 +268,15 @@ namespace FreeAllDownload
 
             AddStreamMenuItems(info);
 
-            contextMenu.Show(downloadListView.GetRowSpecialPoint(selectedItem));
+            formatMenu.Show(downloadListView.GetRowSpecialPoint(selectedItem));
             UpdateVideosInfo();
         }
 
         private void AddStreamMenuItems(DliItemInfo info)
         {
             // Cleared first because the menu is rebuilt on every open.
-            contextMenu.Items.Clear();
-            contextMenu.Tag = info;
+            formatMenu.Items.Clear();
+            formatMenu.Tag = info;
 
             VssHelpers.StreamDef def = info.GetSelectedFormat();
 
@@ -291,13 +291,13 @@ namespace FreeAllDownload
                     menuItem.Checked = true;
                 }
 
-                contextMenu.Items.Add(menuItem);
+                formatMenu.Items.Add(menuItem);
             }
 
-            contextMenu.Items.Add(new ToolStripSeparator());
-            contextMenu.Items.Add(presetsMenuItem);
-            contextMenu.Items.Add(new ToolStripSeparator());
-            contextMenu.Items.Add(defaultFormatMenuItem);
+            formatMenu.Items.Add(new ToolStripSeparator());
+            formatMenu.Items.Add(presetsMenuItem);
+            formatMenu.Items.Add(new ToolStripSeparator());
+            formatMenu.Items.Add(showAllFormatsMenuItem);
         }
 
         private ToolStripMenuItem BuildPresetsMenu()

@@ -11,7 +11,7 @@ namespace FreeAllDownload
     {
         #region Downloader callback
 
-        private void DownloadCheckedItems(object e, EventArgs m)
+        private void CheckMissingFiles(object e, EventArgs m)
         {
             DliItemInfo oRecord = this.currentItem.UserData as DliItemInfo;
 
@@ -33,7 +33,7 @@ namespace FreeAllDownload
             Main.RefreshControl(this.ActiveList);
         }
         
-        private void InvokeUrlForItems(object e, EventArgs m)
+        private void RedownloadFailed(object e, EventArgs m)
         {
             if (null != this.redownloadHandlers)
             {

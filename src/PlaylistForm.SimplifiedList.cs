@@ -27,7 +27,7 @@ namespace FreeAllDownload
             item.Checked = dliItem.Checked;
             // Later field changes on the item reach the row through this subscription.
             dliItem.FieldUpdatedEventHandler += new EventHandler<FieldUpdatedEventArgs>(this.OnItemFieldUpdated);
-            this.itemListView.Items.Add(item);
+            this.simplifiedListView.Items.Add(item);
             return item;
         }
 
@@ -49,7 +49,7 @@ namespace FreeAllDownload
             // Rows are matched by DliItemInfo.Id rather than by reference, and only the first
             // matching row is updated.
             ulong num = (it.UserData as DliItemInfo).Id;
-            foreach (ListViewItem current in this.itemListView.Items)
+            foreach (ListViewItem current in this.simplifiedListView.Items)
             {
                 DliItemInfo tag = (current.Tag as DliItem).UserData as DliItemInfo;
                 if ((tag == null) || (tag.Id != num))
@@ -91,9 +91,9 @@ namespace FreeAllDownload
                     case DliItem.FieldType.Checked:
                         // The handler is detached while the row is set from the item, so this
                         // change does not run OnItemChecked and write back to the item.
-                        this.itemListView.ItemChecked -= new ItemCheckedEventHandler(this.OnItemChecked);
+                        this.simplifiedListView.ItemChecked -= new ItemCheckedEventHandler(this.OnItemChecked);
                         current.Checked = it.Checked;
-                        this.itemListView.ItemChecked += new ItemCheckedEventHandler(this.OnItemChecked);
+                        this.simplifiedListView.ItemChecked += new ItemCheckedEventHandler(this.OnItemChecked);
                         break;
                 }
                 break;
@@ -111,7 +111,7 @@ namespace FreeAllDownload
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnItemCheck(object sender, ItemCheckEventArgs e)
         {
-            DliItem tag = this.itemListView.Items[e.Index].Tag as DliItem;
+            DliItem tag = this.simplifiedListView.Items[e.Index].Tag as DliItem;
             if (tag == null)
             {
                 return;
@@ -224,14 +224,14 @@ namespace FreeAllDownload
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IList<DliItem> GetSelectedVideoItems()
         {
-            // When the large playlist warning applies, the selection is read from itemListView
+            // When the simplified list is in use, the selection is read from simplifiedListView
             // instead of downloadListView.
-            if (!this.ShouldShowLargePlaylistWarning())
+            if (!this.UseSimplifiedList())
             {
                 return this.downloadListView.SelectedItems;
             }
             IList<DliItem> list = new List<DliItem>();
-            foreach (ListViewItem item2 in this.itemListView.SelectedItems)
+            foreach (ListViewItem item2 in this.simplifiedListView.SelectedItems)
             {
                 list.Add(item2.Tag as DliItem);
             }
@@ -297,7 +297,7 @@ namespace FreeAllDownload
             }
             int num2 = num;
             // The argument order must match the placeholders of the localized format text.
-            this.infoLabel2.Text = string.Format(Localization.PayloadLoader.DecryptText(44132), new object[] { num2, GetCommonDataOf(), totalCount, GetCommonVideos(), this.currentItem.EstimatedSize, GetDiscSpaceString(), this.GetFreeSpaceText() });
+            this.videosInfoLabel.Text = string.Format(Localization.PayloadLoader.DecryptText(44132), new object[] { num2, GetCommonDataOf(), totalCount, GetCommonVideos(), this.currentItem.EstimatedSize, GetDiscSpaceString(), this.GetFreeSpaceText() });
             this.ResumeLayout();
         }
 

@@ -31,13 +31,13 @@ namespace FreeAllDownload
 
         private Interop.DliItemComparer itemSorter;
         private PropsProvider propsProvider;
-        private object cachedValue = new object();
+        private object sortLock = new object();
 
         private bool isLoaded;
         private bool isDownloading;
         private bool isPlaylistReady;
-        private static int defaultWidth;
-        private bool controlsEnabled;
+        private static int listTopOffset;
+        private bool selectionHidden;
         private object pendingItem;
 
         private VoidStringDelegate redownloadHandlers;
@@ -48,58 +48,58 @@ namespace FreeAllDownload
         private TagsClickDelegate tagsClicked;
         private object contextTag;
         private ToolStripMenuItem presetsMenuItem;
-        private ToolStripMenuItem defaultFormatMenuItem;
+        private ToolStripMenuItem showAllFormatsMenuItem;
         private VoidDelegate defaultFormatClickHandler;
-        private TaskActionClickDelegate closeHandlers;
+        private TaskActionClickDelegate showAllFormatsHandlers;
 
         private IContainer components;
         private Dl2View downloadListView;
         private ContextMenuStrip itemContextMenu;
-        private ToolStripMenuItem menuCopyLinks;
+        private ToolStripMenuItem copyTitlesMenu;
         private ToolStripMenuItem copyLinkMenu;
-        private ToolStripMenuItem deleteMenu;
+        private ToolStripMenuItem openInBrowserMenu;
         private ToolStripSeparator separatorAfterDelete;
-        private ToolStripMenuItem menuPlay;
-        private ToolStripMenuItem menuDelete;
+        private ToolStripMenuItem removeSelectedMenu;
+        private ToolStripMenuItem removeAllMenu;
         private ToolStripSeparator separatorAfterMove;
-        private ToolStripMenuItem menuMoveUp;
-        private ToolStripMenuItem clearSelectionMenu;
-        private ToolStripMenuItem invertSelectionMenu;
+        private ToolStripMenuItem checkAllMenu;
+        private ToolStripMenuItem uncheckAllMenu;
+        private ToolStripMenuItem openFolderMenu;
         private ToolStripSeparator separatorAfterSelection;
         private Timer refreshTimer;
-        private ToolStripMenuItem exportMenu;
-        private ToolStripMenuItem importMenu;
+        private ToolStripMenuItem redownloadSelectedMenu;
+        private ToolStripMenuItem sortMenu;
         private ToolStripMenuItem sortByDurationMenu;
-        private ToolStripMenuItem downloadMenuItem;
+        private ToolStripMenuItem sortBySizeMenu;
         private ToolStripSeparator separatorAfterSort;
-        private ToolStripMenuItem propertiesMenu;
+        private ToolStripMenuItem sortByTitleMenu;
         private ToolStripSeparator separatorAfterProperties;
-        private ToolStripMenuItem helpMenu;
-        private ToolStripMenuItem aboutMenu;
-        private ToolStripMenuItem settingsMenu;
-        private ToolStripMenuItem exitMenu;
-        private ToolStripMenuItem pinMenu;
-        private ContextMenuStrip contextMenu;
+        private ToolStripMenuItem checkSelectedMenu;
+        private ToolStripMenuItem uncheckSelectedMenu;
+        private ToolStripMenuItem sortByUploadDateMenu;
+        private ToolStripMenuItem invertChecksMenu;
+        private ToolStripMenuItem sortByIdMenu;
+        private ContextMenuStrip formatMenu;
         private Button closeButton;
         private Label infoLabel;
-        private ToolStripMenuItem menuOpenContainingFolder;
-        private ToolStripSeparator separatorAfterReset;
+        private ToolStripMenuItem exportMenu;
+        private ToolStripSeparator tagsSeparator;
         private SaveFileDialog saveFileDialog;
         private CheckBox selectAllCheckBox;
-        private Label infoLabel2;
+        private Label videosInfoLabel;
         private SearchTextBox searchBox;
-        private ToolStripMenuItem filterMenu;
+        private ToolStripMenuItem checkFoundMenu;
         private ToolStripSeparator separatorAfterFilter;
-        private ToolStripMenuItem menuFilter;
-        private ToolStripMenuItem menuConvert;
-        private ToolStripMenuItem menuClearCompleted;
+        private ToolStripMenuItem checkMissingMenu;
+        private ToolStripMenuItem redownloadFailedMenu;
+        private ToolStripMenuItem editTagsMenu;
         private ToolStripSeparator separatorAfterClear;
-        private SkinListView itemListView;
+        private SkinListView simplifiedListView;
         private ColumnHeader nameColumn;
         private ColumnHeader sizeColumn;
         private ColumnHeader statusColumn;
         private ColumnHeader dateColumn;
-        private ToolStripMenuItem logMenu;
+        private ToolStripMenuItem jumpToCurrentMenu;
         private ToolStripSeparator separatorAfterLog;
 
         /// <summary>
@@ -117,11 +117,11 @@ namespace FreeAllDownload
         }
 
         /// <summary>
-        /// The warning shows only when a provider exists, the SimplifiedPlaylist preference is on,
-        /// and the current item has 100 or more videos. A playlist of 99 videos gets no warning,
-        /// and one of 100 does. The null checks come first so the later calls never run on null.
+        /// The simplified list is used only when a provider exists, the SimplifiedPlaylist
+        /// preference is on, and the current item has 100 or more videos. A playlist of 99 videos
+        /// keeps the full list, and one of 100 gets the simplified one. The null checks come first so the later calls never run on null.
         /// </summary>
-        private bool ShouldShowLargePlaylistWarning()
+        private bool UseSimplifiedList()
         {
             return propsProvider != null
                 && propsProvider.getBool(Main.Preferences.SimplifiedPlaylist.ToString())
@@ -236,9 +236,9 @@ namespace FreeAllDownload
             // then, and the computed list height would not be usable.
             if (WindowState != FormWindowState.Minimized)
             {
-                // The list starts at the top when controlsEnabled is true, and is offset by
-                // defaultWidth otherwise.
-                ActiveList.Top = controlsEnabled ? 0 : defaultWidth;
+                // The list starts at the top when selectionHidden is true, and is offset by
+                // listTopOffset otherwise.
+                ActiveList.Top = selectionHidden ? 0 : listTopOffset;
                 // The list fills the space down to infoLabel. For example, with infoLabel.Top at
                 // 400 and Top at 0, the height is 400.
                 ActiveList.Height = infoLabel.Top - ActiveList.Top;

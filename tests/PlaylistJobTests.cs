@@ -90,11 +90,11 @@ namespace FreeAllDownload.Tests
                     try
                     {
                         TestProgram.Field<ToolStripMenuItem>(form, "presetsMenuItem").DropDownItems[1].PerformClick();
-                        TestProgram.Field<ToolStripMenuItem>(form, "clearSelectionMenu").PerformClick();
+                        TestProgram.Field<ToolStripMenuItem>(form, "uncheckAllMenu").PerformClick();
                         foreach (DliItem row in new[] { rows.Items.ElementAt(0), rows.Items.ElementAt(2) })
                             TestProgram.Call(form, "OnRowAction", rows, new Dl2View.RowActionEventArgs(ListItemActionType.CheckClicked, row, true));
                         TestProgram.Call(form, "OnRowAction", rows, new Dl2View.RowActionEventArgs(ListItemActionType.FormatButtonClicked, rows.Items.ElementAt(2), null));
-                        ContextMenuStrip menu = TestProgram.Field<ContextMenuStrip>(form, "contextMenu");
+                        ContextMenuStrip menu = TestProgram.Field<ContextMenuStrip>(form, "formatMenu");
                         menu.Items.Cast<ToolStripItem>().Single(m => m.Tag is VssHelpers.StreamDef && ((VssHelpers.StreamDef)m.Tag).VideoFormat
                             == DVDVideoSoft.dlhpr_extern.WebMediaFormatType.MEDIA_FORMAT_TYPE_AUDIO).PerformClick();
                         menu.Close();
