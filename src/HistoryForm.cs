@@ -154,8 +154,8 @@ namespace FreeAllDownload
 			// WM_GETMINMAXINFO is answered here without calling base.WndProc, so the limits
 			// written back by WmGetMinMaxInfo are the ones Windows uses for maximizing and
 			// resizing.
-			const int MsgLimitSize = 36;
-			if (m.Msg == MsgLimitSize)
+			const int WM_GETMINMAXINFO = 36;
+			if (m.Msg == WM_GETMINMAXINFO)
 			{
 				WmGetMinMaxInfo(m.HWnd, m.LParam);
 			}

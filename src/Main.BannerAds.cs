@@ -232,8 +232,7 @@ namespace FreeAllDownload
             }
 
             // The store page is handed to the browser opener, as the store menu's is
-            // (OpenStorePage(sender, e)); a shell start of the bare URL has nothing to open it with
-            // here. The analytics event is sent only when the page opened.
+            // (OpenStorePage(sender, e)). The analytics event is sent only when the page opened.
             if (NetUtils.OpenUrlInBrowser(storeUrl) == 0 && betterOffer)
             {
                 sendDvsAnalyticsEvent(new List<string>() { PayloadLoader.DecryptText(9604), PayloadLoader.DecryptText(9622), PayloadLoader.DecryptText(9634) });

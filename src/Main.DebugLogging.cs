@@ -144,7 +144,7 @@ namespace FreeAllDownload
 
 			// Gives, for example, "[NoAccount=Yes,CredsToUse=-,UiHasBeenShown=-]" when
 			// AutoDownload is off.
-			return (String)string.Format("[NoAccount={0},CredsToUse={1},UiHasBeenShown={2}]",
+			return string.Format("[NoAccount={0},CredsToUse={1},UiHasBeenShown={2}]",
 				bNoAccount ? "Yes" : "No"
 				,CommandLineHelper.AutoDownload ? (bCredsToUse ? "Yes" : "No") : "-"
 				,CommandLineHelper.AutoDownload && ((Main)(this_)).GetProvider().getBool(Preferences.ConversionNeeded.ToString()) ? (bUiHasBeenShown ? "Yes" : "No") : "-"
@@ -303,7 +303,7 @@ namespace FreeAllDownload
 						}
 						else
 						{
-							nFileSize = (ulong)selFormat.Size;
+							nFileSize = selFormat.Size;
 						}
 
 						// debugLineCounter rises once per line written here. A 5242880-byte

@@ -12,6 +12,7 @@ using DVDVideoSoft.AppFx;
 using DVDVideoSoft.AppFxApi;
 using DVDVideoSoft.Utils;
 using DVDVideoSoft.Presets;
+using DVDVideoSoft.Presets.MediaProperties;
 using System.Timers;
 
 namespace FreeAllDownload
@@ -71,7 +72,7 @@ namespace FreeAllDownload
                         sFileName = FileUtils.AppendIndexToFileName(sFileName);
 
                     subItemInfo.OutputFileNameAfterConversion = FileUtils.MakeCorrectPathLenght(sFileName);
-                    GetMediaConverter().addTask(subItemInfo.OutputFileNameAfterDownloading, subItemInfo.OutputFileNameAfterConversion, subItemInfo, GetSelectedPreset() != null && GetSelectedPreset().AudioFormat == -2, !GetProvider().getBool(Preferences.ConversionAfterDownload.ToString()));
+                    GetMediaConverter().addTask(subItemInfo.OutputFileNameAfterDownloading, subItemInfo.OutputFileNameAfterConversion, subItemInfo, GetSelectedPreset() != null && GetSelectedPreset().AudioFormat == (int)AudioCodec.Copy, !GetProvider().getBool(Preferences.ConversionAfterDownload.ToString()));
                 }
                 else
                 {
@@ -117,7 +118,7 @@ namespace FreeAllDownload
                         sFileName = FileUtils.AppendIndexToFileName(sFileName);
 
                     itemInfo.OutputFileNameAfterConversion = FileUtils.MakeCorrectPathLenght(sFileName);
-                    GetMediaConverter().addTask(itemInfo.OutputFileNameAfterDownloading, itemInfo.OutputFileNameAfterConversion, itemInfo, GetSelectedPreset() != null && GetSelectedPreset().AudioFormat == -2, !GetProvider().getBool(Preferences.ConversionAfterDownload.ToString()));
+                    GetMediaConverter().addTask(itemInfo.OutputFileNameAfterDownloading, itemInfo.OutputFileNameAfterConversion, itemInfo, GetSelectedPreset() != null && GetSelectedPreset().AudioFormat == (int)AudioCodec.Copy, !GetProvider().getBool(Preferences.ConversionAfterDownload.ToString()));
                 }
                 else
                 {

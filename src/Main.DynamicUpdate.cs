@@ -41,7 +41,7 @@ namespace FreeAllDownload {
 				string storedValue = null;
 				try
 				{
-					storedValue = Regedit.ReadString(false, PayloadLoader.DecryptText(18048), PayloadLoader.DecryptText(18110), (string)null);
+					storedValue = Regedit.ReadString(false, PayloadLoader.DecryptText(18048), PayloadLoader.DecryptText(18110), null);
 				}
 				catch
 				{

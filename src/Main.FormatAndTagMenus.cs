@@ -19,8 +19,8 @@ namespace FreeAllDownload
 {
 	public partial class Main : DvsMain
 	{
-		const long CLEAR_INTERVAL_LONGEST = 1000L * 60 * 60 * 24 * 20; // 20 days
-		const long CLEAR_INTERVAL_LONG    = 1000L * 60 * 60 * 24 *  7; //  7 days
+		const long CLEAR_INTERVAL_LONGEST = MillisPerDay * 20; // 20 days
+		const long CLEAR_INTERVAL_LONG    = MillisPerDay *  7; //  7 days
 
 		void OnSupportClick( object sender, EventArgs e )
 		{
@@ -79,7 +79,7 @@ namespace FreeAllDownload
 			foreach ( Preset pr in presetCollection.Presets )
 			{
 				// Uses the preset's own name when the resources have no text for it.
-				String name = (String)resources.GetString( pr.Name );
+				String name = resources.GetString( pr.Name );
 				ToolStripItem tsi = fallbackMenuItem.DropDownItems.Add(
 					String.IsNullOrEmpty( name ) ? pr.Name : name
 				);

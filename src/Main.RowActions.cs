@@ -255,7 +255,7 @@ namespace FreeAllDownload
 
 			VssHelpers.StreamDef audioStream = result.GetBestAudioStream();
 			if (audioStream != null)
-				fileSize = (ulong)audioStream.Size;
+				fileSize = audioStream.Size;
 
 			ToolStripMenuItem subMenuItem = null;
 			foreach (VssHelpers.StreamDef streamDef in result.StreamDefs)

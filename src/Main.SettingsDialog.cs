@@ -54,7 +54,7 @@ namespace FreeAllDownload
 
 			VssHelpers.StreamDef audioStream = itemInfo.GetBestAudioStream();
 			// When there is no audio stream, the audio size counts as 0.
-			ulong audioSize = audioStream != null ? (ulong)audioStream.Size : 0UL;
+			ulong audioSize = audioStream != null ? audioStream.Size : 0UL;
 
 			// When this flag is set, the item keeps its current format and size.
 			if (IsItemActive(item))
@@ -255,12 +255,12 @@ namespace FreeAllDownload
 		private void OnSupportClicked(object sender, EventArgs e)
 		{
 			// Passes this text through the same path as a clipboard download.
-			QueueUrlsForDownload((string)DownloadItemHelper.DefaultTitle, false, false, true, false, false);
+			QueueUrlsForDownload(DownloadItemHelper.DefaultTitle, false, false, true, false, false);
 		}
 
 		private void OnHomePageClicked(object sender, EventArgs e)
 		{
-			QueueUrlsForDownload((string)DownloadItemHelper.FallbackText, false, false, true, false, false);
+			QueueUrlsForDownload(DownloadItemHelper.FallbackText, false, false, true, false, false);
 		}
 	}
 }

@@ -38,7 +38,7 @@ namespace FreeAllDownload
 			// link. A nonzero result from OpenUrlInBrowser is treated as failure and logged.
 			if (Programs.GetProgramID(Id) == Programs.ID.FreeDailymotionDownload)
 			{
-				if (NetUtils.OpenUrlInBrowser((string)DownloadItemHelper.FallbackText) != 0)
+				if (NetUtils.OpenUrlInBrowser(DownloadItemHelper.FallbackText) != 0)
 					Log.Error(PayloadLoader.DecryptText(25976) + DownloadItemHelper.FallbackText + PayloadLoader.DecryptText(26018));
 				return;
 			}

@@ -124,7 +124,7 @@ namespace FreeAllDownload
             // so the worker's Invoke call can still run while the UI thread is blocked here.
             Thread thread = new Thread(new ParameterizedThreadStart(RunAnalysisThread));
             thread.Start(item);
-            tagsForm = new GettingTagsForm((Form)GetAdvancedTagsDialog());
+            tagsForm = new GettingTagsForm(GetAdvancedTagsDialog());
             tagsForm.ShowModal(Path.GetFileName(item.OutFilePath));
         }
 

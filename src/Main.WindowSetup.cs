@@ -58,10 +58,10 @@ namespace FreeAllDownload
 			// next window in the chain. That handle is kept here and is zero when no other viewer
 			// was registered.
 			nextClipboardViewer = ConvertIntToIntPtr(DVDVideoSoft.Utils.WinApi.SetClipboardViewer(ConvertIntPtrToInt(GetControlHandle(this))));
-			removeButton.ImageNorm = (System.Drawing.Image)Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2010));
-			startButton.ImageNorm = (System.Drawing.Image)Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2030));
-			addButton.ImageNorm = (System.Drawing.Image)Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2046));
-			actionButton2.ImageNorm = (System.Drawing.Image)Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2064));
+			removeButton.ImageNorm = Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2010));
+			startButton.ImageNorm = Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2030));
+			addButton.ImageNorm = Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2046));
+			actionButton2.ImageNorm = Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2064));
 			OptionsForm.SetPictureBoxImage(installPictureBox, Core.DownloadItemHelper.GetResourceImage(Localization.PayloadLoader.DecryptText(2086)));
 			if (legacyDvsProgId == DVDVideoSoft.Utils.Programs.ID.FreeDailymotionDownload
 				|| legacyDvsProgId == DVDVideoSoft.Utils.Programs.ID.FreeNicoVideoDownload
