@@ -52,8 +52,9 @@ namespace FreeAllDownload
             if (HttpErrorCodeBase <= errorCode && errorCode < DvsErrorCodeBase)
                 return errorCode;
 
-            // Any code of 12000 or above passes through as a WinInet code, so 12002 returns 12002.
-            if (WinInetErrorCodeBase <= errorCode)
+            // Any code of 12000 or above passes through as a WinInet code, so 12002 returns 12002,
+            // except 100025, which the switch maps.
+            if (WinInetErrorCodeBase <= errorCode && errorCode != 100025)
                 return errorCode;
 
             // Codes outside both ranges are translated one by one. Codes 2 to 99 and any unlisted

@@ -13,6 +13,7 @@ namespace FreeAllDownload.Tests
             Assert.Equal(12002u, VssErrCodes.ComponentErrorToInternalError(12002));
             Assert.Equal(VssErrCodes.AgeRestrictedContent, VssErrCodes.ComponentErrorToInternalError(3000));
             Assert.Equal(VssErrCodes.EnterVerificationCode, VssErrCodes.ComponentErrorToInternalError(3001));
+            Assert.Equal(VssErrCodes.SignatureNotFound, VssErrCodes.ComponentErrorToInternalError(100025));
         }
 
         [Fact]
