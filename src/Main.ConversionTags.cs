@@ -341,8 +341,8 @@ namespace FreeAllDownload
             safeName = safeName.TrimEnd(PayloadLoader.DecryptText(20730).ToCharArray());
             string outFolder;
             // Example: total_output "C:\Music" and a playlist titled "My List" with
-            // CreateFolderForPlaylist on gives "C:\Music\My List". Single items always use
-            // total_output.
+            // CreateFolderForPlaylist on gives "C:\Music\My List". Single items use total_output.
+            // The folder kept is then built the same way on ResolveDownloadFolder's result.
             if (di.IsMultiItem && GetProvider().getBool(Preferences.CreateFolderForPlaylist.ToString()))
             {
                 outFolder = Path.Combine(total_output, safeName);
@@ -353,11 +353,11 @@ namespace FreeAllDownload
             }
             if (di.IsMultiItem && GetProvider().getBool(Preferences.CreateFolderForPlaylist.ToString()))
             {
-                Path.Combine(ResolveDownloadFolder(total_output), safeName);
+                outFolder = Path.Combine(ResolveDownloadFolder(total_output), safeName);
             }
             else
             {
-                ResolveDownloadFolder(total_output);
+                outFolder = ResolveDownloadFolder(total_output);
             }
             item.OutputFolder = outFolder;
             if (!di.IsMultiItem)

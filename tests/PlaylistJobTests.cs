@@ -71,6 +71,9 @@ namespace FreeAllDownload.Tests
                 // PLbig has 24 videos; the unpaid limit keeps 20.
                 Assert.Equal(20, big.VideoCount);
                 Assert.Equal(site.Url("/watch?v=v20"), info.SubItems[19].Url);
+                // A renamed playlist row takes its folder from the resolved output folder.
+                TestProgram.Call(main, "OnRowAction", view, new Dl2View.RowActionEventArgs(ListItemActionType.TitleChanged, big, null));
+                Assert.StartsWith((string)TestProgram.Call(main, "ResolveDownloadFolder", outDir), info.OutputFolder);
 
                 // The quality presets come from a file whose name is hidden (DecryptText(4808),
                 // Main.DvsMainOverrides.cs:285); two of the custom presets stand in for them.
