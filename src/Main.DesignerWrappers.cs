@@ -124,9 +124,9 @@ namespace FreeAllDownload
         }
 
 
-        internal static object GetItemsFilePath(object store)
+        internal static object GetPopularFilePath(object store)
         {
-            return ((DownloadListStore)store).GetItemsFilePath();
+            return ((DownloadListStore)store).GetPopularFilePath();
         }
 
 

@@ -210,7 +210,7 @@ namespace FreeAllDownload {
 			adsThread.Start();
 
 			LoadPopularItems(downloadQueue);
-			if (!Core.DownloadItemHelper.FileExists(GetItemsFilePath(downloadQueue)))
+			if (!Core.DownloadItemHelper.FileExists(GetPopularFilePath(downloadQueue)))
 			{
 				downloadQueue.PopularItems = BuildPopularItems();
 			}

@@ -63,8 +63,8 @@ namespace FreeAllDownload.Tests
             MediaFormatHelper.PopularListItem popular = again.PopularItems.Single();
             Assert.Equal(new object[] { "u1", "Music", 2u, (MediaFormatHelper.PopularListCategory)1, "img" },
                 new object[] { popular.Url, popular.Title, popular.GroupId, popular.Category, popular.ImageResourceName });
-            string text = File.ReadAllText(store.GetItemsFilePath());
-            File.WriteAllText(store.GetItemsFilePath(), text.Insert(text.LastIndexOf("</"), "<x/>"));
+            string text = File.ReadAllText(store.GetPopularFilePath());
+            File.WriteAllText(store.GetPopularFilePath(), text.Insert(text.LastIndexOf("</"), "<x/>"));
             again.LoadPopularItems();
             Assert.Empty(again.PopularItems);
             Assert.Equal(3, again.PendingItems.Count);

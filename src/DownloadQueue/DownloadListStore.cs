@@ -205,7 +205,7 @@ namespace DownloadQueue
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public string GetItemsFilePath()
+        public string GetPopularFilePath()
         {
             return popularFilePath;
         }
