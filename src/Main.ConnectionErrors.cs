@@ -112,7 +112,7 @@ namespace FreeAllDownload
             tryLiteLinkLabel.TabStop = true;
             tryLiteLinkLabel.Text = PayloadLoader.DecryptText(42960) + GetTryYTDownloaderLiteText() + PayloadLoader.DecryptText(42970) + GetToDownloadSingleLinkText();
             tryLiteLinkLabel.UseCompatibleTextRendering = true;
-            tryLiteLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(OnOpenFolderLinkClicked);
+            tryLiteLinkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(OnTryLiteLinkClicked);
             controls.Add(tryLiteLinkLabel);
             maxWidth = this.GetGraphics().MeasureString(tryLiteLinkLabel.Text, tryLiteLinkLabel.Font).Width;
 

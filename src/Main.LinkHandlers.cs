@@ -291,7 +291,7 @@ namespace FreeAllDownload
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnOpenFolderLinkClicked(
+        private void OnTryLiteLinkClicked(
             object e, LinkLabelLinkClickedEventArgs m)
         {
             string url = FileUtils.GetDvsPath(FileUtils.DvsFolderType.CommonBin, PayloadLoader.DecryptText(16176));
